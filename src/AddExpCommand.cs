@@ -1,0 +1,8 @@
+class AddExpCommand : Command
+{
+    public void Execute(int expCount)
+    {
+        // Adds experience locally with no server request.
+        ObjectManager.MyPkgModel.AddExp(expCount);
+    }
+}

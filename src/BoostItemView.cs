@@ -1,0 +1,7 @@
+using UnityEngine;
+/// <summary>
+///     BoostItemView.cs
+/// </summary>
+public class BoostItemView : ItemView
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// 购买体力
+/// </summary>
+public class BuyEnergyCommand:Command
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+///     ExperienceView.cs
+/// </summary>
+public class ExperienceView : ItemMovView
+{
+}

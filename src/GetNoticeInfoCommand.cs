@@ -1,0 +1,11 @@
+using UnityEngine;
+using Gate.Commands;
+
+public class GetNoticeInfoCommand : MonoBehaviour
+{
+    public void Excute()
+    {
+        // Sends the request with no arguments; the reply is handled elsewhere.
+        ServiceManager.Instance.Request(ServiceManager.Instance._InitService.getNoticeInfoRequest);
+    }
+}

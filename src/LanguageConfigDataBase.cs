@@ -1,0 +1,9 @@
+/*
+ * ScriptableObject asset storing all LanguageConfigData rows in its _dataTable array.
+ */
+using UnityEngine;
+
+public class LanguageConfigDataBase : ScriptableObject
+{
+	public LanguageConfigData[] _dataTable;
+}

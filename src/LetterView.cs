@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+///     LetterView.cs
+/// </summary>
+public class LetterView : ItemView
+{
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// 记录分析
+/// </summary>
+public class LogAnalyseModel : Model
+{
+
+}

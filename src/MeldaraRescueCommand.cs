@@ -1,0 +1,6 @@
+class MeldaraRescueCommand : Command
+{
+    public void Execute()
+    { 
+    }
+}

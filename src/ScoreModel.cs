@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class ScoreModel : ItemModel
+{
+    public ScoreModel()
+    {
+    }
+
+    /// <summary>
+    /// Same pattern: base loads the config, then the type is fixed.
+    /// </summary>
+    public override void InitData(ItemData data)
+    {
+        base.InitData(data);
+        m_type = ItemTypes.Score;
+    }
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class ShareTipsView : MonoBehaviour
+{
+
+    private void OnShareButton()
+    {
+        gameObject.SetActive(false);
+    }
+
+    private void OnCancelButton()
+    {
+        gameObject.SetActive(false);
+    }
+}
