@@ -1,9 +1,8 @@
 using Common;
-using FlyCityTimeline;
 using System.Linq;
 /// <summary>
 /// Builds requests for the "UserService" purchase calls and applies the purchase locally once the
-/// matching response reports SUCESS_SERVER_RET. Every Action reads its arguments from the string
+/// matching response reports SUCESS. Every Action reads its arguments from the string
 /// keys "0" and "1" of the incoming object and resends them under the integer keys 0 and 1.
 /// </summary>
 public class BuyService : Service
@@ -19,7 +18,7 @@ public class BuyService : Service
         hashtable2.Add(1, hashtable["1"].ToString());
         // The response handler is registered before the request is sent, and the item id is passed
         // as its ItemID argument, so the handler can tell which item was bought.
-        this.AddToResponeInvoker(new Service.ResponeHandle(this.BuyAndUseItemRespone), hashtable["0"].ToString());
+        this.AddToResponeInvoker(new ResponeHandle(this.BuyAndUseItemRespone), hashtable["0"].ToString());
         System.Collections.Hashtable hashtable3;
         base.RequestAction("UserService", "buyAndUseItem", hashtable2, out hashtable3);
     }
@@ -30,7 +29,7 @@ public class BuyService : Service
         hashtable2.Add(0, hashtable["0"].ToString());
         // The key here is string.Empty, so BuyAvatarrRespone receives an empty ItemID and
         // int.Parse(ItemID) inside its lookup will throw.
-        this.AddToResponeInvoker(new Service.ResponeHandle(this.BuyAvatarrRespone), string.Empty);
+        this.AddToResponeInvoker(new ResponeHandle(this.BuyAvatarrRespone), string.Empty);
         System.Collections.Hashtable hashtable3;
         base.RequestAction("UserService", "buyAvatar", hashtable2, out hashtable3);
     }
@@ -45,7 +44,7 @@ public class BuyService : Service
         hashtable2.Add(1, hashtable["1"]);
         // The handler receives the index as a string, and BuyCoinRespone compares it against "0"
         // to "3" to pick the pack.
-        this.AddToResponeInvoker(new Service.ResponeHandle(this.BuyCoinRespone), hashtable["0"].ToString());
+        this.AddToResponeInvoker(new ResponeHandle(this.BuyCoinRespone), hashtable["0"].ToString());
         System.Collections.Hashtable hashtable3;
         base.RequestAction("UserService", "buyCoin", hashtable2, out hashtable3);
     }
@@ -56,7 +55,7 @@ public class BuyService : Service
         int num = int.Parse(hashtable["0"].ToString());
         hashtable2.Add(0, num);
         hashtable2.Add(1, hashtable["1"]);
-        this.AddToResponeInvoker(new Service.ResponeHandle(this.BuyDiamondRespone), hashtable["0"].ToString());
+        this.AddToResponeInvoker(new ResponeHandle(this.BuyDiamondRespone), hashtable["0"].ToString());
         System.Collections.Hashtable hashtable3;
         base.RequestAction("UserService", "buyDiamond", hashtable2, out hashtable3);
     }
@@ -70,7 +69,7 @@ public class BuyService : Service
             System.Collections.Hashtable hashtable2 = new System.Collections.Hashtable();
             hashtable2.Add(0, hashtable["0"].ToString());
             hashtable2.Add(1, hashtable["1"].ToString());
-            this.AddToResponeInvoker(new Service.ResponeHandle(this.BuyItemRespone), hashtable["0"].ToString());
+            this.AddToResponeInvoker(new ResponeHandle(this.BuyItemRespone), hashtable["0"].ToString());
             System.Collections.Hashtable hashtable3;
             base.RequestAction("UserService", "buyItem", hashtable2, out hashtable3);
         }
@@ -83,7 +82,7 @@ public class BuyService : Service
         System.Collections.Hashtable hashtable = ObjectConvertor<object>.Object2Hashtable(obj);
         System.Collections.Hashtable hashtable2 = new System.Collections.Hashtable();
         hashtable2.Add(0, hashtable["0"].ToString());
-        this.AddToResponeInvoker(new Service.ResponeHandle(this.ExchangeAvatarRespone), hashtable["0"].ToString());
+        this.AddToResponeInvoker(new ResponeHandle(this.ExchangeAvatarRespone), hashtable["0"].ToString());
         System.Collections.Hashtable hashtable3;
         base.RequestAction("UserService", "exchangeAvatar", hashtable2, out hashtable3);
     }
@@ -93,34 +92,34 @@ public class BuyService : Service
         System.Collections.Hashtable hashtable2 = new System.Collections.Hashtable();
         hashtable2.Add(0, hashtable["0"].ToString());
         // The handler is registered with an empty ItemID because ChargeStarRespone never reads it.
-        this.AddToResponeInvoker(new Service.ResponeHandle(this.ChargeStarRespone), string.Empty);
+        this.AddToResponeInvoker(new ResponeHandle(this.ChargeStarRespone), string.Empty);
         System.Collections.Hashtable hashtable3;
         base.RequestAction("UserService", "chargeStar", hashtable2, out hashtable3);
     }
     /// <summary>
     /// An event is raised only on success; on failure listeners get nothing.
     /// </summary>
-    private void ChargeStarRespone(string ItemID, System.Collections.Hashtable responeHashtable, Service.RET_TYPE theType)
+    private void ChargeStarRespone(string ItemID, System.Collections.Hashtable responeHashtable, RET_TYPE theType)
     {
-        if (theType == Service.RET_TYPE.SUCESS_SERVER_RET)
+        if (theType == RET_TYPE.SUCESS)
         {
             ReturnRetErrorEventArgs returnRetErrorEventArgs = new ReturnRetErrorEventArgs();
             returnRetErrorEventArgs.RetType = theType;
             base.RaiseEvent(NotifyEventTypes.ActionChargeStar.ToString(), returnRetErrorEventArgs);
         }
     }
-    private void ExchangeAvatarRespone(string ItemID, System.Collections.Hashtable responeHashtable, Service.RET_TYPE theType)
+    private void ExchangeAvatarRespone(string ItemID, System.Collections.Hashtable responeHashtable, RET_TYPE theType)
     {
-        if (theType == Service.RET_TYPE.SUCESS_SERVER_RET)
+        if (theType == RET_TYPE.SUCESS)
         {
             ReturnRetErrorEventArgs returnRetErrorEventArgs = new ReturnRetErrorEventArgs();
             returnRetErrorEventArgs.RetType = theType;
             base.RaiseEvent(NotifyEventTypes.ActionExchangeAvatar.ToString(), returnRetErrorEventArgs);
         }
     }
-    private void BuyItemRespone(string ItemID, System.Collections.Hashtable responeHashtable, Service.RET_TYPE theType)
+    private void BuyItemRespone(string ItemID, System.Collections.Hashtable responeHashtable, RET_TYPE theType)
     {
-        if (theType == Service.RET_TYPE.SUCESS_SERVER_RET)
+        if (theType == RET_TYPE.SUCESS)
         {
             // Item ids whose first character is "4" are treated as avatars. Substring(0, 1) throws
             // on an empty ItemID.
@@ -139,9 +138,9 @@ public class BuyService : Service
     /// 6000 for 50, "2" gives 12000 for 100 and "3" gives 18000 for 150. Diamonds are deducted only
     /// when the response has no "_isrmb" key.
     /// </summary>
-    private void BuyCoinRespone(string ItemID, System.Collections.Hashtable responeHashtable, Service.RET_TYPE theType)
+    private void BuyCoinRespone(string ItemID, System.Collections.Hashtable responeHashtable, RET_TYPE theType)
     {
-        if (theType == Service.RET_TYPE.SUCESS_SERVER_RET)
+        if (theType == RET_TYPE.SUCESS)
         {
             if (ItemID == "0")
             {
@@ -185,9 +184,9 @@ public class BuyService : Service
             base.RaiseEvent(NotifyEventTypes.ActionBuyCoin.ToString(), returnRetErrorEventArgs);
         }
     }
-    private void BuyDiamondRespone(string ItemID, System.Collections.Hashtable responeHashtable, Service.RET_TYPE theType)
+    private void BuyDiamondRespone(string ItemID, System.Collections.Hashtable responeHashtable, RET_TYPE theType)
     {
-        if (theType == Service.RET_TYPE.SUCESS_SERVER_RET)
+        if (theType == RET_TYPE.SUCESS)
         {
             // Diamond purchases raise ActionBuyCoin too, so the same listeners handle coin and
             // diamond results.
@@ -198,9 +197,9 @@ public class BuyService : Service
             base.RaiseEvent(NotifyEventTypes.ActionBuyCoin.ToString(), returnRetErrorEventArgs);
         }
     }
-    private void BuyAvatarrRespone(string ItemID, System.Collections.Hashtable responeHashtable, Service.RET_TYPE theType)
+    private void BuyAvatarrRespone(string ItemID, System.Collections.Hashtable responeHashtable, RET_TYPE theType)
     {
-        if (theType == Service.RET_TYPE.SUCESS_SERVER_RET)
+        if (theType == RET_TYPE.SUCESS)
         {
             // SingleOrDefault throws if two avatars share the id and returns null if none matches;
             // null is passed on to BuyAvatar as is.
@@ -215,9 +214,9 @@ public class BuyService : Service
     /// ActionUseDragonFly is raised on every outcome, failure included, so listeners must check
     /// RetType.
     /// </summary>
-    private void BuyAndUseItemRespone(string ItemID, System.Collections.Hashtable responeHashtable, Service.RET_TYPE theType)
+    private void BuyAndUseItemRespone(string ItemID, System.Collections.Hashtable responeHashtable, RET_TYPE theType)
     {
-        if (theType == Service.RET_TYPE.SUCESS_SERVER_RET)
+        if (theType == RET_TYPE.SUCESS)
         {
             // When "_isrmb" is present, the pet is granted without any local coin or diamond
             // deduction.

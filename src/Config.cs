@@ -8,7 +8,6 @@ using System.Xml.Serialization;
 using JsonFx.Json;
 using UnityEngine;
 
-using MyLog;
 
 public class Config : MonoBehaviour
 {

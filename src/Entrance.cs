@@ -27,6 +27,7 @@ public class Entrance : View {
         // Once the login data has loaded, a tip is shown and a KeepLive request is sent with every
         // argument set to an empty string.
         ServiceManager.Instance.Request(ServiceManager.Instance._UserService.KeepLive, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty);
+        ObjectManager.MyPkgModel.RqtUpdateFrdList();
     }
     void CheckOrderOKEvent(NotifyArgs e)
     {

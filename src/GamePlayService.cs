@@ -17,7 +17,7 @@ public class GamePlayService : Service
         Hashtable hashtable = ObjectConvertor<object>.Object2Hashtable(obj);
         Hashtable hashtable2 = new Hashtable();
         hashtable2.Add(0, hashtable["0"].ToString());
-        this.AddToResponeInvoker(new Service.ResponeHandle(this.GetMapRespone), hashtable["0"].ToString());
+        this.AddToResponeInvoker(new ResponeHandle(this.GetMapRespone), hashtable["0"].ToString());
         Hashtable hashtable3;
         base.RequestAction("UserService", "getMap", hashtable2, out hashtable3);
     }
@@ -35,7 +35,7 @@ public class GamePlayService : Service
             list.Add(array[i]);
         }
         hashtable2.Add(0, list);
-        this.AddToResponeInvoker(new Service.ResponeHandle(this.GamePrepareRespone), hashtable["0"].ToString());
+        this.AddToResponeInvoker(new ResponeHandle(this.GamePrepareRespone), hashtable["0"].ToString());
         Hashtable hashtable3;
         base.RequestAction("UserService", "playGame", hashtable2, out hashtable3);
     }
@@ -49,7 +49,7 @@ public class GamePlayService : Service
         hashtable2.Add(3, hashtable["3"].ToString());
         hashtable2.Add(4, hashtable["4"].ToString());
         hashtable2.Add(5, hashtable["5"].ToString());
-        this.AddToResponeInvoker(new Service.ResponeHandle(this.GameOverRespone), string.Empty);
+        this.AddToResponeInvoker(new ResponeHandle(this.GameOverRespone), string.Empty);
         Hashtable hashtable3;
         base.RequestAction("UserService", "gameOver", hashtable2, out hashtable3);
     }
@@ -58,7 +58,7 @@ public class GamePlayService : Service
         Hashtable hashtable = ObjectConvertor<object>.Object2Hashtable(obj);
         Hashtable hashtable2 = new Hashtable();
         hashtable2.Add(0, hashtable["0"].ToString());
-        this.AddToResponeInvoker(new Service.ResponeHandle(this.UsePetRespone), hashtable["0"].ToString());
+        this.AddToResponeInvoker(new ResponeHandle(this.UsePetRespone), hashtable["0"].ToString());
         Hashtable hashtable3;
         base.RequestAction("UserService", "usePet", hashtable2, out hashtable3);
     }
@@ -68,14 +68,14 @@ public class GamePlayService : Service
         Hashtable hashtable2 = new Hashtable();
         // No arguments are sent, but key "0" must still exist, or ToString() throws before the
         // request is made.
-        this.AddToResponeInvoker(new Service.ResponeHandle(this.NewGuideEndRespone), hashtable["0"].ToString());
+        this.AddToResponeInvoker(new ResponeHandle(this.NewGuideEndRespone), hashtable["0"].ToString());
         Hashtable hashtable3;
         base.RequestAction("UserService", "newGuideEnd", hashtable2, out hashtable3);
     }
     public void GetServerTimeAction(object obj)
     {
         Hashtable theHashtable = new Hashtable();
-        this.AddToResponeInvoker(new Service.ResponeHandle(this.GetServerTimeRespone), string.Empty);
+        this.AddToResponeInvoker(new ResponeHandle(this.GetServerTimeRespone), string.Empty);
         Hashtable hashtable;
         base.RequestAction("InitService", "serverTime", theHashtable, out hashtable);
     }
@@ -87,7 +87,7 @@ public class GamePlayService : Service
         // This reads the integer key 1, unlike the string "1" used elsewhere, so the caller must
         // supply that key type.
         hashtable2.Add(1, hashtable[1].ToString());
-        this.AddToResponeInvoker(new Service.ResponeHandle(this.UpgradePropertyRespone), hashtable["0"].ToString());
+        this.AddToResponeInvoker(new ResponeHandle(this.UpgradePropertyRespone), hashtable["0"].ToString());
         Hashtable hashtable3;
         base.RequestAction("UserService", "upgradeProperty", hashtable2, out hashtable3);
     }
@@ -95,10 +95,10 @@ public class GamePlayService : Service
     /// Both branches do the same thing: the guide is cleared and the main view opens whether or not
     /// the server succeeded.
     /// </summary>
-    private void NewGuideEndRespone(string ItemID, Hashtable responeHashtable, Service.RET_TYPE theType)
+    private void NewGuideEndRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
     {
         SceneManager.UINotice(UINoticeStatus.CloseLoading, string.Empty, string.Empty);
-        if (theType == Service.RET_TYPE.SUCESS_SERVER_RET)
+        if (theType == RET_TYPE.SUCESS)
         {
             PlayerSetting.IsGuide = false;
             SceneManager.UIChangeTo(UIStatus.MainView, UIMainSubStatus.DaylyFever, UIGameOverSubStatus.Countting);
@@ -109,9 +109,9 @@ public class GamePlayService : Service
             SceneManager.UIChangeTo(UIStatus.MainView, UIMainSubStatus.DaylyFever, UIGameOverSubStatus.Countting);
         }
     }
-    private void GetMapRespone(string ItemID, Hashtable responeHashtable, Service.RET_TYPE theType)
+    private void GetMapRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
     {
-        if (theType == Service.RET_TYPE.SUCESS_SERVER_RET)
+        if (theType == RET_TYPE.SUCESS)
         {
             // The queue is cleared first so levels from an earlier map are not kept. Entries of
             // two characters or fewer are dropped.
@@ -125,27 +125,27 @@ public class GamePlayService : Service
             });
         }
     }
-    private void UpgradePropertyRespone(string ItemID, Hashtable responeHashtable, Service.RET_TYPE theType)
+    private void UpgradePropertyRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
     {
-        if (theType == Service.RET_TYPE.SUCESS_SERVER_RET)
+        if (theType == RET_TYPE.SUCESS)
         {
             ReturnRetErrorEventArgs returnRetErrorEventArgs = new ReturnRetErrorEventArgs();
             returnRetErrorEventArgs.RetType = theType;
             base.RaiseEvent(NotifyEventTypes.ActionUpdateProperty.ToString(), returnRetErrorEventArgs);
         }
     }
-    private void GetServerTimeRespone(string ItemID, Hashtable responeHashtable, Service.RET_TYPE theType)
+    private void GetServerTimeRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
     {
-        if (theType == Service.RET_TYPE.SUCESS_SERVER_RET)
+        if (theType == RET_TYPE.SUCESS)
         {
             ReturnRetErrorEventArgs returnRetErrorEventArgs = new ReturnRetErrorEventArgs();
             returnRetErrorEventArgs.RetType = theType;
             base.RaiseEvent(NotifyEventTypes.ActionGetServerTime.ToString(), returnRetErrorEventArgs);
         }
     }
-    private void UsePetRespone(string ItemID, Hashtable responeHashtable, Service.RET_TYPE theType)
+    private void UsePetRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
     {
-        if (theType == Service.RET_TYPE.SUCESS_SERVER_RET)
+        if (theType == RET_TYPE.SUCESS)
         {
             try
             {
@@ -157,9 +157,9 @@ public class GamePlayService : Service
             }
         }
     }
-    private void GameOverRespone(string ItemID, Hashtable responeHashtable, Service.RET_TYPE theType)
+    private void GameOverRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
     {
-        if (theType == Service.RET_TYPE.SUCESS_SERVER_RET)
+        if (theType == RET_TYPE.SUCESS)
         {
             // The server sends exp and coin multipliers scaled by 100. For example, "exp" 150
             // gives 1.5. The level bonus is Level × 0.005, so level 20 gives 0.1.
@@ -180,9 +180,9 @@ public class GamePlayService : Service
         Time.timeScale = 1f;
     }
 
-    private void GamePrepareRespone(string ItemID, Hashtable responeHashtable, Service.RET_TYPE theType)
+    private void GamePrepareRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
     {
-        if (theType == Service.RET_TYPE.SUCESS_SERVER_RET)
+        if (theType == RET_TYPE.SUCESS)
         {
             // The server reports how many diamonds the start cost, and that amount is deducted
             // locally.

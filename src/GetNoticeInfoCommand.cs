@@ -1,5 +1,4 @@
 using UnityEngine;
-using Gate.Commands;
 
 public class GetNoticeInfoCommand : MonoBehaviour
 {

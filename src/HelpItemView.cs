@@ -1,6 +1,4 @@
 using Common;
-using Cydavan.AssetLoading;
-using Cydavan.Debug;
 using UnityEngine;
 
 /// <summary>

@@ -20,9 +20,9 @@ public class InitService : Service
     /// <param name="ItemID"></param>
     /// <param name="responeHashtable"></param>
     /// <param name="theType"></param>
-    void LoginRespone(string ItemID, Hashtable responeHashtable, Service.RET_TYPE theType)
+    void LoginRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
     {
-        if (theType == Service.RET_TYPE.SUCESS_SERVER_RET)
+        if (theType == RET_TYPE.SUCESS)
         {
             try
             {
@@ -50,9 +50,9 @@ public class InitService : Service
         }
     }
 
-    void getNoticeInfoRespone(string ItemID, Hashtable responeHashtable, Service.RET_TYPE theType)
+    void getNoticeInfoRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
     {
-        if (theType == Service.RET_TYPE.SUCESS_SERVER_RET)
+        if (theType == RET_TYPE.SUCESS)
         {
             try
             {
@@ -68,9 +68,9 @@ public class InitService : Service
     /// <param name="ItemID"></param>
     /// <param name="responeHashtable"></param>
     /// <param name="theType"></param>
-    void CheckVersionRespone(string ItemID, Hashtable responeHashtable, Service.RET_TYPE theType)
+    void CheckVersionRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
     {
-        if (theType == Service.RET_TYPE.SUCESS_SERVER_RET)
+        if (theType == RET_TYPE.SUCESS)
         {
             try
             {
@@ -104,7 +104,7 @@ public class InitService : Service
             Hashtable outBuffer = new Hashtable();
 
             //增加响应
-            this.AddToResponeInvoker(new Service.ResponeHandle(LoginRespone), "a");
+            this.AddToResponeInvoker(new ResponeHandle(LoginRespone), "a");
             //最终调用Service.RequestAction函数
             Hashtable theInBuffer = new Hashtable();
 
@@ -121,7 +121,7 @@ public class InitService : Service
             Hashtable outBuffer = new Hashtable();
             Hashtable theInBuffer = new Hashtable();
             //增加响应
-            this.AddToResponeInvoker(new Service.ResponeHandle(getNoticeInfoRespone), "a");
+            this.AddToResponeInvoker(new ResponeHandle(getNoticeInfoRespone), "a");
             //最终调用Service.RequestAction函数
             base.RequestAction("InitService", "getNoticeInfo", theInBuffer, out outBuffer);
         }
@@ -144,7 +144,7 @@ public class InitService : Service
             // exception is swallowed and no request is sent.
             theInBuffer.Add(0, objTable["0"].ToString());
             //增加响应
-            this.AddToResponeInvoker(new Service.ResponeHandle(CheckVersionRespone), "a");
+            this.AddToResponeInvoker(new ResponeHandle(CheckVersionRespone), "a");
             //最终调用Service.RequestAction函数
             base.RequestAction("InitService", "checkVersion", theInBuffer, out outBuffer);
         }
@@ -162,7 +162,7 @@ public class InitService : Service
         // The cast result is used without a null check, so the event args must be a
         // ReturnRetErrorEventArgs.
         ReturnRetErrorEventArgs retError = e as ReturnRetErrorEventArgs;
-        if (retError.RetType == Service.RET_TYPE.SUCESS_SERVER_RET)
+        if (retError.RetType == RET_TYPE.SUCESS)
         {
             
             new LoginGameServerCommand().Excute();

@@ -1,7 +1,5 @@
 using System;
 using Common;
-using Gate.Commands;
-using Gate.Models;
 
 /// <summary>
 /// 网关登陆

@@ -1,6 +1,4 @@
 using Common;
-using Gate.Commands;
-using Gate.Models;
 
 /// <summary>
 /// 游戏服务器登陆

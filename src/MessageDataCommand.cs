@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Common;
-using Cydavan;
-using Cydavan.Debug;
 
 /// <summary>
 /// 邮件

@@ -647,6 +647,14 @@ public class PackageModel : Model
     }
 
     /// <summary>
+    /// Add an Avatar got from server, or update the one already held
+    /// </summary>
+    public void AddAvatar(AvatarData avatarData)
+    {
+        UpdateAvatarData(new List<AvatarData>() { avatarData });
+    }
+
+    /// <summary>
     /// Buy the Avatar
     /// </summary>
     public void BuyAvatar(AvatarData avatarData)
@@ -673,6 +681,11 @@ public class PackageModel : Model
     {
         return m_avatarList.Find(delegate(AvatarData item) { return item.AvatarID == avatarID; });
     }
+
+    /// <summary>
+    /// Get the Player's receive Social Message Count
+    /// </summary>
+    public int FrdMessageCount { get; set; }
 
     /// <summary>
     /// Get the Player's receive Message Count

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-public class PetModel : Model
+public class PetModel : Model, IMyRender
 {
     public const string ModelName = "Pet";
 

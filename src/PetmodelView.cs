@@ -580,7 +580,7 @@ public class PetmodelView : View
                 StarsBG[i].SetActive(false);
             }
 
-            if (m_currentData.EggData.MyType == PetEggType.Normal)
+            if (m_currentData.EggData.MyType == EggType.NormalEgg)
             {
                 EggObject.transform.FindChild("Egg").GetComponent<UITexture>().mainTexture = NormalEggTexture;
             }
@@ -682,7 +682,7 @@ public class PetmodelView : View
             StarsBG[i].SetActive(false);
         }
 
-        if (m_currentEggData.MyType == PetEggType.Normal)
+        if (m_currentEggData.MyType == EggType.NormalEgg)
         {
             EggObject.transform.FindChild("Egg").GetComponent<UITexture>().mainTexture = NormalEggTexture;
             EggDesLable.text = "砸普通彩蛋，可以获得1-3星宠物，或少量宠物精华";

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Cydavan.Debug;
 using UnityEngine;
 
 /// <summary>

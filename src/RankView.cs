@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using System;
 using System.Linq;
-using Assets.Scripts.Common;
-using Assets.Scripts.Model;
 
 /// <summary>
 /// Friends leaderboard that shows 20 ranked friends per page and moves to the next page when the

@@ -1,10 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Assets.Scripts.Common;
-using Assets.Scripts.Model;
 using System.Linq;
-using Pomelo.DotNetClient;
 /// <summary>
 /// Pre-match screen for choosing boost items, checking level limits and diamond cost, and showing
 /// the equipped avatar, pet and challenge-task status.

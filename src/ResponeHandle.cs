@@ -6,7 +6,6 @@ using GameNet.GameNetData;
 
 
 
-public delegate void ResponeHandle(string ItemID, Hashtable responeHashtable, RET_TYPE theType);
 public class ResponeInvoker
 {
     private static ResponeInvoker instance;

@@ -21,7 +21,7 @@ public class SNSService : Service
             Hashtable outBuffer = new Hashtable();
             Hashtable theInBuffer = new Hashtable();
             theInBuffer.Add(0, theTable["0"].ToString());
-            this.AddToResponeInvoker(new Service.ResponeHandle(LoginGateServerRespone), string.Empty);
+            this.AddToResponeInvoker(new ResponeHandle(LoginGateServerRespone), string.Empty);
             base.RequestAction("SnsService", "login", theInBuffer, out outBuffer);
         }
         catch { }
@@ -31,7 +31,7 @@ public class SNSService : Service
     {
         Hashtable theInBuffer = new Hashtable();
         Hashtable outBuffer = new Hashtable();
-        this.AddToResponeInvoker(new Service.ResponeHandle(GetFriendListRespone), string.Empty);
+        this.AddToResponeInvoker(new ResponeHandle(GetFriendListRespone), string.Empty);
         base.RequestAction("SnsService", "getFriendList", theInBuffer, out outBuffer);
     }
 
@@ -39,7 +39,7 @@ public class SNSService : Service
     {
         Hashtable theInBuffer = new Hashtable();
         Hashtable outBuffer = new Hashtable();
-        this.AddToResponeInvoker(new Service.ResponeHandle(GetWordRankPlayerListRespone), string.Empty);
+        this.AddToResponeInvoker(new ResponeHandle(GetWordRankPlayerListRespone), string.Empty);
         base.RequestAction("SnsService", "getWorldRank", theInBuffer, out outBuffer);
     }
 
@@ -48,16 +48,14 @@ public class SNSService : Service
         Hashtable theTable = ObjectConvertor<object>.Object2Hashtable(obj);
         Hashtable theInBuffer = new Hashtable();
         theInBuffer.Add(0, theTable["0"].ToString());
-        this.AddToResponeInvoker(new Service.ResponeHandle(SubmitScoreRespone), theTable["0"].ToString());
+        this.AddToResponeInvoker(new ResponeHandle(SubmitScoreRespone), theTable["0"].ToString());
         Hashtable outBuffer;
         base.RequestAction("SnsService", "submitScore", theInBuffer, out outBuffer);
     }
 
-    void SubmitScoreRespone(string ItemID, Hashtable responeHashtable, Service.RET_TYPE theType)
+    void SubmitScoreRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
     {
-        // Score and world-rank handlers accept only SUCESS_GATE_RET, while login and the friend
-        // list accept SUCESS_SERVER_RET.
-        if (theType == Service.RET_TYPE.SUCESS_GATE_RET)
+        if (theType == RET_TYPE.SUCESS)
         {
             ReturnRetErrorEventArgs retError = new ReturnRetErrorEventArgs();
             retError.RetType = theType;
@@ -65,9 +63,9 @@ public class SNSService : Service
         }
     }
 
-    void GetWordRankPlayerListRespone(string ItemID, Hashtable responeHashtable, Service.RET_TYPE theType)
+    void GetWordRankPlayerListRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
     {
-        if (theType == Service.RET_TYPE.SUCESS_GATE_RET)
+        if (theType == RET_TYPE.SUCESS)
         {
             ReturnRetErrorEventArgs retError = new ReturnRetErrorEventArgs();
             retError.RetType = theType;
@@ -75,9 +73,9 @@ public class SNSService : Service
         }
     }
 
-    void GetFriendListRespone(string ItemID, Hashtable responeHashtable, Service.RET_TYPE theType)
+    void GetFriendListRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
     {
-        if (theType == Service.RET_TYPE.SUCESS_SERVER_RET)
+        if (theType == RET_TYPE.SUCESS)
         {
             try
             {
@@ -94,9 +92,9 @@ public class SNSService : Service
     /// On success the SNS uid and session key are stored and ActionLoginGateServer is raised, which
     /// InitService handles by going on to the game-server login.
     /// </summary>
-    void LoginGateServerRespone(string ItemID, Hashtable responeHashtable, Service.RET_TYPE theType)
+    void LoginGateServerRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
     {
-        if (theType == Service.RET_TYPE.SUCESS_SERVER_RET)
+        if (theType == RET_TYPE.SUCESS)
         {
             Hashtable theUser = ObjectConvertor<object>.Object2Hashtable(ServiceTool.GetHashtavleObject(responeHashtable, "user"));
             Service.Uid = theUser["sns_uid"].ToString();

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Assets.Scripts.Common;
-using Assets.Scripts.Model;
 
 /// <summary>
 /// One boost item button on the ready screen. It shows the item's lock level, price or owned count,

@@ -11,7 +11,7 @@ public class TimesShieldAbility : TimesAbility
     {
         ItemArgs itemArgs = e as ItemArgs;
 
-        ItemManagerComponent itemView = itemArgs.TargetView;
+        ItemView itemView = itemArgs.TargetView;
         ItemModel itemModel = itemView.ItemModel;
         if (itemModel.Type == ItemTypes.Shield)
         {

@@ -10,7 +10,7 @@ public class TimesSuperJumpAbility : TimesAbility
     private void EventHitItemHandle(NotifyArgs e)
     {
         ItemArgs itemArgs = e as ItemArgs;
-        ItemManagerComponent itemView = itemArgs.TargetView;
+        ItemView itemView = itemArgs.TargetView;
         ItemModel itemModel = itemView.ItemModel;
         if (itemModel.Type == ItemTypes.SuperShoe)
         {

@@ -1,6 +1,5 @@
 using JsonFx.Json;
 using UnityEngine;
-using ManagerLib;
 using System.Collections.Generic;
 public class TipsView : View
 {

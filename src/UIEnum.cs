@@ -39,6 +39,13 @@ public enum PhyItemTypes
     Obstacle=4,       // 障碍物，仙人掌，针刺，等
     Fan=5,          // 风扇
     Other=6,        // 其他
+    Cloud=7,        // cloud to stand on; a type only, not an ID block
+    // The members below are thousands-blocks of the 7-digit physical IDs (id / 1000).
+    CloudFan=1004,      // cloud emitters, block 1004
+    Creamspring=1007,   // spring plates, block 1007
+    BreakableLine=1008, // milestone and friends' lines, ID 1008001
+    Assistant=1009,     // guide markers, block 1009
+    Launcher=1010,      // theme launcher
 }
 
 #endregion
@@ -95,6 +102,8 @@ public enum RET_TYPE
         /// nothing for 0 or 1.
         /// </summary>
         SUCESS = 0, //默认成功
+        RET_NORMAL = SUCESS,
+        SUCCESS = SUCESS,
         SUSPEND=1,
 
         /// <summary>
@@ -307,6 +316,7 @@ public enum NoticeType
 }
 
 public delegate void OKButton();
+public delegate void CancelButton();
 //===============================================================
 #endregion
 
@@ -344,7 +354,7 @@ public enum UIAudioTypes
 /// The thread entry point and its argument are handed over together, so the receiver decides how
 /// the thread is started.
 /// </summary>
-public delegate void StartThread(System.Threading.ParameterizedThreadStart handle, object obj);
+public enum StartThread { SelfThread, NewThread }
 
 public delegate void ProgressUpdateDelegate(string msg,float progress);
 #endregion

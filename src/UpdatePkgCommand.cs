@@ -12,7 +12,7 @@ public class UpdatePkgCommand : Command
         Hashtable playerTable = ObjectConvertor<object>.Object2Hashtable(HashHelper.GetHashtableObject(userInfo, "player"));
 
         // Every count key must be present and numeric, or int.Parse throws.
-        int userID = int.Parse(HashHelper.GetHashtableObject(userInfo, "user").ToString());
+        int userID = int.Parse(ObjectConvertor<object>.Object2Hashtable(HashHelper.GetHashtableObject(userInfo, "user"))["id"].ToString());
         int joinTimeCount = int.Parse(HashHelper.GetHashtableObject(userInfo, "jointimes").ToString());
         int messageCount = int.Parse(HashHelper.GetHashtableObject(userInfo, "letter").ToString());
         int frdMessageCount = int.Parse(HashHelper.GetHashtableObject(userInfo, "letterSocial").ToString());
@@ -20,9 +20,11 @@ public class UpdatePkgCommand : Command
         // The lucky and luckyTimes values are read but never stored.
         int luckyTimes = int.Parse(HashHelper.GetHashtableObject(userInfo, "luckyTimes").ToString());
 
+        ObjectManager.MyPkgModel.InitData(userInfo);
         ObjectManager.MyPkgModel.MessageCount = messageCount;
         ObjectManager.MyPkgModel.FrdMessageCount = frdMessageCount;
-        PlayerSetting.UserID = userID;
+        PlayerSetting.GameID = userID.ToString();
+        PlayerSetting.LoginTimes = joinTimeCount;
 
         if (avatarsTable != null)
         {
@@ -32,7 +34,7 @@ public class UpdatePkgCommand : Command
                 if (avatarData != null)
                 {                    
                     // Any avatar listed is owned; a value of "1" means it is also being worn.
-                    avatarData.IsOwned = true;
+                    avatarData.IsOwn = true;
                     if (de.Value.ToString() == "1")
                     {
                         avatarData.IsUsing = true;
@@ -59,7 +61,7 @@ public class UpdatePkgCommand : Command
                 { 
                     if (int.Parse(petLV[1]) == 1)
                     {
-                        petData.IsbInUsing = true;
+                        petData.IsUsing = true;
                     }
                     ObjectManager.MyPkgModel.AddPet(petData);
                 }
@@ -86,6 +88,7 @@ public class UpdatePkgCommand : Command
                 }                
             }
         }
+        ObjectManager.MyPkgModel.UpdateBoostData(BoostDataList);
 
 
         if (playerTable != null)

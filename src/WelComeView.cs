@@ -1,7 +1,5 @@
 using UnityEngine;
-using ManagerLib;
 using System.Collections;
-using Tasks.Commands;
 using System.Collections.Generic;
 
 public class WelComeView : View

@@ -1,4 +1,3 @@
-using Cydavan.AssetLoading;
 using UnityEngine;
 
 /// <summary>

@@ -1,0 +1,8 @@
+/// <summary>
+/// Gender of the chosen avatar.
+/// </summary>
+public enum GenderTypes
+{
+    Male,
+    Female,
+}
