@@ -28,7 +28,9 @@ public class InitGameCommand : Command
         taskModel.Init();
         ObjectManager.AddObject(taskModel, TaskModel.ModelName);
 
-        ObjectManager.AddObject(new AchiModel(), AchiModel.ModelName);
+        AchiModel achiModel = new AchiModel();
+        achiModel.UpdateAchi(new List<AchiData>());
+        ObjectManager.AddObject(achiModel, AchiModel.ModelName);
         ObjectManager.AddObject(new FriendModel(), FriendModel.ModelName);
         ObjectManager.AddObject(new PlanetModel(), PlanetModel.ModelName);
         new InitMeldaraCommand().Execute();
