@@ -35,6 +35,9 @@ public class GameServer
 
     public PlayerRecord Player = new PlayerRecord();
 
+    /// <summary>The client version that checkVersion accepts.</summary>
+    public string CurrentVersion = "1.0";
+
     public int Port { get; private set; }
 
     public GameServer(int port)
@@ -42,7 +45,7 @@ public class GameServer
         m_port = port;
         m_handlers = new Dictionary<string, Handler>
         {
-            { "InitService/checkVersion", (p, r) => { } },
+            { "InitService/checkVersion", (p, r) => { if (p.Str(0) != CurrentVersion) { r["ret"] = 115; } } },
             { "InitService/loginGame", LoginGame },
             { "InitService/getNoticeInfo", (p, r) => { } },
             { "InitService/serverTime", (p, r) => { } },
@@ -283,7 +286,14 @@ public class GameServer
 
         Dictionary<string, object> reply = new Dictionary<string, object>();
         Handler handler;
-        if (m_handlers.TryGetValue(name, out handler))
+        string sid;
+        form.TryGetValue("Sid", out sid);
+        if (name == "InitService/loginGame" && sid != Player.SessionKey)
+        {
+            reply["ret"] = 102;
+            reply["msg"] = "session expired";
+        }
+        else if (m_handlers.TryGetValue(name, out handler))
         {
             reply["ret"] = 0;
             lock (Player)
