@@ -52,6 +52,12 @@ public class InitGameCommand : Command
         foreach (ShopConfigData goods in config.DiamondShopDB._dataTable)
         {
             int id = int.Parse(goods.GoodsID);
+            // Goods sold for diamonds or money can be paid by SMS; the tables hold no code but the
+            // goods ID, so that is the pay code the billing plug-in is given.
+            if (goods.PayType != (int)PriceType.Coin)
+            {
+                ObjectManager.ConvertPayID[id] = goods.GoodsID;
+            }
             switch (goods.StoreType)
             {
                 case 3:
@@ -91,7 +97,12 @@ public class InitGameCommand : Command
         List<AvatarData> avatars = new List<AvatarData>();
         foreach (AvatarConfigData avatar in config.AvatarDB._dataTable)
         {
-            avatars.Add(PackageFactory.GetAvatarData(avatar.ID));
+            AvatarData data = PackageFactory.GetAvatarData(avatar.ID);
+            if (data.AvatarPayType != (int)PriceType.Coin)
+            {
+                ObjectManager.ConvertPayID[avatar.ID] = avatar.ID.ToString();
+            }
+            avatars.Add(data);
         }
         pkgModel.UpdateAvatarData(avatars);
     }

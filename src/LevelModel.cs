@@ -131,6 +131,8 @@ public class LevelModel : Model
             CreatItemModels(group._ItemGroupData);
             CreatItemModels(nonTransfigurationItem._NonTransfigurationItemHoleData);
             CreatItemModels(guide._GuideDatas);
+            // The lines of the friends' best levels and of each hundredth level in this group.
+            CreatBrkLines();
 
         }
         else

@@ -2,11 +2,11 @@
 /// States of the character. Order matters: the moving states are below 100 (a rocket can be
 /// picked up only there), and the theme and fever states start at 100. Theme changes start only
 /// below PrepareTheme, obstacles hurt only below EnterFever4 and springs work only below
-/// PrepareFeverTime.
+/// PrepareFeverTime. MeldaraView counts the climb and sees a fall to death only in the states up to
+/// Stand; Struggle and Rescue, which start the player 210 below and fly it up, come after Stand.
 /// </summary>
 public enum MeldaraStates
 {
-    Stand = 0,
     Walk = 1,
     Jump = 2,
     DJumpReady = 3,
@@ -22,10 +22,11 @@ public enum MeldaraStates
     ParachuteEnd = 13,
     Rush = 14,
     RushEnd = 15,
-    Struggle = 16,
-    Rescue = 17,
     RescueEnd = 18,
     Dying = 19,
+    Stand = 20,
+    Struggle = 21,
+    Rescue = 22,
 
     PrepareTheme = 100,
     ChangeTheme = 101,

@@ -278,6 +278,8 @@ public class MessageView : View
 	private void OnGetButtonClick(GameObject childObj)
 	{
 		MessageViewItem tempMyData = childObj.transform.parent.parent.GetComponent<MessageViewItem>();
+		// The reply adds the attachment (ReceiveMailCommand) and deletes this item by its index.
+		ObjectManager.MyPkgModel.RqtMailAccessory(tempMyData.m_myData.ID.ToString(), tempMyData.m_myData.SendTime, tempMyData.index.ToString());
 		switch (tempMyData.m_myData.Type)
 		{
 			case MessageBoxType.BeGaveEnergy:

@@ -61,6 +61,8 @@ public class PackageFactory
       data.PetName = _PetData.GoodsName;
       data.PetDetail = _PetData.des;
       data.PetPrice = _PetData.price;
+      // PayType numbers the currencies as PriceType does: 1 diamonds, 2 money, 3 coins.
+      data.PriceType = (PriceType)_PetData.PayType;
 
       // The last decimal digit picks the egg type: 1 normal, 2 special; other digits leave the
       // default.
@@ -238,6 +240,8 @@ public class PackageFactory
       data.AvatarName = _AvatarConfigData.AvatarName;
       data.AvatarDetail = _AvatarConfigData.Detail;
       data.AvatarPrice = _AvatarConfigData.Price;
+      data.AvatarPayType = int.Parse(_AvatarConfigData.CurrencyType);
+      data.NeedLevel = int.Parse(_AvatarConfigData.NeedLevel);
       data.ScoreAdd = _AvatarConfigData.ScoreAdd;
       // Each skill entry is parsed as an int and throws on non-numeric text.
       _AvatarConfigData.Skills.ApplyAllItem(item => data.Skills.Add(PackageFactory.GetSkillData(int.Parse(item))));

@@ -17,8 +17,7 @@ public class RankAndReadyTouchView : View
     private Vector2 OldPos;
     private Vector2 StartPos;
     /// <summary>
-    /// Starts with only the ready view, so index 0 is that view; ChildObjects[1] needs another
-    /// entry, and code indexing it fails without one.
+    /// The pages of the swipe: index 0 is the ready view, index 1 the rank view.
     /// </summary>
     private List<Transform> ChildObjects;
     private Transform CloserObject;
@@ -49,6 +48,7 @@ public class RankAndReadyTouchView : View
     {
         ChildObjects = new List<Transform>();
         ChildObjects.Add(_ReadyView.transform);
+        ChildObjects.Add(_RankView.transform);
     }
 
     void Update()

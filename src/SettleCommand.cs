@@ -47,6 +47,9 @@ class SettleCommand : Command
 
         new AddExpCommand().Execute(tempExp);
 
+        // A new best becomes the player's score and may change the rank among friends.
+        new AddScoreCommand().Execute(tempScore);
+
         // LevelHighest is compared with the raw exp argument, not with the adjusted exp.
         if (exp > ObjectManager.MyPkgModel.LevelHighest)
         {

@@ -26,6 +26,8 @@ public class GameServer
     private static readonly int[] LoginPrizes = { 500, 800, 1200, 1800, 2500, 3500, 5000 };
     private static readonly int[] EggPets = { 3001001, 3001002, 3001003, 3001004, 3001005 };
     private const int CreamPerPack = 100;
+    // Diamond packs sold for money: goods ID -> diamonds (the GoodsNum of the client's shop rows).
+    private static readonly Dictionary<int, int> DiamondPacks = new Dictionary<int, int> { { 5001201, 60 } };
     private const int CreamForOwnedPet = 20;
 
     private readonly int m_port;
@@ -65,7 +67,7 @@ public class GameServer
             { "UserService/buyAndUseItem", BuyAndUseItem },
             { "UserService/buyAvatar", (p, r) => AddAvatar(p.Int(0)) },
             { "UserService/buyCoin", BuyCoin },
-            { "UserService/buyDiamond", (p, r) => { } },
+            { "UserService/buyDiamond", BuyDiamond },
             { "UserService/buyItem", BuyItem },
             { "UserService/exchangeAvatar", (p, r) => AddAvatar(p.Int(0)) },
             { "UserService/chargeStar", (p, r) => Player.Energy = Player.MaxEnergy },
@@ -369,7 +371,7 @@ public class GameServer
     }
 
     /// <summary>
-    /// For UpdateFrdListCommand (missing in src): the friends, with the values FriendData holds.
+    /// UpdateFrdListCommand: friends, with the values FriendData holds (no picture URL: no other host).
     /// </summary>
     private void GetFriendList(Params p, Dictionary<string, object> r)
     {
@@ -393,7 +395,9 @@ public class GameServer
     /// <summary>GetMapRespone: info, level IDs as strings (longer than 2 characters).</summary>
     private void GetMap(Params p, Dictionary<string, object> r)
     {
-        r["info"] = Enumerable.Range(10005, 10).Select(id => id.ToString()).ToList();
+        // Ten levels of the map group asked for (params: group, from 1): group 1 gives 10005-10014,
+        // each further group starts 5 levels higher.
+        r["info"] = Enumerable.Range(10000 + 5 * p.Int(0), 10).Select(id => id.ToString()).ToList();
     }
 
     /// <summary>
@@ -470,6 +474,19 @@ public class GameServer
             }
         }
         IsRmb(p, r);
+    }
+
+    /// <summary>
+    /// Params: goods ID, isRMB ("1" once the SMS payment went through). BuyDiamondRespone adds the
+    /// pack's diamonds from the client's table.
+    /// </summary>
+    private void BuyDiamond(Params p, Dictionary<string, object> r)
+    {
+        int diamonds;
+        if (p.Str(1) == "1" && DiamondPacks.TryGetValue(p.Int(0), out diamonds))
+        {
+            Player.Diamonds += diamonds;
+        }
     }
 
     /// <summary>Params: item ID, isRMB. BuyItemRespone checks for _isrmb; IDs 4… are avatars.</summary>
@@ -567,7 +584,7 @@ public class GameServer
     }
 
     /// <summary>
-    /// For UpdateChallengeTaskCommand (missing in src): the ChallengeTaskData fields (Boost.cs:131-143).
+    /// UpdateChallengeTaskCommand: the ChallengeTaskData fields (Boost.cs:131-143).
     /// </summary>
     private void ChallengeFields(Dictionary<string, object> r)
     {

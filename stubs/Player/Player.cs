@@ -9,7 +9,7 @@ using System.Collections;
 using System.Reflection;
 using UnityEngine;
 
-public static class Player
+public static partial class Player
 {
     public static int Main(string[] args)
     {
@@ -31,6 +31,10 @@ public static class Player
             CreateRoot<ConfigManager>("ConfigManager");
             CreateRoot<AndroidCallBackManager>("AndroidCallBackManager");
             CreateRoot<Entrance>("Entrance");
+        }
+        else if (level == "MainGame")
+        {
+            LoadMainGame();
         }
     }
 

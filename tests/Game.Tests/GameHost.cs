@@ -17,7 +17,7 @@ public static class GameHost
         Server = new GameServer(0);
         Server.Start();
         Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + Server.Port);
-        EngineHost.DataPath = Path.Combine(Path.GetTempPath(), "jumpgame-tests-" + Environment.ProcessId);
+        EngineHost.DataPath = Path.Combine(Path.GetTempPath(), "jumpgame-tests-" + Environment.ProcessId, "Assets");
     }
 
     public static bool LoggedIn { get; private set; }

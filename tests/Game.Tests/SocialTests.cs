@@ -1,0 +1,470 @@
+// The social jobs: missions and achievements (J20, J21), the daily challenge (J22), mail (J23), the
+// friends' rank (J24), energy (J25), world rank and score (J26), iAround invites (J27) and sharing
+// (J10), each started at its handler or public service call and run against the game server
+// stand-in; then the rules they rest on.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+public static partial class TestTables
+{
+    static partial void FillSocial(ConfigManager config)
+    {
+        config.AchiDB._dataTable = config.AchiDB._dataTable.Concat(new[]
+        {
+            new AchiConfigData { ID = SocialTests.DoneAchi, Name = "到达", Des = "到达终点", MatchType = "Compare", RecordType = "HaveArrive", CountNeed = 1, Reward = 5, SimpleName = "到达" },
+            new AchiConfigData { ID = SocialTests.TimesAchi, Name = "狂热", Des = "进入狂热3次", MatchType = "Accum", RecordType = "GetEnterFever", CountNeed = 3, Reward = 2, SimpleName = "狂热" },
+            new AchiConfigData { ID = SocialTests.CompareAchi, Name = "富翁", Des = "拥有100000金币", MatchType = "Compare", RecordType = "HaveCoin", CountNeed = 100000, Reward = 1, SimpleName = "富翁" },
+        }).ToArray();
+        config.TaskDB._dataTable = config.TaskDB._dataTable.Concat(new[]
+        {
+            new TaskConfigData { ID = SocialTests.ScoreTask, Des = "得到300分", MatchType = "Compare", RecordType = "HaveScore", CountNeed = 300, Base = 10, Reward = 5, Simple_des = "300分" },
+        }).ToArray();
+        config.mailConfigData._dataTable = config.mailConfigData._dataTable.Concat(
+            Enumerable.Range(1, 7).Select(id => new MailInfoConfigData { Id = id.ToString(), Des = "邮件" + id + ": {0}" })).ToArray();
+        config.ShareDB._dataTable = config.ShareDB._dataTable.Concat(
+            Enumerable.Range(1, 4).Select(id => new ShareConfigData { ID = id.ToString(), Tittle = "分享", Context = "我跳了{0}分" })).ToArray();
+
+        // The server sends every achievement with its status at login: one achieved and not yet
+        // collected, the others open.
+        GameHost.Server.Player.Achievements[SocialTests.DoneAchi] = 1;
+        GameHost.Server.Player.Achievements[SocialTests.TimesAchi] = 0;
+        GameHost.Server.Player.Achievements[SocialTests.CompareAchi] = 0;
+    }
+}
+
+public class SocialTests
+{
+    public const int DoneAchi = 9101, TimesAchi = 9102, CompareAchi = 9103, ScoreTask = 9201;
+
+    private static PlayerRecord Server { get { return GameHost.Server.Player; } }
+    private static PackageModel Pkg { get { return ObjectManager.MyPkgModel; } }
+
+    public SocialTests()
+    {
+        GameHost.Start();
+        // Objects of the scene that the Player does not make: the picture loader, the sounds that
+        // adding currency plays (a clip for each) and the avatar factory.
+        if (AssetLoadingManager.Instance == null)
+        {
+            GameHost.View<AssetLoadingManager>();
+        }
+        if (AudioManager.Instance == null || AudioManager.Instance.UIAudios.Length == 0)
+        {
+            GameHost.View<AudioManager>().UIAudios = Enum.GetNames(typeof(UIAudioTypes)).Select(n => new AudioClip { name = n }).ToArray();
+        }
+        if (AvatarFactory.Instance == null)
+        {
+            GameHost.View<AvatarFactory>();
+        }
+        GameHost.Frames(1);
+    }
+
+    /// <summary>A view as a scene holds it (Player.Wire), then woken.</summary>
+    private static T Scene<T>(Action<T> setup = null) where T : Component
+    {
+        GameObject go = new GameObject(typeof(T).Name);
+        go.SetActive(false);
+        T view = go.AddComponent<T>();
+        Player.Wire(view);
+        if (setup != null)
+        {
+            setup(view);
+        }
+        go.SetActive(true);
+        return view;
+    }
+
+    private static List<T> Record<T>(string eventName) where T : NotifyArgs
+    {
+        List<T> raised = new List<T>();
+        NotifyManager.AddEventHandler(eventName, e => raised.Add(e as T));
+        return raised;
+    }
+
+    private static void Done(Component view)
+    {
+        UnityEngine.Object.Destroy(view.gameObject);
+        GameHost.Frames(1);
+    }
+
+    private static AchiData Achi(int id)
+    {
+        return ObjectManager.MyAchiModel.AchiList.Single(a => a.AchiID == id);
+    }
+
+    /// <summary>What the program joins through RootPanelManager, a handler of the whole UI scene.</summary>
+    private static void RootPanel(string handler, NotifyArgs e)
+    {
+        GameObject go = new GameObject("RootPanelManager");
+        go.SetActive(false);
+        RootPanelManager root = go.AddComponent<RootPanelManager>();
+        typeof(RootPanelManager).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(root, new object[] { e });
+        UnityEngine.Object.Destroy(go);
+    }
+
+    [Fact]
+    public void J20_MissionCollectsTheAchievementsDiamonds()
+    {
+        AchiData achi = Achi(DoneAchi);
+        Assert.True(achi.IsAchieve && !achi.IsCollect);
+        MissionView view = Scene<MissionView>();
+        MissionViewAchieveItem item = view.GetComponentsInChildren<MissionViewAchieveItem>().Single(i => i.MyData == achi);
+        Assert.True(item.GetObj.activeSelf);
+        int diamonds = Pkg.Diamond;
+        Func<int> collected = GameHost.Count(NotifyEventTypes.ActionRecieveAchievementGift.ToString());
+
+        item.GetObj.GetComponent<UIButtonMessage>().OnClick();
+
+        Assert.True(GameHost.Run(() => collected() == 1));
+        Assert.True(achi.IsCollect);
+        Assert.Equal(2, Server.Achievements[DoneAchi]);
+        Assert.Equal(diamonds + 5, Pkg.Diamond);
+        Assert.True(item.GotObj.activeSelf && !item.GetObj.activeSelf);
+        Done(view);
+    }
+
+    [Fact]
+    public void J21_CountersCompleteTheAchievementOnItsTarget()
+    {
+        AchiTimesData achi = (AchiTimesData)Achi(TimesAchi);
+        achi.IsAchieve = false;
+        achi.CountCurrent = 0;
+        List<AchiArgs> ok = Record<AchiArgs>(NotifyEventTypes.EventAchiOk.ToString());
+        Func<int> completed = GameHost.Count(NotifyEventTypes.ActionCompleteAchievement.ToString());
+
+        new AddLogCommand().Execute(LogRecordTypes.GetEnterFever, 1);
+        new AddLogCommand().Execute(LogRecordTypes.GetEnterFever, 1);
+        Assert.False(achi.IsAchieve);
+        new AddLogCommand().Execute(LogRecordTypes.GetEnterFever, 1);
+        Assert.True(achi.IsAchieve);
+        Assert.Same(achi, ok.Single().Achi);
+
+        RootPanel("AchiCompliteEvent", ok.Single());
+        Assert.True(GameHost.Run(() => completed() == 1));
+        Assert.Equal(1, Server.Achievements[TimesAchi]);
+        Assert.Equal(1, ObjectManager.MyAchiModel.AchiList.Count(a => a.AchiID == TimesAchi && a.IsAchieve && !a.IsCollect));
+
+        // Reached, it counts no more.
+        new AddLogCommand().Execute(LogRecordTypes.GetEnterFever, 5);
+        Assert.Equal(3, achi.CountCurrent);
+        Assert.Single(ok);
+    }
+
+    [Fact]
+    public void CompareAchievementTakesOneValueAgainstItsTarget()
+    {
+        AchiData achi = Achi(CompareAchi);
+        Assert.IsType<AchiCountData>(achi);
+        achi.IsAchieve = false;
+        Assert.False(achi.Match(LogRecordTypes.HaveCoin, 99999));
+        Assert.False(achi.Match(LogRecordTypes.HaveScore, 100000));
+        Assert.False(achi.IsAchieve);
+        Assert.True(achi.Match(LogRecordTypes.HaveCoin, 100000));
+        Assert.False(achi.Match(LogRecordTypes.HaveCoin, 200000));
+    }
+
+    [Fact]
+    public void J21_TheRunsTaskIsCompletedOnce()
+    {
+        FieldInfo choice = typeof(TaskModel).GetField("m_taskChoice", BindingFlags.NonPublic | BindingFlags.Instance);
+        object before = choice.GetValue(ObjectManager.MyTaskModel);
+        TaskData task = TaskDataFactory.GetTaskDataByID(ScoreTask);
+        choice.SetValue(ObjectManager.MyTaskModel, task);
+        Server.Tasks.Remove(ScoreTask);
+        int coin = ObjectManager.MyMeldaraModel.Coin;
+
+        new AddLogCommand().Execute(LogRecordTypes.HaveScore, 299);
+        GameHost.Frames(10);
+        Assert.False(Server.Tasks.ContainsKey(ScoreTask));
+        new AddLogCommand().Execute(LogRecordTypes.HaveScore, 300);
+        new AddLogCommand().Execute(LogRecordTypes.HaveScore, 400);
+        Assert.True(GameHost.Run(() => ObjectManager.MyMeldaraModel.Coin != coin));
+        GameHost.Frames(10);
+
+        Assert.True(task.TaskSucess);
+        Assert.Equal(1, Server.Tasks[ScoreTask]);
+        Assert.Equal(10 + 5 * Pkg.Level, task.RewardCoins);
+        Assert.Equal(coin + task.RewardCoins, ObjectManager.MyMeldaraModel.Coin);
+        choice.SetValue(ObjectManager.MyTaskModel, before);
+    }
+
+    [Fact]
+    public void J22_ChallengeTaskShowsProgressAndPaysItsPrize()
+    {
+        Server.ChallengeStage = 0;
+        Server.ChallengeValue = 600;
+        Pkg.ChallengeTaskData = new ChallengeTaskData();
+        ChallengeTaskView view = Scene<ChallengeTaskView>(v =>
+        {
+            v.ComButton.gameObject.AddComponent<UILabel>();
+            v.ComButton.gameObject.AddComponent<UISprite>();
+        });
+
+        Assert.True(GameHost.Run(() => Pkg.ChallengeTaskData.needValue != null));
+        Assert.Equal("1/3", view.stageLabel.text);
+        Assert.Equal("600/500", view.ProgressLable.text);
+        Assert.Equal(Server.ChallengeMsg, view.PromptLabel.text);
+        Assert.True(view.ComButton.isEnabled);
+
+        int diamonds = Pkg.Diamond, serverDiamonds = Server.Diamonds;
+        view.SendMessage("CompleteTask");
+        Assert.True(GameHost.Run(() => Pkg.ChallengeTaskData.stage == 1));
+        Assert.Equal(diamonds + 5, Pkg.Diamond);
+        Assert.Equal(serverDiamonds + 5, Server.Diamonds);
+        Assert.Equal("2/3", view.stageLabel.text);
+        Assert.Equal("600/2000", view.ProgressLable.text);
+        Assert.False(view.ComButton.isEnabled);
+        Done(view);
+    }
+
+    [Fact]
+    public void J23_MailboxReadsTheMailsAndClaimsAnAttachment()
+    {
+        Server.Mails.Clear();
+        Server.Mails.Add(new Mail { Type = Mail.CoinBySystem, SendTime = "2024-02-01 10:00", SenderName = "系统", SenderId = "10000", Count = 300 });
+        Server.Mails.Add(new Mail { Type = Mail.GaveEnergy, SendTime = "2024-02-01 10:01", SenderName = "小明", SenderId = "10002", Count = 1 });
+        MainView main = Scene<MainView>(v =>
+        {
+            v.TopObject.animation.AddClip(new AnimationClip(), "TopItemChange");
+            v.MenuGroup.animation.AddClip(new AnimationClip(), "BottomItemOut");
+            v.MenuGroup.animation.AddClip(new AnimationClip(), "BottomItemIn");
+        });
+        main.SendMessage("MyMessageBoxButton");
+        Assert.True(GameHost.Run(() => Pkg.MessageItemList != null && Pkg.MessageItemList.Count == 2 && Pkg.MessageItemList[0].SendTime == "2024-02-01 10:00"));
+        MessageData coinMail = Pkg.MessageItemList[0];
+        Assert.Equal(MessageBoxType.BeGaveCoinBySystem, coinMail.Type);
+        Assert.Equal("邮件4: 300", coinMail.Contents);
+        Assert.Equal(10002, Pkg.MessageItemList[1].ID);
+
+        MessageView view = Scene<MessageView>();
+        MessageViewItem item = view.GetComponentsInChildren<MessageViewItem>().Single(i => i.m_myData == coinMail);
+        Assert.Equal("领取", item.m_buttonLabel.text);
+        List<EventMailCountArgs> counts = Record<EventMailCountArgs>(NotifyEventTypes.ActionUpdateMailCount.ToString());
+        int coins = Pkg.Coin, serverCoins = Server.Coins;
+
+        item.m_clickButton.GetComponent<UIButtonMessage>().OnClick();
+
+        Assert.True(GameHost.Run(() => counts.Count == 1));
+        Assert.Equal(coins + 300, Pkg.Coin);
+        Assert.Equal(serverCoins + 300, Server.Coins);
+        Assert.Single(Server.Mails);
+        Assert.False(item.gameObject.activeSelf);
+        Assert.DoesNotContain(coinMail, Pkg.MessageItemList);
+        Assert.Equal(1, counts[0].mailCount);
+        Assert.Equal("1", main.NoticeMessageNumLabel.text);
+        Done(view);
+        Done(main);
+    }
+
+    [Theory]
+    [InlineData(Mail.CoinBySystem, 0)]
+    [InlineData(Mail.DiamondBySystem, 1)]
+    [InlineData(Mail.CreamBySystem, 2)]
+    [InlineData(Mail.EggBySystem, 3)]
+    [InlineData(Mail.GaveEnergy, -1)]
+    public void EachMailTypeAddsItsAttachment(int type, int adds)
+    {
+        Server.Mails.Add(new Mail { Type = type, SendTime = "2024-03-0" + type, SenderName = "系统", SenderId = "10000", Count = 7, PetId = 3009901 });
+        Func<int[]> have = () => new[] { Pkg.Coin, Pkg.Diamond, Pkg.Cream, Pkg.PetList.Count(p => p.PetID == 3009901) };
+        int[] before = have();
+        Func<int> deleted = GameHost.Count(NotifyEventTypes.ActionDeleteMail.ToString());
+
+        Pkg.RqtMailAccessory("10000", "2024-03-0" + type, "0");
+
+        Assert.True(GameHost.Run(() => deleted() == 1));
+        int[] after = have();
+        for (int i = 0; i < before.Length; i++)
+        {
+            Assert.Equal(before[i] + (i != adds ? 0 : i == 3 ? 1 : 7), after[i]);
+        }
+    }
+
+    [Fact]
+    public void J24_FriendsRankShowsTheServersFriendsByScoreAndAProfile()
+    {
+        RankView view = Scene<RankView>();
+        Pkg.RqtUpdateFrdList();
+        Assert.True(GameHost.Run(() => view.RankItems.Count == ObjectManager.MyFrdModel.FrdList.Count && view.RankItems.Count > 0));
+
+        List<int> scores = view.RankItems.Select(i => i.MyData.Score).ToList();
+        Assert.Equal(scores.OrderByDescending(s => s), scores);
+        foreach (var friend in Server.Friends)
+        {
+            RankViewRankItem item = view.RankItems.Single(i => i.MyData.FriendID == friend.Id);
+            Assert.Equal(friend.Name, item.NameLable.text);
+            Assert.Equal(friend.Score.ToString("N0"), item.RecordLable.text);
+            Assert.Equal(friend.MaxLevel, item.MyData.BestLevel);
+            Assert.Equal(friend.SentLifeToMe, item.MyData.HasSendLifeToMe);
+        }
+        Assert.Equal("icon_1", view.RankItems[0].RankSprite.spriteName);
+        Assert.Equal("000", view.RankItems[0].MyData.SortName);
+
+        List<UIChangeStateArgs> changes = Record<UIChangeStateArgs>(NotifyEventTypes.UIChangeState.ToString());
+        RankViewRankItem row = view.RankItems.Single(i => i.MyData.FriendID == "10003");
+        row.GetComponent<UIButtonMessage>().OnClick();
+        UIChangeStateArgs change = changes.Single();
+        Assert.Equal(UIMainSubStatus.PersonalInfo, change.SubUIState);
+        PersonalInfoView info = Scene<PersonalInfoView>();
+        info.SetData(change.FriendData);
+        Assert.Equal(row.MyData.Name, info.NameLable.text);
+        Assert.Equal(Server.Friends.Single(f => f.Id == "10003").Score.ToString("N0"), info.ScoreLable.text);
+        Done(info);
+        Done(view);
+    }
+
+    [Fact]
+    public void FriendsSortHighestFirstMergeByIdAndPageByTwenty()
+    {
+        FriendModel model = new FriendModel();
+        model.UpdateFriendsList(new[] { 5, 30, 30, 20 }.Select((s, i) => new FriendData { FriendID = i.ToString(), Score = s }).ToList());
+        model.SortFriendsList();
+        Assert.Equal(new[] { 30, 30, 20, 5 }, model.FrdList.Select(f => f.Score));
+        Assert.Equal(new[] { "000", "001", "002", "003" }, model.FrdList.Select(f => f.SortName));
+        model.UpdateFriendsList(new List<FriendData> { new FriendData { FriendID = "0", Score = 40 } });
+        Assert.Equal(4, model.FrdList.Count);
+        Assert.Equal(40, model.FrdList.Single(f => f.FriendID == "0").Score);
+
+        RankView view = Scene<RankView>();
+        MethodInfo setPage = typeof(RankView).GetMethod("SetPage", BindingFlags.NonPublic | BindingFlags.Instance);
+        for (int i = 0; i < 45; i++)
+        {
+            view.RankItems.Add(Scene<RankViewRankItem>(r => r.MyData = new FriendData { FriendID = "1" }));
+        }
+        Func<int[]> shown = () => Enumerable.Range(0, 45).Where(i => view.RankItems[i].gameObject.activeSelf).ToArray();
+        setPage.Invoke(view, new object[] { 0 });
+        Assert.Equal(Enumerable.Range(0, 20), shown());
+        // The last five join the second page rather than make a third.
+        setPage.Invoke(view, new object[] { 1 });
+        Assert.Equal(Enumerable.Range(20, 25), shown());
+        view.RankItems.ForEach(Done);
+        Done(view);
+    }
+
+    [Fact]
+    public void J25_EnergySentToAFriendAndTheEnergyLists()
+    {
+        FriendData friend = ObjectManager.MyFrdModel.FrdList.Single(f => f.FriendID == "10003");
+        friend.IHaveSendLifeToHim = false;
+        Func<int> refreshed = GameHost.Count(NotifyEventTypes.RankViewLifeRefresh.ToString());
+        Func<int> sent = GameHost.Count(NotifyEventTypes.ActionSendLife.ToString());
+
+        Pkg.RqtSendEnergy("10003", string.Empty, string.Empty);
+        Assert.True(GameHost.Run(() => sent() == 1));
+        Assert.True(friend.IHaveSendLifeToHim);
+        Assert.Equal(7200, friend.SendCountTime);
+        Assert.True(Server.Friends.Single(f => f.Id == "10003").LifeSentByMe);
+        Assert.Equal(1, refreshed());
+
+        Func<int> received = GameHost.Count(NotifyEventTypes.ActionLoadRecieveLifeList.ToString());
+        Func<int> sendList = GameHost.Count(NotifyEventTypes.ActionLoadIHaveSendPlayerList.ToString());
+        Func<int> asked = GameHost.Count(NotifyEventTypes.ActionSendLifeByAsk.ToString());
+        ObjectManager.MyFrdModel.FrdList.Single(f => f.FriendID == "10002").HasSendLifeToMe = false;
+        ServiceManager.Instance.Request(ServiceManager.Instance._SocialService.LoadLifeReciverAction);
+        ServiceManager.Instance.Request(ServiceManager.Instance._SocialService.LoadIHaveSendListAction);
+        ServiceManager.Instance.Request(ServiceManager.Instance._SocialService.SendLifeByAsk, "10002", "2024-01-01 10:00");
+        Assert.True(GameHost.Run(() => received() == 1 && sendList() == 1 && asked() == 1));
+        Assert.True(ObjectManager.MyFrdModel.FrdList.Single(f => f.FriendID == "10002").HasSendLifeToMe);
+        Assert.True(Server.Friends.Single(f => f.Id == "10002").LifeSentByMe);
+    }
+
+    [Fact]
+    public void RankItemShowsEnergyStateAndTheSendCooldown()
+    {
+        RankViewRankItem item = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/UIPrefabs/Buttons/RankViewRankItem"))).GetComponent<RankViewRankItem>();
+        item.MyData = new FriendData { FriendID = "10009", Name = "n", SendCountTime = 3725 };
+        item.SetData(3);
+        Assert.True(item.NoHandleGroup.activeSelf && !item.SendLifeGroup.activeSelf && !item.GetLifeGroup.activeSelf);
+        Assert.Equal("1:02:05", item.LeftTimeLabe.text);
+        Assert.Equal("4", item.RankLable.text);
+
+        item.MyData.IHaveSendLifeToHim = true;
+        item.MyData.SendCountTime = 7200;
+        item.SetData(3);
+        Assert.True(item.SendLifeGroup.activeSelf && !item.NoHandleGroup.activeSelf);
+        item.SendTimeCountEvent();
+        Assert.Equal("2:00:00", item.LeftTimeLabe.text);
+
+        item.MyData.HasSendLifeToMe = true;
+        item.SetData(3);
+        Assert.True(item.GetLifeGroup.activeSelf && !item.SendLifeGroup.activeSelf);
+        Assert.True(item.SendButton.activeSelf);
+
+        item.MyData.FriendID = PlayerSetting.GameID;
+        item.SetData(3);
+        Assert.False(item.GetLifeGroup.activeSelf || item.SendLifeGroup.activeSelf || item.NoHandleGroup.activeSelf || item.SendButton.activeSelf);
+        Done(item);
+    }
+
+    [Fact]
+    public void J26_WorldRankAndScoreSubmit()
+    {
+        Func<int> ranked = GameHost.Count(NotifyEventTypes.ActionGetGateServerWorldRankList.ToString());
+        Func<int> submitted = GameHost.Count(NotifyEventTypes.ActionSubmitScore.ToString());
+        int score = Server.BestScore + 1000;
+
+        ServiceManager.Instance.Request(ServiceManager.Instance._SNSService.LoginGateServerGetWorldRankPlayerListAction);
+        ServiceManager.Instance.Request(ServiceManager.Instance._SNSService.GateServerSubmitScoreAction, score.ToString());
+
+        Assert.True(GameHost.Run(() => ranked() == 1 && submitted() == 1));
+        Assert.Equal(score, Server.BestScore);
+    }
+
+    private class InviteProbe : MonoBehaviour
+    {
+        public string Answer;
+
+        private void InviteUserUserSucessCallBack(string result)
+        {
+            Answer = result;
+        }
+    }
+
+    [Fact]
+    public void J27_NearbyOpensAndAFriendIsInvitedThroughIAround()
+    {
+        List<UIChangeStateArgs> changes = Record<UIChangeStateArgs>(NotifyEventTypes.UIChangeState.ToString());
+        RankView rank = Scene<RankView>();
+        rank.SendMessage("NearByButton");
+        Assert.Equal(UIMainSubStatus.NearBy, changes.Single().SubUIState);
+
+        InviteProbe probe = GameObject.Find("AndroidCallBackManager").AddComponent<InviteProbe>();
+        invitationViewItem item = Scene<invitationViewItem>();
+        item.m_myData = new NearByPlayerData { id = 1, name = "附近", SNSID = "20000009", inviteflag = "0", iconAddr = string.Empty };
+        item.SetItemData();
+        Assert.True(item.button.isEnabled);
+        item.SendMessage("OnInvitationButtonClick");
+        Assert.True(GameHost.Run(() => probe.Answer != null, 5));
+        Assert.Contains("20000009", probe.Answer);
+        UnityEngine.Object.Destroy(probe);
+        Done(item);
+        Done(rank);
+    }
+
+    [Fact]
+    public void J10_ShareSendsTheResultAndClosesOnTheAnswer()
+    {
+        CommonTools.StaticScore = 1234;
+        List<UINoticePopOutArgs> notices = Record<UINoticePopOutArgs>(NotifyEventTypes.UINoticePopOut.ToString());
+        List<UITipsPopArgs> tips = Record<UITipsPopArgs>(NotifyEventTypes.UITipsPopEvent.ToString());
+        GameOverCounttingView over = Scene<GameOverCounttingView>();
+        over.SendMessage("OnShareButton");
+        Assert.True(GameHost.Run(() => notices.Any(n => n != null && n.NoticeState == UINoticeStatus.Share)));
+        string text = notices.Single(n => n != null && n.NoticeState == UINoticeStatus.Share).NoticeText;
+        Assert.Equal("我跳了1234分", text);
+
+        ShareView share = Scene<ShareView>();
+        share.SetData(text);
+        share.SendMessage("QQKongJianButton");
+        Assert.True(share.ShareGroup.activeSelf && !share.SelectGroup.activeSelf);
+        share.SendMessage("ShareButton");
+        Assert.True(GameHost.Run(() => tips.Count > 0, 5));
+        Assert.Equal("分享成功", tips.Single().Text);
+        Assert.Contains(notices, n => n != null && n.NoticeState == UINoticeStatus.CloseShare);
+        Done(share);
+        Done(over);
+    }
+}
