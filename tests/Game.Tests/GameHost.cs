@@ -17,6 +17,8 @@ public static class GameHost
         Server = new GameServer(0);
         Server.Start();
         Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + Server.Port);
+        // The game draws levels and items at random: one seed makes every run of the tests alike.
+        UnityEngine.Random.seed = 1;
         EngineHost.DataPath = Path.Combine(Path.GetTempPath(), "jumpgame-tests-" + Environment.ProcessId, "Assets");
     }
 

@@ -54,7 +54,9 @@ public class SocialTests
         }
         if (AudioManager.Instance == null || AudioManager.Instance.UIAudios.Length == 0)
         {
-            GameHost.View<AudioManager>().UIAudios = Enum.GetNames(typeof(UIAudioTypes)).Select(n => new AudioClip { name = n }).ToArray();
+            AudioManager audio = GameHost.View<AudioManager>();
+            audio.UIAudios = Enum.GetNames(typeof(UIAudioTypes)).Select(n => new AudioClip { name = n }).ToArray();
+            audio.MusicsGame = new[] { new AudioClip() };
         }
         if (AvatarFactory.Instance == null)
         {
