@@ -263,10 +263,17 @@ namespace UnityEngine
         {
         }
 
+        /// <summary>The clip added under that name; the game's clips are art, so any other name
+        /// gets a blank placeholder clip of length 0.</summary>
         public AnimationClip GetClip(string name)
         {
             AnimationState state = m_states.Find(s => s.name == name);
-            return state != null ? state.clip : null;
+            if (state == null)
+            {
+                AddClip(new AnimationClip(), name);
+                state = m_states.Find(s => s.name == name);
+            }
+            return state.clip;
         }
 
         public void AddClip(AnimationClip clip, string newName)
