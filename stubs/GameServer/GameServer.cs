@@ -375,7 +375,14 @@ public class GameServer
     /// </summary>
     private void GetFriendList(Params p, Dictionary<string, object> r)
     {
-        r["friends"] = Player.Friends.Select(f => new Dictionary<string, object>
+        // The rank list holds the player too, as the rank screen marks the player's own row.
+        Friend self = new Friend
+        {
+            Id = Player.Id.ToString(), SnsId = Player.SnsUid, Name = Player.Nickname, AvatarId = Player.AvatarInUse,
+            Score = Player.BestScore, MaxLevel = Player.MaxLevel, PetId = Player.PetInUse,
+            PetLevel = Player.Pets.ContainsKey(Player.PetInUse) ? Player.Pets[Player.PetInUse] : 0, Exp = Player.Exp,
+        };
+        r["friends"] = Player.Friends.Concat(new[] { self }).Select(f => new Dictionary<string, object>
         {
             { "id", f.Id },
             { "sns_id", f.SnsId },
