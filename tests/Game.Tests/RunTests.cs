@@ -506,6 +506,24 @@ public class RunTests : IDisposable
     }
 
     [Fact]
+    public void ASettledBestAboveEveryFriendRaisesTheRankChangeToFirst()
+    {
+        MeldaraModel meldara = StartRun();
+        meldara.Score = ObjectManager.MyPkgModel.Score + ObjectManager.MyFrdModel.FrdList.Max(f => f.Score) + 1;
+        RankChangeArgs change = null;
+        NotifyManager.StandardDelegate keep = e => change = e as RankChangeArgs;
+        NotifyManager.AddEventHandler(NotifyEventTypes.EventRankChange.ToString(), keep);
+        Hashtable reply = new Hashtable { { "exp", 0 }, { "coin", 0 }, { "taskPrize", 0 } };
+        typeof(GamePlayService).GetMethod("GameOverRespone", BindingFlags.NonPublic | BindingFlags.Instance)
+            .Invoke(ServiceManager.Instance._GamePlayService, new object[] { string.Empty, reply, RET_TYPE.SUCESS });
+        NotifyManager.RemoveEventHandler(NotifyEventTypes.EventRankChange.ToString(), keep);
+
+        Assert.NotNull(change);
+        Assert.Equal(1, change.CurrentRank);
+        Assert.Equal(ObjectManager.MyPkgModel.Score, change.MyData.Score);
+    }
+
+    [Fact]
     public void ThreeRevivesCost20Then50Then100AndTheFourthDeathEndsTheRun()
     {
         MeldaraModel meldara = StartRun();
