@@ -6,6 +6,7 @@
 //   usage: Player [frames]   (default 600 frames of 1/30 s)
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
@@ -28,9 +29,7 @@ public static partial class Player
     {
         if (level == "OutsideScene")
         {
-            CreateRoot<ConfigManager>("ConfigManager");
-            CreateRoot<AndroidCallBackManager>("AndroidCallBackManager");
-            CreateRoot<Entrance>("Entrance");
+            LoadOutsideScene(null);
         }
         else if (level == "MainGame")
         {
@@ -39,14 +38,53 @@ public static partial class Player
     }
 
     /// <summary>
-    /// Creates a root object with its component, fills the component's scene references with
-    /// blank placeholders, then activates it, so Awake sees them as it sees a scene's.
+    /// The roots of "OutsideScene"; tables, where given, fills the config tables as a scene's
+    /// assets would. The scene's sound, picture loader and the factories of avatars and pets are
+    /// there too, each model a blank placeholder named after its config row.
     /// </summary>
-    public static T CreateRoot<T>(string name) where T : Component
+    public static void LoadOutsideScene(Action<ConfigManager> tables)
+    {
+        CreateRoot<ConfigManager>("ConfigManager", c => { FillBlanks(c); if (tables != null) tables(c); });
+        CreateRoot<AndroidCallBackManager>("AndroidCallBackManager");
+        CreateRoot<AudioManager>("AudioManager", a =>
+        {
+            a.MusicsGame = new[] { new AudioClip() };
+            a.Audios = Clips(typeof(AudioTypes));
+            a.UIAudios = Clips(typeof(UIAudioTypes));
+        });
+        CreateRoot<AssetLoadingManager>("AssetLoadingManager");
+        CreateRoot<AvatarFactory>("AvatarFactory", f => f.AvatarPrefs = Models(Array.ConvertAll(ConfigManager.Instance.AvatarDB._dataTable, r => r.AvatarName), "Avatar"));
+        CreateRoot<PetViewFactory>("PetViewFactory", f => f.PetPrefs = Models(Array.ConvertAll(ConfigManager.Instance.PetDB._dataTable, r => r.AvatarName), "Mod"));
+        CreateRoot<Entrance>("Entrance");
+    }
+
+    /// <summary>Inactive models, as prefabs are, each with the animated part that the code finds by name.</summary>
+    private static List<GameObject> Models(string[] names, string part)
+    {
+        List<GameObject> models = new List<GameObject>();
+        foreach (string name in names)
+        {
+            GameObject model = new GameObject(name);
+            model.SetActive(false);
+            Child(model, part);
+            models.Add(model);
+        }
+        return models;
+    }
+
+    /// <summary>
+    /// Creates a root object with its component, sets its scene references (setup), gives the
+    /// others blank placeholders, then activates it, so Awake sees them as it sees a scene's.
+    /// </summary>
+    public static T CreateRoot<T>(string name, Action<T> setup = null) where T : Component
     {
         GameObject go = new GameObject(name);
         go.SetActive(false);
         T component = go.AddComponent<T>();
+        if (setup != null)
+        {
+            setup(component);
+        }
         FillBlanks(component);
         go.SetActive(true);
         return component;

@@ -45,14 +45,7 @@ public static class GameHost
     {
         if (level == "OutsideScene")
         {
-            GameObject go = new GameObject("ConfigManager");
-            go.SetActive(false);
-            ConfigManager config = go.AddComponent<ConfigManager>();
-            Player.FillBlanks(config);
-            TestTables.Fill(config);
-            go.SetActive(true);
-            Player.CreateRoot<AndroidCallBackManager>("AndroidCallBackManager");
-            Player.CreateRoot<Entrance>("Entrance");
+            Player.LoadOutsideScene(TestTables.Fill);
         }
         else
         {

@@ -26,7 +26,6 @@ public class ShopTests : IDisposable
     {
         GameHost.Start();
         s_billing = s_billing ?? AndroidZhuoZhiBuyApi.Instance;
-        Factories();
         NotifyManager.AddEventHandler(NotifyEventTypes.UINoticePopOut.ToString(), OnNotice);
         m_errors = EngineHost.Exceptions.Count;
     }
@@ -298,45 +297,6 @@ public class ShopTests : IDisposable
     }
 
     // ---- the scene ----
-
-    /// <summary>
-    /// The scene's sound and the factories that the shop screens take pets and avatars from,
-    /// holding a model for each row of PetDB and AvatarDB, named after its AvatarName.
-    /// </summary>
-    private static void Factories()
-    {
-        if (AudioManager.Instance == null || AudioManager.Instance.UIAudios.Length == 0)
-        {
-            Scene<AudioManager>(a =>
-            {
-                a.UIAudios = Enum.GetNames(typeof(UIAudioTypes)).Select(n => new AudioClip { name = n }).ToArray();
-                a.MusicsGame = new[] { new AudioClip() };
-            });
-        }
-        if (PetViewFactory.Instance == null)
-        {
-            Scene<PetViewFactory>(null);
-        }
-        if (AvatarFactory.Instance == null)
-        {
-            Scene<AvatarFactory>(null);
-            GameHost.Frames(1);
-        }
-        Models(PetViewFactory.Instance.PetPrefs, ConfigManager.Instance.PetDB._dataTable.Select(p => p.AvatarName), "Mod");
-        Models(AvatarFactory.Instance.AvatarPrefs, ConfigManager.Instance.AvatarDB._dataTable.Select(a => a.AvatarName), "Avatar");
-        GameHost.Frames(1);
-    }
-
-    private static void Models(List<GameObject> prefabs, IEnumerable<string> names, string part)
-    {
-        foreach (string name in names.Where(n => prefabs.All(p => p.name != n)))
-        {
-            GameObject model = new GameObject(name);
-            model.SetActive(false);
-            Child(model, part).AddComponent<Animation>();
-            prefabs.Add(model);
-        }
-    }
 
     private PetmodelView PetScreen()
     {

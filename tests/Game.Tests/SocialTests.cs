@@ -46,22 +46,6 @@ public class SocialTests
     public SocialTests()
     {
         GameHost.Start();
-        // Objects of the scene that the Player does not make: the picture loader, the sounds that
-        // adding currency plays (a clip for each) and the avatar factory.
-        if (AssetLoadingManager.Instance == null)
-        {
-            GameHost.View<AssetLoadingManager>();
-        }
-        if (AudioManager.Instance == null || AudioManager.Instance.UIAudios.Length == 0)
-        {
-            AudioManager audio = GameHost.View<AudioManager>();
-            audio.UIAudios = Enum.GetNames(typeof(UIAudioTypes)).Select(n => new AudioClip { name = n }).ToArray();
-            audio.MusicsGame = new[] { new AudioClip() };
-        }
-        if (AvatarFactory.Instance == null)
-        {
-            GameHost.View<AvatarFactory>();
-        }
         GameHost.Frames(1);
     }
 
