@@ -84,9 +84,7 @@ public class GamePlayService : Service
         Hashtable hashtable = ObjectConvertor<object>.Object2Hashtable(obj);
         Hashtable hashtable2 = new Hashtable();
         hashtable2.Add(0, hashtable["0"].ToString());
-        // This reads the integer key 1, unlike the string "1" used elsewhere, so the caller must
-        // supply that key type.
-        hashtable2.Add(1, hashtable[1].ToString());
+        hashtable2.Add(1, hashtable["1"].ToString());
         this.AddToResponeInvoker(new ResponeHandle(this.UpgradePropertyRespone), hashtable["0"].ToString());
         Hashtable hashtable3;
         base.RequestAction("UserService", "upgradeProperty", hashtable2, out hashtable3);

@@ -351,8 +351,7 @@ public enum UIAudioTypes
 #region 异步
 
 /// <summary>
-/// The thread entry point and its argument are handed over together, so the receiver decides how
-/// the thread is started.
+/// Where a queued request runs: on the thread that dequeues it, or on a new thread.
 /// </summary>
 public enum StartThread { SelfThread, NewThread }
 

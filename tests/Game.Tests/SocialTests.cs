@@ -399,6 +399,13 @@ public class SocialTests
         Assert.Equal(score, Server.BestScore);
     }
 
+    [Fact]
+    public void UpgradePropertyRequestSetsTheServersLevel()
+    {
+        ServiceManager.Instance.Request(ServiceManager.Instance._GamePlayService.UpgradePropertyAction, "6001001", "3");
+        Assert.True(GameHost.Run(() => Server.Skills.ContainsKey(6001001) && Server.Skills[6001001] == 3));
+    }
+
     private class InviteProbe : MonoBehaviour
     {
         public string Answer;
