@@ -25,6 +25,8 @@ public class UpdatePkgCommand : Command
         ObjectManager.MyPkgModel.FrdMessageCount = frdMessageCount;
         PlayerSetting.GameID = userID.ToString();
         PlayerSetting.LoginTimes = joinTimeCount;
+        PlayerSetting.IsGuide = HashHelper.GetHashtableObject(userInfo, "newGuide").ToString() == "1";
+        PlayerSetting.IsGetDaylyPrize = HashHelper.GetHashtableObject(userInfo, "loginPrize").ToString() == "1";
 
         if (avatarsTable != null)
         {

@@ -75,7 +75,7 @@ public class GameServer
             { "UserService/useAvatar", (p, r) => Player.AvatarInUse = p.Int(0) },
             { "UserService/buyAndUpgradeProperty", (p, r) => Player.Skills[p.Int(0)] = Level(Player.Skills, p.Int(0)) + 1 },
             { "UserService/getEmails", GetEmails },
-            { "UserService/getLoginPrize", (p, r) => Player.Coins += LoginPrizes[Math.Min(Math.Max(Player.JoinTimes, 1), 7) - 1] },
+            { "UserService/getLoginPrize", (p, r) => { Player.Coins += LoginPrizes[Math.Min(Math.Max(Player.JoinTimes, 1), 7) - 1]; Player.LoginPrizeTaken = true; } },
             { "UserService/getYJTask", (p, r) => ChallengeFields(r) },
             { "UserService/getYJTaskPrize", GetChallengePrize },
             { "UserService/updatePet", (p, r) => Player.Pets[p.Int(0)] = Level(Player.Pets, p.Int(0)) + 1 },
@@ -351,6 +351,8 @@ public class GameServer
             { "getLuckyToday", Player.LuckyCoinsToday },
         };
         r["jointimes"] = Player.JoinTimes;
+        r["newGuide"] = Player.GuideDone ? 0 : 1;
+        r["loginPrize"] = Player.LoginPrizeTaken ? 0 : 1;
         r["letter"] = Player.Mails.Count;
         r["letterSocial"] = Player.Messages.Count;
         r["lucky"] = Player.LuckyCoinsToday;

@@ -18,6 +18,7 @@ public class PlayerRecord
     public int MaxLevel = 0;
     public bool GuideDone = false;
     public int JoinTimes = 1;
+    public bool LoginPrizeTaken = false;
 
     // Lifetime counters read by the achievements (getCoins, feverTimes, clear).
     public int CollectedCoins = 0;

@@ -65,4 +65,27 @@ public class LoginTests
             NotifyManager.RemoveEventHandler(NotifyEventTypes.UINoticePopOut.ToString(), listen);
         }
     }
+
+    [Fact]
+    public void GoOnOpensTheTutorialForANewPlayerThenTheDailyRewardUntilItIsTaken()
+    {
+        GameHost.Start();
+        WelComeView welcome = GameObject.Find("WelComeView").GetComponent<WelComeView>();
+        UIChangeStateArgs shown = null;
+        NotifyManager.AddEventHandler(NotifyEventTypes.UIChangeState.ToString(), e => shown = e as UIChangeStateArgs);
+        Func<int> loggedIn = GameHost.Count(NotifyEventTypes.ActionLoadNetLogInDataOver.ToString());
+
+        GameHost.Server.Player.GuideDone = false;
+        new LoginGameServerCommand().Excute();
+        Assert.True(GameHost.Run(() => loggedIn() == 1 && welcome.ReadyText.activeSelf));
+        welcome.SendMessage("GoOnButton");
+        Assert.Equal(PropagandaType.FirstInGame, shown.PropagandaViewType);
+
+        GameHost.Server.Player.GuideDone = true;
+        GameHost.Server.Player.LoginPrizeTaken = false;
+        new LoginGameServerCommand().Excute();
+        Assert.True(GameHost.Run(() => loggedIn() == 2));
+        welcome.SendMessage("GoOnButton");
+        Assert.Equal(UIMainSubStatus.DaylyFever, shown.SubUIState);
+    }
 }
