@@ -1,5 +1,6 @@
 // Stand-in of the Unity engine: the player loop. EngineHost is not Unity API; it is the host side that
-// the Player stand-in and the tests drive: frames, level loads, a simulated clock, input, reset.
+// the Player stand-in and the tests drive: frames, level loads, data assets, a simulated clock, input,
+// reset.
 // One frame: level loads, Start of new scripts, FixedUpdate steps, Update, Invokes and coroutines,
 // LateUpdate, then the destroys asked for during the frame.
 using System;
@@ -7,6 +8,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Text.Json;
 
 namespace UnityEngine
 {
@@ -36,6 +38,25 @@ namespace UnityEngine
                 s_dataPath = value;
                 PlayerPrefs.Forget();
             }
+        }
+
+        /// <summary>
+        /// A scene's data asset kept as the JSON file path + ".json" under ResourcesPath: a ScriptableObject
+        /// (its fields) or an array of them, the fields set as a prefab's are; null if there is no such file.
+        /// </summary>
+        public static object LoadAsset(string path, Type type)
+        {
+            string file = Path.Combine(ResourcesPath, path + ".json");
+            if (!File.Exists(file))
+            {
+                return null;
+            }
+            object asset = null;
+            using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file)))
+            {
+                Resources.Assign(type, doc.RootElement, v => asset = v, new List<Action<GameObject>>());
+            }
+            return asset;
         }
 
         // Input state that Input reads; the *ThisFrame sets are cleared after each frame.

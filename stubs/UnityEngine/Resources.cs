@@ -9,6 +9,7 @@
 // such as Vector3: {"x": 1, "y": 2}). A string "@a/b" sets a reference to the GameObject at that path
 // in the prefab ("@" is the root), or to its component of the field's type.
 // A loaded prefab is an inactive template outside the scene (no Awake/Start); Instantiate copies it.
+// EngineHost.LoadAsset reads a scene's data asset ("<path>.json", no Unity API) by the same field rules.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -150,7 +151,7 @@ namespace UnityEngine
         }
 
         /// <summary>Converts the JSON value to the type and sets it; "@path" references are set after the whole prefab is built.</summary>
-        private static void Assign(Type type, JsonElement value, Action<object> set, List<Action<GameObject>> references)
+        internal static void Assign(Type type, JsonElement value, Action<object> set, List<Action<GameObject>> references)
         {
             switch (value.ValueKind)
             {
