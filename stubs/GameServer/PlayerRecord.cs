@@ -43,8 +43,11 @@ public class PlayerRecord
     /// <summary>Boost ID to owned count.</summary>
     public Dictionary<int, int> Boosts = new Dictionary<int, int> { { 2001004, 1 }, { 2001005, 1 }, { 2001006, 1 } };
 
-    /// <summary>Achievement ID to status: 1 achieved, 2 prize taken.</summary>
-    public Dictionary<int, int> Achievements = new Dictionary<int, int>();
+    /// <summary>
+    /// Achievement ID to status: 0 open, 1 achieved, 2 prize taken. The server sends every
+    /// achievement of the game's table at login: the first achieved and its prize not yet taken.
+    /// </summary>
+    public Dictionary<int, int> Achievements = new Dictionary<int, int> { { 9101, 1 }, { 9102, 0 }, { 9103, 0 } };
 
     /// <summary>Task ID to status: 0 open, 1 finished.</summary>
     public Dictionary<int, int> Tasks = new Dictionary<int, int>();

@@ -1,6 +1,7 @@
 // Stand-in of the Unity player: the host that starts the game. Unity loads the first scene and
 // calls its MonoBehaviours; scenes are not written here, so the Player creates the root objects
-// that the game's code starts from, gives each reference that a scene would assign a blank
+// that the game's code starts from, gives ConfigManager the config tables that ship as data files
+// (src/Resources/Config/<field>.json), gives each other reference that a scene would assign a blank
 // placeholder (a blank GameObject, an empty table, an empty array), and runs the frame loop until
 // Application.Quit or the frame limit.
 //   usage: Player [frames]   (default 600 frames of 1/30 s)
@@ -29,7 +30,7 @@ public static partial class Player
     {
         if (level == "OutsideScene")
         {
-            LoadOutsideScene(null);
+            LoadOutsideScene();
         }
         else if (level == "MainGame")
         {
@@ -38,13 +39,13 @@ public static partial class Player
     }
 
     /// <summary>
-    /// The roots of "OutsideScene"; tables, where given, fills the config tables as a scene's
-    /// assets would. The scene's sound, picture loader and the factories of avatars and pets are
-    /// there too, each model a blank placeholder named after its config row.
+    /// The roots of "OutsideScene"; ConfigManager's tables are assigned from the data files, as the
+    /// scene's assets would be. The scene's sound, picture loader and the factories of avatars and
+    /// pets are there too, each model a blank placeholder named after its config row.
     /// </summary>
-    public static void LoadOutsideScene(Action<ConfigManager> tables)
+    public static void LoadOutsideScene()
     {
-        CreateRoot<ConfigManager>("ConfigManager", c => { FillBlanks(c); if (tables != null) tables(c); });
+        CreateRoot<ConfigManager>("ConfigManager", LoadTables);
         CreateRoot<AndroidCallBackManager>("AndroidCallBackManager");
         CreateRoot<AudioManager>("AudioManager", a =>
         {
@@ -56,6 +57,19 @@ public static partial class Player
         CreateRoot<AvatarFactory>("AvatarFactory", f => f.AvatarPrefs = Models(Array.ConvertAll(ConfigManager.Instance.AvatarDB._dataTable, r => r.AvatarName), "Avatar"));
         CreateRoot<PetViewFactory>("PetViewFactory", f => f.PetPrefs = Models(Array.ConvertAll(ConfigManager.Instance.PetDB._dataTable, r => r.AvatarName), "Mod"));
         CreateRoot<Entrance>("Entrance");
+    }
+
+    /// <summary>Each table (or level array) of ConfigManager that ships as the file Config/{field name}.json.</summary>
+    private static void LoadTables(ConfigManager config)
+    {
+        foreach (FieldInfo field in typeof(ConfigManager).GetFields(BindingFlags.Public | BindingFlags.Instance))
+        {
+            object table = EngineHost.LoadAsset("Config/" + field.Name, field.FieldType);
+            if (table != null)
+            {
+                field.SetValue(config, table);
+            }
+        }
     }
 
     /// <summary>Inactive models, as prefabs are, each with the animated part that the code finds by name.</summary>

@@ -1,6 +1,6 @@
 // Test helper: starts the game server stand-in on 127.0.0.1 and points the game's requests at it
-// through http_proxy, then starts the game as the Player does, with config tables that the tests
-// fill (TestTables), and runs frames until a condition holds.
+// through http_proxy, then starts the game as the Player does, and runs frames until a condition
+// holds.
 using System;
 using System.IO;
 using UnityEngine;
@@ -34,23 +34,11 @@ public static class GameHost
         {
             return;
         }
-        EngineHost.LevelLoader = LoadLevel;
+        EngineHost.LevelLoader = Player.LoadLevel;
         NotifyManager.AddEventHandler(NotifyEventTypes.ActionLoadNetLogInDataOver.ToString(), e => LoggedIn = true);
         Player.CreateRoot<WelComeView>("WelComeView");
         Assert.True(Run(() => LoggedIn, 600), "the login did not finish");
         Frames(5);
-    }
-
-    private static void LoadLevel(string level)
-    {
-        if (level == "OutsideScene")
-        {
-            Player.LoadOutsideScene(TestTables.Fill);
-        }
-        else
-        {
-            Player.LoadLevel(level);
-        }
     }
 
     public static bool Run(Func<bool> condition, int maxFrames = 300)
@@ -76,24 +64,4 @@ public static class GameHost
         NotifyManager.AddEventHandler(eventName, e => count++);
         return () => count;
     }
-}
-
-/// <summary>
-/// The config tables the tests start the game with; each part of the tests adds the rows its
-/// jobs need in a part of this class of its own.
-/// </summary>
-public static partial class TestTables
-{
-    public static void Fill(ConfigManager config)
-    {
-        FillShop(config);
-        FillRun(config);
-        FillSocial(config);
-        FillTools(config);
-    }
-
-    static partial void FillShop(ConfigManager config);
-    static partial void FillRun(ConfigManager config);
-    static partial void FillSocial(ConfigManager config);
-    static partial void FillTools(ConfigManager config);
 }

@@ -9,33 +9,6 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-public static partial class TestTables
-{
-    static partial void FillSocial(ConfigManager config)
-    {
-        config.AchiDB._dataTable = config.AchiDB._dataTable.Concat(new[]
-        {
-            new AchiConfigData { ID = SocialTests.DoneAchi, Name = "到达", Des = "到达终点", MatchType = "Compare", RecordType = "HaveArrive", CountNeed = 1, Reward = 5, SimpleName = "到达" },
-            new AchiConfigData { ID = SocialTests.TimesAchi, Name = "狂热", Des = "进入狂热3次", MatchType = "Accum", RecordType = "GetEnterFever", CountNeed = 3, Reward = 2, SimpleName = "狂热" },
-            new AchiConfigData { ID = SocialTests.CompareAchi, Name = "富翁", Des = "拥有100000金币", MatchType = "Compare", RecordType = "HaveCoin", CountNeed = 100000, Reward = 1, SimpleName = "富翁" },
-        }).ToArray();
-        config.TaskDB._dataTable = config.TaskDB._dataTable.Concat(new[]
-        {
-            new TaskConfigData { ID = SocialTests.ScoreTask, Des = "得到300分", MatchType = "Compare", RecordType = "HaveScore", CountNeed = 300, Base = 10, Reward = 5, Simple_des = "300分" },
-        }).ToArray();
-        config.mailConfigData._dataTable = config.mailConfigData._dataTable.Concat(
-            Enumerable.Range(1, 7).Select(id => new MailInfoConfigData { Id = id.ToString(), Des = "邮件" + id + ": {0}" })).ToArray();
-        config.ShareDB._dataTable = config.ShareDB._dataTable.Concat(
-            Enumerable.Range(1, 4).Select(id => new ShareConfigData { ID = id.ToString(), Tittle = "分享", Context = "我跳了{0}分" })).ToArray();
-
-        // The server sends every achievement with its status at login: one achieved and not yet
-        // collected, the others open.
-        GameHost.Server.Player.Achievements[SocialTests.DoneAchi] = 1;
-        GameHost.Server.Player.Achievements[SocialTests.TimesAchi] = 0;
-        GameHost.Server.Player.Achievements[SocialTests.CompareAchi] = 0;
-    }
-}
-
 public class SocialTests
 {
     public const int DoneAchi = 9101, TimesAchi = 9102, CompareAchi = 9103, ScoreTask = 9201;

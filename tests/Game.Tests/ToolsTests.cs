@@ -587,22 +587,3 @@ public class ToolsTests
         }
     }
 }
-
-public static partial class TestTables
-{
-    static partial void FillTools(ConfigManager c)
-    {
-        c.HelpDB._dataTable = c.HelpDB._dataTable.Concat(new[]
-        {
-            new HelpConfigData { ID = 7001, Name = "道具", Type = HelpType.Prop },
-            new HelpConfigData { ID = 7002, Name = "宠物", Type = HelpType.Pet },
-            new HelpConfigData { ID = 7003, Name = "道具2", Type = HelpType.Prop },
-        }).ToArray();
-        c.ADDB._dataTable = c.ADDB._dataTable.Concat(new[]
-        {
-            new ADConfigData { ID = 7101, Type = ADType.Pet, Content = "宠物广告" },
-            new ADConfigData { ID = 7102, Type = ADType.Growing, Content = "成长广告" },
-            new ADConfigData { ID = 7103, Type = ADType.Avatar, Content = "服装广告" },
-        }).ToArray();
-    }
-}
