@@ -9,17 +9,6 @@ public class InitGameCommand : Command
 {
     public void Excute(GameObject[] prefabs)
     {
-        if (prefabs != null)
-        {
-            foreach (GameObject prefab in prefabs)
-            {
-                if (prefab != null)
-                {
-                    Object.DontDestroyOnLoad(Object.Instantiate(prefab));
-                }
-            }
-        }
-
         PackageModel pkgModel = new PackageModel();
         pkgModel.Init();
         ObjectManager.AddObject(pkgModel, PackageModel.ModelName);
@@ -36,6 +25,17 @@ public class InitGameCommand : Command
         new InitMeldaraCommand().Execute();
 
         InitCatalogues(pkgModel);
+        // The prefabs' scripts bind to the models as they wake.
+        if (prefabs != null)
+        {
+            foreach (GameObject prefab in prefabs)
+            {
+                if (prefab != null)
+                {
+                    Object.DontDestroyOnLoad(Object.Instantiate(prefab));
+                }
+            }
+        }
     }
 
     /// <summary>

@@ -95,6 +95,8 @@ public static partial class Player
                 ((MeldaraView)m).BodyCollision.AddComponent<MeldaraBody>();
             }).gameObject;
         });
+        // The debug keys of a run.
+        SceneObject<CheatOrder>("CheatOrder", null);
         // JumpingScene is internal to the game's assembly.
         SceneObject<Component>("JumpingScene", null, typeof(PlanetView).Assembly.GetType("JumpingScene"));
     }
@@ -168,13 +170,17 @@ public static partial class Player
         return prefabs;
     }
 
-    /// <summary>Blank children for the null GameObject and component references; empty arrays and lists.</summary>
-    public static void Wire(Component target, int depth = 0)
+    /// <summary>
+    /// Blank children for the null GameObject and component references, wired themselves down to
+    /// depth levels (a reference to a component of an object above is that object's); empty
+    /// arrays and lists; then what the type's Layout adds. Fields madeByCode are left null.
+    /// </summary>
+    public static void Wire(Component target, int depth = 1, params string[] madeByCode)
     {
         foreach (FieldInfo field in target.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
         {
             Type type = field.FieldType;
-            if (field.GetValue(target) != null)
+            if (field.GetValue(target) != null || Array.IndexOf(madeByCode, field.Name) >= 0)
             {
                 continue;
             }
@@ -184,13 +190,18 @@ public static partial class Player
             }
             else if (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
             {
-                // A component referenced is set up as its object in the scene would be.
-                Component component = Child(target.gameObject, field.Name).AddComponent(type);
-                field.SetValue(target, component);
-                if (depth < 1)
+                Component above = type == typeof(Transform) ? null : Above(target.transform, type);
+                if (above == null)
                 {
-                    Wire(component, depth + 1);
+                    // A component referenced is set up as its object in the scene would be.
+                    GameObject child = Child(target.gameObject, field.Name);
+                    above = type == typeof(Transform) ? child.transform : child.AddComponent(type);
+                    if (depth > 0 && type.Assembly == typeof(View).Assembly)
+                    {
+                        Wire(above, depth - 1);
+                    }
                 }
+                field.SetValue(target, above);
             }
             else if (type.IsArray)
             {
@@ -201,6 +212,23 @@ public static partial class Player
                 field.SetValue(target, Activator.CreateInstance(type));
             }
         }
+        Action<Component> layout;
+        if (s_layouts.TryGetValue(target.GetType(), out layout))
+        {
+            layout(target);
+        }
+    }
+
+    private static Component Above(Transform t, Type type)
+    {
+        for (t = t.parent; t != null; t = t.parent)
+        {
+            if (t.GetComponent(type) != null)
+            {
+                return t.GetComponent(type);
+            }
+        }
+        return null;
     }
 
     /// <summary>A TextLabel on the object, with its ten digits.</summary>

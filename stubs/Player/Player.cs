@@ -56,7 +56,7 @@ public static partial class Player
         CreateRoot<AssetLoadingManager>("AssetLoadingManager");
         CreateRoot<AvatarFactory>("AvatarFactory", f => f.AvatarPrefs = Models(Array.ConvertAll(ConfigManager.Instance.AvatarDB._dataTable, r => r.AvatarName), "Avatar"));
         CreateRoot<PetViewFactory>("PetViewFactory", f => f.PetPrefs = Models(Array.ConvertAll(ConfigManager.Instance.PetDB._dataTable, r => r.AvatarName), "Mod"));
-        CreateRoot<Entrance>("Entrance");
+        CreateRoot<Entrance>("Entrance", e => e.Prefabs = new[] { UIRoot() });
     }
 
     /// <summary>Each table (or level array) of ConfigManager that ships as the file Config/{field name}.json.</summary>
