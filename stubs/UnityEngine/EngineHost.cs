@@ -1,7 +1,7 @@
 // Stand-in of the Unity engine: the player loop. EngineHost is not Unity API; it is the host side that
 // the Player stand-in and the tests drive: frames, level loads, a simulated clock, input, reset.
 // One frame: level loads, Start of new scripts, FixedUpdate steps, Update, Invokes and coroutines,
-// LateUpdate, then the destroys asked for during the frame.
+// LateUpdate, the GUI pass (OnGUI), then the destroys asked for during the frame.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -46,6 +46,11 @@ namespace UnityEngine
         public static readonly HashSet<int> MouseButtonsUpThisFrame = new HashSet<int>();
         public static Vector3 MousePosition;
         public static Vector3 Acceleration;
+        // IMGUI input: a text here is one click of the first button (or grid cell) drawn with it in
+        // the frame's GUI pass; GuiFieldsThisFrame[n] is what the n-th text field (from 1) returns.
+        public static readonly List<string> GuiClicksThisFrame = new List<string>();
+        public static readonly Dictionary<int, string> GuiFieldsThisFrame = new Dictionary<int, string>();
+        internal static int s_textFieldsDrawn;
 
         /// <summary>Exceptions thrown by scripts; each is logged and the frame goes on, as in Unity.</summary>
         public static readonly List<Exception> Exceptions = new List<Exception>();
@@ -111,6 +116,8 @@ namespace UnityEngine
             RunInvokes();
             RunCoroutines();
             CallAll("LateUpdate");
+            s_textFieldsDrawn = 0;
+            CallAll("OnGUI");
             FlushDestroys();
 
             if (QuitRequested && !s_quitSent)
@@ -127,6 +134,8 @@ namespace UnityEngine
             KeysDownThisFrame.Clear();
             MouseButtonsDownThisFrame.Clear();
             MouseButtonsUpThisFrame.Clear();
+            GuiClicksThisFrame.Clear();
+            GuiFieldsThisFrame.Clear();
         }
 
         /// <summary>Runs frames until Application.Quit or maxFrames; returns the frames run.</summary>
@@ -191,6 +200,8 @@ namespace UnityEngine
             MouseButtonsUpThisFrame.Clear();
             MousePosition = Vector3.zero;
             Acceleration = Vector3.zero;
+            GuiClicksThisFrame.Clear();
+            GuiFieldsThisFrame.Clear();
             Exceptions.Clear();
             Resources.Forget();
             PlayerPrefs.Forget();

@@ -1,5 +1,6 @@
 // Stand-in of the Unity engine: rendering, audio, animation, physics, immediate GUI and attributes.
-// Nothing is drawn, played or simulated: these hold their values and do nothing.
+// Nothing is drawn, played or simulated: these hold their values and do nothing; the immediate GUI
+// answers the host's clicks and typing (EngineHost.GuiClicksThisFrame, GuiFieldsThisFrame).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -288,26 +289,31 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Immediate-mode GUI: nothing is drawn or clicked; fields keep their text.</summary>
+    /// <summary>Immediate-mode GUI: nothing is drawn; buttons, grids and fields answer the host's input.</summary>
     public static class GUI
     {
         public static void Label(Rect position, string text)
         {
         }
 
+        /// <summary>The host's text for this field (counted in the GUI pass), else its own.</summary>
         public static string TextField(Rect position, string text)
         {
-            return text;
+            EngineHost.s_textFieldsDrawn++;
+            return EngineHost.GuiFieldsThisFrame.TryGetValue(EngineHost.s_textFieldsDrawn, out string typed) ? typed : text;
         }
 
+        /// <summary>True once for each click the host gave this text.</summary>
         public static bool Button(Rect position, string text)
         {
-            return false;
+            return EngineHost.GuiClicksThisFrame.Remove(text);
         }
 
+        /// <summary>The cell whose text the host clicked, else the one selected.</summary>
         public static int SelectionGrid(Rect position, int selected, string[] texts, int xCount)
         {
-            return selected;
+            int clicked = Array.FindIndex(texts, t => EngineHost.GuiClicksThisFrame.Remove(t));
+            return clicked >= 0 ? clicked : selected;
         }
 
         public static void Box(Rect position, string text)
