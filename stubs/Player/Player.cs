@@ -2,7 +2,7 @@
 // calls its MonoBehaviours; scenes are not written here, so the Player creates the root objects
 // that the game's code starts from, gives each reference that a scene would assign a blank
 // placeholder (a blank GameObject, an empty table, an empty array), and runs the frame loop until
-// Application.Quit or the frame limit.
+// Application.Quit or the frame limit, taking the player's input (PlayerInput.cs) before each frame.
 //   usage: Player [frames]   (default 600 frames of 1/30 s)
 using System;
 using System.Collections;
@@ -15,12 +15,22 @@ public static partial class Player
     public static int Main(string[] args)
     {
         int frames = args.Length > 0 ? int.Parse(args[0]) : 600;
+        ReadInput();
+        ShowScreen();
         EngineHost.LevelLoader = LoadLevel;
         CreateRoot<WelComeView>("WelComeView");
-        int ran = EngineHost.Run(frames);
+        int ran = 0;
+        for (; ran < frames && !EngineHost.QuitRequested; ran++)
+        {
+            TakeInput();
+            EngineHost.RunFrame();
+        }
         PackageModel pkg = ObjectManager.MyPkgModel;
+        PetData pet = pkg == null || pkg.PetList == null ? null : pkg.PetList.Find(p => p.IsUsing);
+        AvatarData avatar = pkg == null ? null : pkg.GetChooseAvatar();
         Console.WriteLine("[player] stopped after " + ran + " frames" + (pkg == null ? string.Empty
-            : "; player level " + pkg.Level + ", coins " + pkg.Coin + ", diamonds " + pkg.Diamond + ", cream " + pkg.Cream));
+            : "; player level " + pkg.Level + ", coins " + pkg.Coin + ", diamonds " + pkg.Diamond + ", cream " + pkg.Cream
+            + ", pet " + (pet == null ? "none" : pet.PetName) + ", avatar " + (avatar == null ? "none" : avatar.Name)));
         return 0;
     }
 

@@ -1,10 +1,11 @@
 #!/usr/bin/env bash
 # Starts the game server stand-in on 127.0.0.1 and the Player, whose requests reach it through
-# http_proxy; stops the server when the Player ends.   usage: bash stubs/Player/start.sh [frames] [port]
+# http_proxy; stops the server when the Player ends; the Player reads its input from stdin.
+#   usage: bash stubs/Player/start.sh [frames] [port]
 set -u
 cd "$(dirname "$0")/../.."
 frames=${1:-300}; port=${2:-18080}
-dotnet build stubs/Player -v q -nologo >/dev/null && dotnet build stubs/GameServer -v q -nologo >/dev/null || exit 1
+dotnet build stubs/Player -v q -nologo </dev/null >/dev/null && dotnet build stubs/GameServer -v q -nologo </dev/null >/dev/null || exit 1
 dotnet stubs/GameServer/bin/Debug/net10.0/GameServer.dll "$port" &
 server=$!
 trap 'kill $server 2>/dev/null' EXIT
