@@ -3,7 +3,8 @@
 // that the game's code starts from, gives each reference that a scene would assign a blank
 // placeholder (a blank GameObject, an empty table, an empty array), and runs the frame loop until
 // Application.Quit or the frame limit, taking the player's input (PlayerInput.cs) before each frame.
-//   usage: Player [frames]   (default 600 frames of 1/30 s)
+//   usage: Player [frames] [editor]   (default 600 frames of 1/30 s; "editor": the level editor's
+//   scene instead of the game)
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -17,8 +18,16 @@ public static partial class Player
         int frames = args.Length > 0 ? int.Parse(args[0]) : 600;
         ReadInput();
         ShowScreen();
-        EngineHost.LevelLoader = LoadLevel;
-        CreateRoot<WelComeView>("WelComeView");
+        bool editor = args.Length > 1 && args[1] == "editor";
+        if (editor)
+        {
+            LoadEditor();
+        }
+        else
+        {
+            EngineHost.LevelLoader = LoadLevel;
+            CreateRoot<WelComeView>("WelComeView");
+        }
         int ran = 0;
         for (; ran < frames && !EngineHost.QuitRequested; ran++)
         {
@@ -28,7 +37,7 @@ public static partial class Player
         PackageModel pkg = ObjectManager.MyPkgModel;
         PetData pet = pkg == null || pkg.PetList == null ? null : pkg.PetList.Find(p => p.IsUsing);
         AvatarData avatar = pkg == null ? null : pkg.GetChooseAvatar();
-        Console.WriteLine("[player] stopped after " + ran + " frames" + (pkg == null ? string.Empty
+        Console.WriteLine("[player] stopped after " + ran + " frames" + (editor ? EditorShows() : pkg == null ? string.Empty
             : "; player level " + pkg.Level + ", coins " + pkg.Coin + ", diamonds " + pkg.Diamond + ", cream " + pkg.Cream
             + ", pet " + (pet == null ? "none" : pet.PetName) + ", avatar " + (avatar == null ? "none" : avatar.Name)));
         return 0;

@@ -34,8 +34,10 @@ public class ToolsTests
     {
         GameHost.Start();
         UIEditNorMalLevel editor = OpenEditor();
+        TypeIn(1, "tools");
+        Click("新建关卡");
+        Assert.Equal(EditStatus.NormalGameLevel, MyInPut.MyEditorState);
         XMLFileCommand cmd = XMLFileCommand.Instance;
-        cmd.NewGameLevel(LevelDifficulty.D1, "tools");
         string name = cmd.gameLevelXML.MyFileName;
         Assert.True(File.Exists(LevelFile(name)));
         MyXMLConfigFileData entry = new XMLHandler(true, false, string.Empty, 1).AllGameLevelFiles.Single(f => f.FileName == name);
@@ -64,20 +66,26 @@ public class ToolsTests
         // 80 holes of CoinOdd 1 * (0.5 + 0.5 * 10) * 4, and the group's three 1-coin children.
         MyInPut.SetDatas();
         Assert.Equal(80 * 22 + 3, MyInPut.m_allCoins, 3);
-        Assert.True(cmd.SaveGameLevelFile());
+        Click("保存");
         string saved = Dump(level);
 
-        cmd.DestroyMe();
-        XMLFileCommand.Instance.LoadGameLevel(name, 1);
+        // Back to the level list, where the saved level opens again.
+        Click("返回");
+        Assert.Equal(EditStatus.SelecttingGameLevel, MyInPut.MyEditorState);
+        Click(name);
+        Click("打开关卡");
+        Assert.Equal(EditStatus.NormalGameLevel, MyInPut.MyEditorState);
         XMLHandler loaded = XMLFileCommand.Instance.gameLevelXML;
         Assert.Equal(saved, Dump(loaded));
         Assert.EndsWith("Platform1", loaded.PhysicalItemsData[0].Object.name);
         Assert.All(loaded.GainItemHoleDatas, h => Assert.NotNull(h.Object));
 
-        XMLFileCommand.Instance.ExtraLevelDatas();
+        Click("返回");
+        Click("导出关卡数据");
         Assert.Contains(name + "  3 0\r\n", File.ReadAllText(Path.Combine(ProjectFolder, "LevelDatas.txt")));
 
-        XMLFileCommand.Instance.DeleAGameLevel(name, 1);
+        Click(name);
+        Click("删除关卡");
         Assert.False(File.Exists(LevelFile(name)));
         Assert.DoesNotContain(new XMLHandler(true, false, string.Empty, 1).AllGameLevelFiles, f => f.FileName == name);
         CloseEditor(editor);
@@ -91,8 +99,8 @@ public class ToolsTests
     {
         GameHost.Start();
         UIEditNorMalLevel editor = OpenEditor();
+        Click("新建关卡");
         XMLFileCommand cmd = XMLFileCommand.Instance;
-        cmd.NewGameLevel(LevelDifficulty.D1, string.Empty);
         cmd.ChooseToCreatAnItem(MyItemType.Exp);
         cmd.AutoCreateNormalItemHole(Odds(score, coin, exp), new Vector3(10, 100, 20));
         List<GainItemHoleData> made = cmd.gameLevelXML.GainItemHoleDatas.Skip(1).ToList();
@@ -161,24 +169,33 @@ public class ToolsTests
         Assert.Equal(Vector3.zero, platform.StartPoint);
     }
 
+    /// <summary>The editor's scene as the Player starts it, on its level list.</summary>
     static UIEditNorMalLevel OpenEditor()
     {
-        UIEditNorMalLevel editor = Wired<UIEditNorMalLevel>(e =>
-        {
-            e.Scene1.AddComponent<Renderer>();
-            e.Scene2.AddComponent<Renderer>();
-            e.jinbi = new Texture();
-        });
-        Wired<MyInPut>(i => i.Camera = new GameObject("EditorCamera").AddComponent<Camera>()).transform.parent = editor.transform;
-        MyInPut.MyEditorState = EditStatus.NormalGameLevel;
+        UIEditNorMalLevel editor = Player.LoadEditor();
+        GameHost.Frames(1);
+        Assert.Equal(EditStatus.SelecttingGameLevel, MyInPut.MyEditorState);
         return editor;
     }
 
     static void CloseEditor(UIEditNorMalLevel editor)
     {
-        XMLFileCommand.Instance.DestroyMe();
-        MyInPut.MyEditorState = EditStatus.SelecttingGameLevel;
+        Click("返回");
         Object.Destroy(editor.gameObject);
+        GameHost.Frames(1);
+    }
+
+    /// <summary>A click on the editor's button (or grid cell) of that text, in a frame's GUI pass.</summary>
+    static void Click(string text)
+    {
+        EngineHost.GuiClicksThisFrame.Add(text);
+        GameHost.Frames(1);
+    }
+
+    /// <summary>Text typed into the n-th field of a frame's GUI pass.</summary>
+    static void TypeIn(int field, string text)
+    {
+        EngineHost.GuiFieldsThisFrame[field] = text;
         GameHost.Frames(1);
     }
 
