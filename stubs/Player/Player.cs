@@ -3,8 +3,9 @@
 // that the game's code starts from, gives ConfigManager the config tables that ship as data files
 // (src/Resources/Config/<field>.json), gives each other reference that a scene would assign a blank
 // placeholder (a blank GameObject, an empty table, an empty array), and runs the frame loop until
-// Application.Quit or the frame limit.
-//   usage: Player [frames]   (default 600 frames of 1/30 s)
+// Application.Quit or the frame limit, taking the player's input (PlayerInput.cs) before each frame.
+//   usage: Player [frames] [editor]   (default 600 frames of 1/30 s; "editor": the level editor's
+//   scene instead of the game)
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -16,12 +17,30 @@ public static partial class Player
     public static int Main(string[] args)
     {
         int frames = args.Length > 0 ? int.Parse(args[0]) : 600;
-        EngineHost.LevelLoader = LoadLevel;
-        CreateRoot<WelComeView>("WelComeView");
-        int ran = EngineHost.Run(frames);
+        ReadInput();
+        ShowScreen();
+        bool editor = args.Length > 1 && args[1] == "editor";
+        if (editor)
+        {
+            LoadEditor();
+        }
+        else
+        {
+            EngineHost.LevelLoader = LoadLevel;
+            CreateRoot<WelComeView>("WelComeView");
+        }
+        int ran = 0;
+        for (; ran < frames && !EngineHost.QuitRequested; ran++)
+        {
+            TakeInput();
+            EngineHost.RunFrame();
+        }
         PackageModel pkg = ObjectManager.MyPkgModel;
-        Console.WriteLine("[player] stopped after " + ran + " frames" + (pkg == null ? string.Empty
-            : "; player level " + pkg.Level + ", coins " + pkg.Coin + ", diamonds " + pkg.Diamond + ", cream " + pkg.Cream));
+        PetData pet = pkg == null || pkg.PetList == null ? null : pkg.PetList.Find(p => p.IsUsing);
+        AvatarData avatar = pkg == null ? null : pkg.GetChooseAvatar();
+        Console.WriteLine("[player] stopped after " + ran + " frames" + (editor ? EditorShows() : pkg == null ? string.Empty
+            : "; player level " + pkg.Level + ", coins " + pkg.Coin + ", diamonds " + pkg.Diamond + ", cream " + pkg.Cream
+            + ", pet " + (pet == null ? "none" : pet.PetName) + ", avatar " + (avatar == null ? "none" : avatar.Name)));
         return 0;
     }
 
