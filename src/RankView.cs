@@ -85,7 +85,8 @@ public class RankView : View
 	
 	bool hasLoad = false;
 	/// <summary>
-	/// Handlers are registered only once, however often the view is re-enabled. The "before
+	/// Handlers are registered only once, however often the view is re-enabled; the friends' list
+	/// is asked for on the first enable after that with the net data loaded. The "before
 	/// refresh" label shows only while no rank items exist.
 	/// </summary>
 	void OnEnable()
@@ -106,6 +107,7 @@ public class RankView : View
 			if (!hasFirstLoadFrdData)
 			{
 				hasFirstLoadFrdData = true;
+				ObjectManager.MyPkgModel.RqtUpdateFrdList();
 			}
 			RankGrid.repositionNow = true;
 		}

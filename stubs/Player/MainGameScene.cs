@@ -171,16 +171,17 @@ public static partial class Player
     }
 
     /// <summary>
-    /// Blank children for the null GameObject and component references, wired themselves down to
-    /// depth levels (a reference to a component of an object above is that object's); empty
-    /// arrays and lists; then what the type's Layout adds. Fields madeByCode are left null.
+    /// Blank children for the null GameObject and component references (public or serialized),
+    /// the game's own wired themselves down to depth levels (a reference to one of the game's
+    /// views that an object above holds is that view); empty arrays and lists; then what the
+    /// type's layout adds (s_layouts). Fields madeByCode are left null.
     /// </summary>
     public static void Wire(Component target, int depth = 1, params string[] madeByCode)
     {
-        foreach (FieldInfo field in target.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+        foreach (FieldInfo field in target.GetType().GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance))
         {
             Type type = field.FieldType;
-            if (field.GetValue(target) != null || Array.IndexOf(madeByCode, field.Name) >= 0)
+            if (!(field.IsPublic || field.IsDefined(typeof(SerializeField), false)) || field.GetValue(target) != null || Array.IndexOf(madeByCode, field.Name) >= 0)
             {
                 continue;
             }
@@ -190,13 +191,14 @@ public static partial class Player
             }
             else if (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
             {
-                Component above = type == typeof(Transform) ? null : Above(target.transform, type);
+                bool game = type.Assembly == typeof(View).Assembly;
+                Component above = game ? Above(target.transform, type) : null;
                 if (above == null)
                 {
                     // A component referenced is set up as its object in the scene would be.
                     GameObject child = Child(target.gameObject, field.Name);
                     above = type == typeof(Transform) ? child.transform : child.AddComponent(type);
-                    if (depth > 0 && type.Assembly == typeof(View).Assembly)
+                    if (depth > 0 && game)
                     {
                         Wire(above, depth - 1);
                     }

@@ -49,7 +49,11 @@ public static partial class Player
     {
         if (level == "OutsideScene")
         {
-            LoadOutsideScene();
+            // The outside scene stays loaded under the runs: going back to it loads nothing again.
+            if (ConfigManager.Instance == null)
+            {
+                LoadOutsideScene();
+            }
         }
         else if (level == "MainGame")
         {

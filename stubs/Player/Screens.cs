@@ -119,6 +119,7 @@ public static partial class Player
                 items.Items.ForEach(i => i.animation.clip = new AnimationClip());
                 Wire(items);
             } },
+        { typeof(SettingView), c => Wire(Child(c.gameObject, "Sensitivity").AddComponent<SensitivityController>()) },
         { typeof(HelpView), c => ((HelpView)c).DragPanel.gameObject.AddComponent<UIDraggablePanel>() },
     };
 

@@ -1,156 +1,94 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// A run: prepare (J5), play (J6), pause (J7), revive (J8), settle (J9) and the tutorial (J3),
-/// then the rules they rest on.
+/// A run: prepare (J5), play (J6), pause (J7), revive (J8), settle (J9), share (J10), the
+/// tutorial (J3) and the debug keys (J35), then the rules they rest on.
 /// </summary>
 public class RunTests : IDisposable
 {
-    private static bool s_counting;
-    private static NoticeView s_notice;
-    private static PauseFocus s_focus;
-    private static UINoticePopOutArgs s_rescue;
-    private static int s_started;
-    private static int s_ended;
     private static int s_settled;
+    private static bool s_running;
 
-    /// <summary>A run that a test leaves going is quit, so later tests find no player dying.</summary>
+    private static RootPanelManager Root { get { return GameHost.Root; } }
+    private static NoticeView Notice { get { return GameHost.Notice; } }
+
+    /// <summary>A run that a test leaves going is quit, and a settled one's results lead home.</summary>
     public void Dispose()
     {
-        if (s_started > s_ended)
+        if (s_running)
         {
             Quit();
         }
-    }
-
-    /// <summary>A screen as a scene holds it, every reference it has set to a blank.</summary>
-    private static T Screen<T>() where T : Component
-    {
-        GameObject go = new GameObject(typeof(T).Name);
-        go.SetActive(false);
-        T view = go.AddComponent<T>();
-        Player.Wire(view);
-        go.SetActive(true);
-        return view;
-    }
-
-    /// <summary>A button press: NGUI sends the handler's name to the button's object.</summary>
-    private static void Press(string handler, Component view)
-    {
-        view.gameObject.SendMessage(handler);
+        else if (GameHost.Sub == null)
+        {
+            Results();
+        }
     }
 
     /// <summary>
-    /// Starts a run as the home screen's start button does, with the boosts given selected, and
-    /// runs frames until the MainGame scene has made the planet and the map reply is queued. A run
-    /// left going by an earlier test is quit first.
+    /// Starts a run from the ready screen, with the boosts given selected on it, and runs frames
+    /// until the MainGame scene has made the planet, the map reply is queued and the run's screen
+    /// shows.
     /// </summary>
     private static MeldaraModel StartRun(params BoostData[] boosts)
     {
-        GameHost.Start();
-        if (!s_counting)
+        GameHost.Home();
+        if (s_settled == 0)
         {
-            s_counting = true;
-            NotifyManager.AddEventHandler(NotifyEventTypes.GameOver.ToString(), e => s_ended = s_started);
-            NotifyManager.AddEventHandler(NotifyEventTypes.GuideOver.ToString(), e => s_ended = s_started);
-            NotifyManager.AddEventHandler(NotifyEventTypes.ActionSettleOver.ToString(), e => s_settled++);
+            NotifyManager.AddEventHandler(NotifyEventTypes.ActionSettleOver.ToString(), e =>
+            {
+                s_settled++;
+                s_running = false;
+            });
         }
-        if (s_started > s_ended)
-        {
-            Quit();
-        }
-        Time.timeScale = 1;
-        PlayerSetting.IsGuide = false;
-        SceneManager.isReady = true;
-        SceneManager.SelectedItem = new int[3];
-        SceneManager.m_selectedItem.Clear();
         foreach (BoostData boost in boosts)
         {
-            SceneManager.SelectAnItem(boost.ID);
-            SelectObject select = new GameObject("SelectItem").AddComponent<SelectObject>();
-            select.MyData = boost;
-            SceneManager.m_selectedItem.Add(select);
+            GameHost.Tap(GameHost.Sub.ReadyView.SelectGrid.GetComponentsInChildren<SelectObject>().Single(row => row.MyData == boost));
         }
         PlanetView old = PlanetView.Instance;
         ObjectManager.MyPlanetModel.NetLevelIDs.Clear();
-        MainView main = Screen<MainView>();
-        Press("MyBeginButton", main);
-        Assert.True(GameHost.Run(() => PlanetView.Instance != old && ObjectManager.MyPlanetModel.NetLevelIDs.Count > 0, 200));
-        // The home screen goes as the run's screen comes (RootPanelManager destroys SubView).
-        UnityEngine.Object.Destroy(main.gameObject);
-        GameHost.Frames(1);
-        s_started++;
+        GameHost.Tap(GameHost.Sub.MainView, "MyBeginButton");
+        Assert.True(GameHost.Run(() => PlanetView.Instance != old && ObjectManager.MyPlanetModel.NetLevelIDs.Count > 0 && Shown(Root.GamingView), 200));
+        s_running = true;
         return ObjectManager.MyMeldaraModel;
+    }
+
+    private static bool Shown(Component view)
+    {
+        return view != null && view.gameObject.activeInHierarchy;
     }
 
     /// <summary>Pauses and quits from the pause screen; runs frames until the result is settled.</summary>
     private static void Quit()
     {
         int settled = s_settled;
-        NoticeView notice = Notice();
-        new PauseJumpingCommand().Execute();
-        Press("MyExitButton", notice.GamePause);
+        GameHost.Tap(Root.GamingView, "MyStopButton");
+        GameHost.Tap(Notice.GamePause, "MyExitButton");
         Assert.True(GameHost.Run(() => s_settled > settled, 200), "the run was not settled");
+        Results();
     }
 
     /// <summary>
-    /// The notice screens, each hidden until it is shown as RootPanelManager does: the pause
-    /// screen on the pause notice, the revive dialog with its buttons' actions on the rescue
-    /// notice (stopping time), and closed again on the close-rescue notice.
+    /// The result screens of a settled run, which lead home; they show once the pet loading
+    /// pop-up of the run's end has closed.
     /// </summary>
-    private static NoticeView Notice()
+    private static void Results()
     {
-        if (s_notice == null)
-        {
-            GameObject go = new GameObject("NoticeView");
-            go.SetActive(false);
-            s_notice = go.AddComponent<NoticeView>();
-            Player.Wire(s_notice);
-            for (int i = 0; i < go.transform.childCount; i++)
-            {
-                go.transform.GetChild(i).gameObject.SetActive(false);
-            }
-            go.SetActive(true);
-            NotifyManager.AddEventHandler(NotifyEventTypes.UINoticePopOut.ToString(), e =>
-            {
-                UINoticePopOutArgs args = e as UINoticePopOutArgs;
-                if (args != null && args.NoticeState == UINoticeStatus.Rescue)
-                {
-                    s_rescue = args;
-                    s_notice.RescueNoticView.ok = args.MyOKButton;
-                    s_notice.RescueNoticView.cancel = args.MyCancelButton;
-                    s_notice.RescueNoticView.SetText(args.NoticeText);
-                    s_notice.RescueNoticView.gameObject.SetActive(true);
-                    Time.timeScale = 0;
-                }
-                else if (args != null && args.NoticeState == UINoticeStatus.CloseRescue)
-                {
-                    s_notice.RescueNoticView.gameObject.SetActive(false);
-                    Time.timeScale = 1;
-                }
-                else if (args != null && args.NoticeState == UINoticeStatus.GamePause)
-                {
-                    s_notice.GamePause.gameObject.SetActive(true);
-                }
-            });
-        }
-        s_rescue = null;
-        s_notice.RescueNoticView.gameObject.SetActive(false);
-        s_notice.GamePause.gameObject.SetActive(false);
-        return s_notice;
+        Assert.True(GameHost.Run(() => Root.GameOverView != null && Shown(Root.GameOverView.GameOverCounttingView) && !Shown(Notice.LoadingWithPetView), 200));
+        GameHost.Home();
     }
 
-    /// <summary>Runs frames until the revive dialog opens; returns the price it shows.</summary>
+    /// <summary>Runs frames until the revive dialog shows; returns the price it shows.</summary>
     private static string Die()
     {
-        s_rescue = null;
-        Assert.True(GameHost.Run(() => s_rescue != null, 300), "no revive offered");
-        return s_notice.RescueNoticView.ZuanshiLable.text;
+        Assert.True(GameHost.Run(() => Shown(Notice.RescueNoticView), 300), "no revive offered");
+        return Notice.RescueNoticView.ZuanshiLable.text;
     }
 
     /// <summary>The player's body touches the item, as the engine's trigger call does.</summary>
@@ -171,7 +109,7 @@ public class RunTests : IDisposable
     [Fact]
     public void PrepareStartsTheRunWithTheChosenBoost()
     {
-        GameHost.Start();
+        GameHost.Home();
         BoostData boost = ObjectManager.MyPkgModel.GetBoostByID(2001004);
         int owned = boost.OwnCount;
         int serverOwned = GameHost.Server.Player.Boosts[2001004];
@@ -182,6 +120,10 @@ public class RunTests : IDisposable
         Assert.Equal(owned - 1, boost.OwnCount);
         Assert.Equal(Enumerable.Range(10005, 10).Select(i => i.ToString()), ObjectManager.MyPlanetModel.NetLevelIDs);
         Assert.True(ObjectManager.MyMeldaraModel.IsHaveAdditionState(MeldaraAdditionState.AntiMagnet));
+        // Back home, the ready screen holds no choice of the last run.
+        Quit();
+        Assert.Empty(SceneManager.m_selectedItem);
+        Assert.Equal(new[] { 0, 0 }, SceneManager.SelectedItem.Take(2));
     }
 
     [Fact]
@@ -239,8 +181,7 @@ public class RunTests : IDisposable
     public void PauseStopsTimeResumeRestoresItAndQuitEndsTheRun()
     {
         MeldaraModel meldara = StartRun();
-        NoticeView notice = Notice();
-        s_focus = s_focus ?? GameHost.View<PauseFocus>();
+        NoticeView notice = Notice;
         // Every second focus change is a focus loss, which pauses.
         for (int i = 0; i < 3 && Time.timeScale != 0; i++)
         {
@@ -252,7 +193,7 @@ public class RunTests : IDisposable
         GameHost.Frames(10);
         Assert.Equal(position, ObjectManager.MyMeldaraObj.transform.position);
 
-        Press("MyGoOnButton", notice.GamePause);
+        GameHost.Tap(notice.GamePause, "MyGoOnButton");
         Assert.Equal(1, Time.timeScale);
         Assert.False(notice.GamePause.gameObject.activeSelf);
         GameHost.Frames(2);
@@ -270,14 +211,14 @@ public class RunTests : IDisposable
     public void DeathOffersTheReviveForDiamondsOrBySms()
     {
         MeldaraModel meldara = StartRun();
-        NoticeView notice = Notice();
+        NoticeView notice = Notice;
         PackageModel pkg = ObjectManager.MyPkgModel;
         int diamonds = pkg.Diamond;
         int left = GameHost.Server.Player.RescueLeftTimes = 3;
         Assert.Equal("x20", Die());
         Assert.Equal(MeldaraStates.Dying, meldara.State);
 
-        Press("OnRescueButtonClick", notice.RescueNoticView);
+        GameHost.Tap(notice.RescueNoticView, "OnRescueButtonClick");
         GameHost.Frames(2);
         Assert.Equal(diamonds - 20, pkg.Diamond);
         Assert.Equal(1, meldara.RescuseTimes);
@@ -285,20 +226,25 @@ public class RunTests : IDisposable
         Assert.Equal(1, Time.timeScale);
         Assert.Equal(left - 1, GameHost.Server.Player.RescueLeftTimes);
 
-        // The second revive costs 50; short of diamonds it is paid by SMS, which answers unpaid.
+        // The second revive costs 50; short of diamonds it is paid by SMS, which answers unpaid:
+        // the dialog gives way to the failure's toast.
         pkg.DelDiamond(pkg.Diamond - 10);
         NotifyManager.RaiseEvent(NotifyEventTypes.EventSeeDeath.ToString(), null);
         Assert.Equal("x50", Die());
-        Press("OnRescueButtonClick", notice.RescueNoticView);
-        GameHost.Frames(2);
+        GameHost.Tap(notice.RescueNoticView, "OnRescueButtonClick");
         Assert.Equal(1, meldara.RescuseTimes);
         Assert.Equal(MeldaraStates.Dying, meldara.State);
+        Assert.True(Shown(notice.toastView) && !Shown(notice.RescueNoticView));
+        // The game stays paused until the pause screen resumes it.
+        GameHost.Tap(Root.GamingView, "MyStopButton");
+        GameHost.Tap(notice.GamePause, "MyGoOnButton");
         AndroidZhuoZhiBuyApi unpaid = AndroidZhuoZhiBuyApi.Instance;
         AndroidZhuoZhiBuyApi.Instance = new PaidSms();
         try
         {
-            Press("OnRescueButtonClick", notice.RescueNoticView);
-            GameHost.Frames(2);
+            NotifyManager.RaiseEvent(NotifyEventTypes.EventSeeDeath.ToString(), null);
+            Assert.Equal("x50", Die());
+            GameHost.Tap(notice.RescueNoticView, "OnRescueButtonClick");
         }
         finally
         {
@@ -322,7 +268,7 @@ public class RunTests : IDisposable
     public void DeclinedReviveSettlesTheRun()
     {
         MeldaraModel meldara = StartRun();
-        NoticeView notice = Notice();
+        NoticeView notice = Notice;
         PackageModel pkg = ObjectManager.MyPkgModel;
         Hit<CoinView>();
         Hit<ScoreView>();
@@ -333,7 +279,7 @@ public class RunTests : IDisposable
         int maxLevel = GameHost.Server.Player.MaxLevel;
         int settled = s_settled;
 
-        Press("OnCanelButtonClick", notice.RescueNoticView);
+        GameHost.Tap(notice.RescueNoticView, "OnCanelButtonClick");
         Assert.True(GameHost.Run(() => s_settled > settled, 200));
 
         Assert.Equal(coins + 5, pkg.Coin);
@@ -349,28 +295,66 @@ public class RunTests : IDisposable
     [Fact]
     public void TutorialPlaysTheGuideLevelsAndEndsWithNewGuideEnd()
     {
-        GameHost.Start();
-        StartRun();
-        Quit();
-        PlayerSetting.IsGuide = true;
+        // A new player's first press on the welcome screen opens the tutorial's page.
+        GameHost.Home();
         GameHost.Server.Player.GuideDone = false;
-        Func<int> guides = GameHost.Count(NotifyEventTypes.UIOpenGuiders.ToString());
+        GameHost.LogInAgainAndGoOn();
+        PropagandaView page = GameHost.Sub.PropagandaView;
+        Assert.True(GameHost.Run(() => Shown(page)));
+        Assert.True(PlayerSetting.IsGuide);
         Func<int> over = GameHost.Count(NotifyEventTypes.GuideOver.ToString());
-        PropagandaView page = Screen<PropagandaView>();
-        page.SetData(PropagandaType.FirstInGame);
         PlanetView old = PlanetView.Instance;
 
-        Press("MyReturnButton", page);
-        Assert.True(GameHost.Run(() => PlanetView.Instance != old, 100));
-        s_started++;
-        Assert.Equal(1, guides());
+        GameHost.Tap(page, "MyReturnButton");
+        Assert.True(GameHost.Run(() => PlanetView.Instance != old && Shown(Root.GuideManager), 100));
         Assert.Equal(Enumerable.Range(103, 8).Select(i => i.ToString("00000")), ObjectManager.MyPlanetModel.NetLevelIDs);
         Hit<GuideView>();
-        Assert.True(GameHost.Run(() => over() == 1, 100));
+        Assert.True(GameHost.Run(() => over() == 1 && Shown(Root.GuideOverView), 100));
 
-        Press("MyReturnButton", Screen<GuideOverView>());
-        Assert.True(GameHost.Run(() => GameHost.Server.Player.GuideDone, 50));
+        GameHost.Tap(Root.GuideOverView, "MyReturnButton");
+        Assert.True(GameHost.Run(() => GameHost.Server.Player.GuideDone && Shown(GameHost.Sub.DaylyFeverView), 50));
         Assert.False(PlayerSetting.IsGuide);
+    }
+
+    [Fact]
+    public void ResultIsSharedAndTheShareClosesOnTheAnswer()
+    {
+        StartRun();
+        GameHost.Tap(Root.GamingView, "MyStopButton");
+        GameHost.Tap(Notice.GamePause, "MyExitButton");
+        Assert.True(GameHost.Run(() => Root.GameOverView != null && Shown(Root.GameOverView.GameOverCounttingView) && !Shown(Notice.LoadingWithPetView), 200));
+        List<UITipsPopArgs> tips = new List<UITipsPopArgs>();
+        NotifyManager.AddEventHandler(NotifyEventTypes.UITipsPopEvent.ToString(), e => tips.Add((UITipsPopArgs)e));
+
+        GameHost.Tap(Root.GameOverView.GameOverCounttingView, "OnShareButton");
+        ShareView share = Notice.ShareView;
+        Assert.True(GameHost.Run(() => Shown(share)));
+        Assert.Equal("我跳了" + CommonTools.StaticScore + "分", share.DetailLable.text);
+        GameHost.Tap(share, "QQKongJianButton");
+        Assert.True(share.ShareGroup.activeSelf && !share.SelectGroup.activeSelf);
+        GameHost.Tap(share, "ShareButton");
+        Assert.True(GameHost.Run(() => tips.Count > 0, 5));
+        Assert.Equal("分享成功", tips.Single().Text);
+        Assert.False(Shown(share));
+    }
+
+    [Fact]
+    public void DebugKeysChangeTheRun()
+    {
+        MeldaraModel run = StartRun();
+        int score = run.Score;
+        int coin = run.Coin;
+        foreach (KeyCode key in new[] { KeyCode.Alpha2, KeyCode.Alpha3, KeyCode.B, KeyCode.O })
+        {
+            EngineHost.KeysDownThisFrame.Add(key);
+        }
+        GameHost.Frames(1);
+        Assert.Equal(score + 10000, run.Score);
+        Assert.Equal(coin + 10000, run.Coin);
+        Assert.Equal(MeldaraTypes.Ninja, run.Type);
+        Assert.Equal(2, run.Life);
+        Assert.Equal(new[] { "B", "O" }, run.BonusWord);
+        run.Type = MeldaraTypes.Normal;
     }
 
     // ---- the rules the jobs rest on ----
@@ -502,14 +486,20 @@ public class RunTests : IDisposable
         Assert.Equal(((int)(40 * scoreAdd)).ToString(), settle.Score);
         Assert.Equal(coins + coin, pkg.Coin);
         Assert.True(pkg.Score >= 40);
-        Assert.Equal(MeldaraStates.Dying, meldara.State);
+        Assert.Equal(MeldaraStates.Dying, meldara.State);    Results();
     }
 
     [Fact]
     public void ASettledBestAboveEveryFriendRaisesTheRankChangeToFirst()
     {
+        // A friend at the top of the list, then a run above the friend.
+        GameHost.Home();
+        int top = ObjectManager.MyPkgModel.Score + ObjectManager.MyFrdModel.FrdList.Max(f => f.Score) + 1;
+        GameHost.Server.Player.Friends[0].Score = top;
+        ObjectManager.MyPkgModel.RqtUpdateFrdList();
+        Assert.True(GameHost.Run(() => ObjectManager.MyFrdModel.GetRank() > 0));
         MeldaraModel meldara = StartRun();
-        meldara.Score = ObjectManager.MyPkgModel.Score + ObjectManager.MyFrdModel.FrdList.Max(f => f.Score) + 1;
+        meldara.Score = top + 1;
         RankChangeArgs change = null;
         NotifyManager.StandardDelegate keep = e => change = e as RankChangeArgs;
         NotifyManager.AddEventHandler(NotifyEventTypes.EventRankChange.ToString(), keep);
@@ -521,13 +511,19 @@ public class RunTests : IDisposable
         Assert.NotNull(change);
         Assert.Equal(1, change.CurrentRank);
         Assert.Equal(ObjectManager.MyPkgModel.Score, change.MyData.Score);
+        // The results lead on to the rank change, which shows the first place.
+        Assert.True(GameHost.Run(() => Root.GameOverView != null && Shown(Root.GameOverView.GameOverCounttingView) && !Shown(Notice.LoadingWithPetView), 200));
+        GameHost.Tap(Root.GameOverView.GameOverCounttingView, "RecieveReturnButton");
+        Assert.True(Shown(Root.GameOverView.GameOverRankChangeView));
+        Assert.True(Root.GameOverView.GameOverRankChangeView.ToBeNumber1.activeSelf);
+        GameHost.Home();
     }
 
     [Fact]
     public void ThreeRevivesCost20Then50Then100AndTheFourthDeathEndsTheRun()
     {
         MeldaraModel meldara = StartRun();
-        NoticeView notice = Notice();
+        NoticeView notice = Notice;
         PackageModel pkg = ObjectManager.MyPkgModel;
         pkg.AddDiamond(170);
         int diamonds = pkg.Diamond;
@@ -540,15 +536,14 @@ public class RunTests : IDisposable
             }
             Assert.Equal("x" + price, Die());
             Assert.EndsWith((price / 10) + "元，统一由运营商代收，(不含通信费，客服电话 0000-00000000 )", notice.RescueNoticView.NoticeLable.text);
-            Press("OnRescueButtonClick", notice.RescueNoticView);
+            GameHost.Tap(notice.RescueNoticView, "OnRescueButtonClick");
             diamonds -= price;
             Assert.Equal(diamonds, pkg.Diamond);
         }
         Assert.Equal(3, meldara.RescuseTimes);
-        s_rescue = null;
         Raise(NotifyEventTypes.EventSeeDeath);
         Assert.True(GameHost.Run(() => s_settled > settled, 300));
-        Assert.Null(s_rescue);
+        Assert.False(Shown(notice.RescueNoticView));
         Assert.Equal(0, meldara.RescuseTimes);
         Assert.Equal(diamonds, pkg.Diamond);
     }

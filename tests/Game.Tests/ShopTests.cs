@@ -6,8 +6,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The shop's jobs, each started at the handler its NGUI button calls, on screens set up as the
-/// scene holds them and shown as RootPanelManager shows them, against the stand-in server.
+/// The shop's jobs, each tapped through from the ready screen on the screens that RootPanelManager
+/// shows, against the stand-in server.
 /// </summary>
 public class ShopTests : IDisposable
 {
@@ -15,16 +15,16 @@ public class ShopTests : IDisposable
     private static AndroidZhuoZhiBuyApi s_billing;
     private static readonly int[] EggPets = { 3001001, 3001002, 3001003, 3001004, 3001005 };
 
-    private readonly List<GameObject> m_views = new List<GameObject>();
     private readonly List<MessageAgrs> m_notices = new List<MessageAgrs>();
     private readonly int m_errors;
 
     private static PackageModel Pkg { get { return ObjectManager.MyPkgModel; } }
     private static PlayerRecord Record { get { return GameHost.Server.Player; } }
+    private static SubView Sub { get { return GameHost.Sub; } }
 
     public ShopTests()
     {
-        GameHost.Start();
+        GameHost.Home();
         s_billing = s_billing ?? AndroidZhuoZhiBuyApi.Instance;
         NotifyManager.AddEventHandler(NotifyEventTypes.UINoticePopOut.ToString(), OnNotice);
         m_errors = EngineHost.Exceptions.Count;
@@ -34,24 +34,25 @@ public class ShopTests : IDisposable
     {
         NotifyManager.RemoveEventHandler(NotifyEventTypes.UINoticePopOut.ToString(), OnNotice);
         AndroidZhuoZhiBuyApi.Instance = s_billing;
-        m_views.ForEach(go => UnityEngine.Object.Destroy(go));
-        GameHost.Frames(1);
     }
 
     [Fact]
     public void DailyRewardAddsTheDaysCoins()
     {
-        DaylyFeverView view = View<DaylyFeverView>(v => v.m_daylyItemList = Enumerable.Range(1, 7)
-            .Select(day => Wire(Child(v.gameObject, "Day" + day).AddComponent<DaylyItemView>())).ToArray());
-        view.SetData(PlayerSetting.LoginTimes);
+        // Today's prize untaken, the welcome screen's button opens the daily reward.
+        Record.LoginPrizeTaken = false;
+        GameHost.LogInAgainAndGoOn();
+        DaylyFeverView view = Sub.DaylyFeverView;
+        Assert.True(GameHost.Run(() => view.gameObject.activeInHierarchy));
         int coins = Pkg.Coin, recordCoins = Record.Coins;
         Func<int> coinEvents = GameHost.Count("PackageCoin");
 
-        view.SendMessage("OnGetButton");
+        GameHost.Tap(view, "OnGetButton");
 
         Assert.True(GameHost.Run(() => coinEvents() > 0));
         Assert.Equal(coins + PlayerSetting.RewardCoin, Pkg.Coin);
         Assert.Equal(recordCoins + PlayerSetting.RewardCoin, Record.Coins);
+        Assert.True(Record.LoginPrizeTaken);
         Assert.True(view.m_daylyItemList[PlayerSetting.LoginTimes - 1].m_flagSprite.gameObject.activeSelf);
         NoErrors();
     }
@@ -61,13 +62,12 @@ public class ShopTests : IDisposable
     {
         RecordHoldsOnlyThePlayersPets();
         int newPet = EggPets.First(id => !Record.Pets.ContainsKey(id));
-        PetmodelView view = PetScreen();
-        view.SetEggViewData();
-        view.SendMessage("SelectRightItemButton");
+        PetmodelView view = PetShop();
+        GameHost.Tap(view, "SelectRightItemButton");
         Assert.Equal("1000", view.EggPriceLable.text);
         int coins = Pkg.Coin;
 
-        view.SendMessage("BuyButton");
+        GameHost.Tap(view, "BuyButton");
 
         string name = ConfigManager.Instance.GetPetByID(newPet).Name;
         Assert.True(GameHost.Run(() => view.GetNewPetPetNameLable.text == name));
@@ -87,13 +87,12 @@ public class ShopTests : IDisposable
         {
             EggPets.Where(id => !Record.Pets.ContainsKey(id)).ToList().ForEach(id => Record.Pets[id] = 1);
         }
-        PetmodelView view = PetScreen();
-        view.SetEggViewData();
+        PetmodelView view = PetShop();
         Assert.Equal("10", view.EggPriceLable.text);
         int pets = Pkg.PetList.Count, cream = Pkg.Cream, diamonds = Pkg.Diamond, recordCream = Record.Cream;
         Func<int> broken = GameHost.Count(NotifyEventTypes.ActionUseDragonFly.ToString());
 
-        view.SendMessage("BuyButton");
+        GameHost.Tap(view, "BuyButton");
 
         Assert.True(GameHost.Run(() => broken() > 0));
         Assert.Equal(diamonds - 10, Pkg.Diamond);
@@ -107,15 +106,12 @@ public class ShopTests : IDisposable
     public void ChoosingAPetOnTheCarouselPutsItInUse()
     {
         PetData pet = Pkg.PetList.FirstOrDefault(p => !p.IsUsing && EggPets.Contains(p.PetID)) ?? HatchAPet();
-        PetmodelView view = PetScreen();
-        view.SetPetViewData();
-        GameHost.Frames(2);
+        PetmodelView view = MyPets();
         GameObject icon = view.ThePetList.Single(item => item.PetData == pet).IconObject;
-        Array.ForEach(icon.GetComponents<UIButtonMessage>(), button => button.OnClick());
-        GameHost.Frames(2);
+        GameHost.Tap(icon);
         Assert.Equal(pet.PetName, view.PetNameLable.text);
 
-        view.SendMessage("BuyButton");
+        GameHost.Tap(view, "BuyButton");
 
         Assert.True(GameHost.Run(() => pet.IsUsing));
         Assert.Equal(pet.PetID, Record.PetInUse);
@@ -129,13 +125,12 @@ public class ShopTests : IDisposable
     [Fact]
     public void LevellingUpAPetCostsTheLevelsCream()
     {
-        PetmodelView view = PetScreen();
-        view.SetPetViewData();
-        PetData pet = Pkg.PetList.Single(p => p.IsUsing);
+        PetmodelView view = MyPets();
+        PetData pet = view.ThePetList[view.CurrentPetIndex].PetData;
         int level = pet.PetLevel, cost = int.Parse(pet.consts[level - 1]), cream = Pkg.Cream;
         Assert.Equal(cost.ToString(), view.LeveUpCreamCount.text);
 
-        view.SendMessage("PetLeveUp");
+        GameHost.Tap(view, "PetLeveUp");
 
         Assert.True(GameHost.Run(() => pet.PetLevel == level + 1));
         Assert.Equal(cream - cost, Pkg.Cream);
@@ -153,7 +148,7 @@ public class ShopTests : IDisposable
         Assert.False(view.CurrentData.IsOwn);
         int coins = Pkg.Coin;
 
-        view.SendMessage("MyBuyButton");
+        GameHost.Tap(view, "MyBuyButton");
 
         Assert.True(GameHost.Run(() => view.CurrentData.IsOwn));
         Assert.Equal(coins - 800, Pkg.Coin);
@@ -169,7 +164,7 @@ public class ShopTests : IDisposable
         AvatarData other = Pkg.AvatarList.FirstOrDefault(a => a.IsOwn && !a.IsUsing) ?? BuyAvatar(4001002);
         AvatarmodelView view = AvatarScreen(other.AvatarID);
 
-        view.SendMessage("MyBuyButton");
+        GameHost.Tap(view, "MyBuyButton");
 
         Assert.True(GameHost.Run(() => other.IsUsing));
         Assert.Equal(other.AvatarID, Record.AvatarInUse);
@@ -184,7 +179,9 @@ public class ShopTests : IDisposable
     [Fact]
     public void UpgradingASkillCostsItsLevelPrice()
     {
-        GrowingModelView view = View<GrowingModelView>();
+        GameHost.Tap(Sub.MainView, "MyShopButton");
+        GameHost.Tap(Sub.ShopView.SelectModel, "GrowingButton");
+        GrowingModelView view = Sub.ShopView.GrowingModel.GetComponent<GrowingModelView>();
         ShopViewGrowingItem row = view.GrowingItems.Single(item => item.MyData.SkillID == 6001001);
         int level = row.MyData.CurrentLevel, price = row.MyData.LevelUpPrice, coins = Pkg.Coin;
         int recordLevel = Record.Skills.ContainsKey(6001001) ? Record.Skills[6001001] : 0;
@@ -201,7 +198,8 @@ public class ShopTests : IDisposable
     [Fact]
     public void DiamondsBoughtWithMoneyAreAddedOncePaid()
     {
-        DiamondShopView view = View<DiamondShopView>();
+        GameHost.Tap(Sub.MainView, "MyGoToDiamondShop");
+        DiamondShopView view = Sub.DiamondShopView;
         DiamondShopItemView item = view.DiamondItems.Single(i => i.MyData.ItemID == 5001201);
         Billing billing = Bill(true);
         int diamonds = Pkg.Diamond, recordDiamonds = Record.Diamonds;
@@ -219,7 +217,8 @@ public class ShopTests : IDisposable
     [Fact]
     public void CoinsAreBoughtWithDiamonds()
     {
-        BuyCoinView view = View<BuyCoinView>();
+        GameHost.Tap(Sub.MainView, "MyBuyCoinButton");
+        BuyCoinView view = Sub.BuyCoinView;
         DiamondShopItemView item = view.CoinItems.Single(i => i.MyData.ItemID == 5001101);
         int coins = Pkg.Coin, diamonds = Pkg.Diamond, recordCoins = Record.Coins, recordDiamonds = Record.Diamonds;
         Func<int> bought = GameHost.Count(NotifyEventTypes.ActionBuyCoin.ToString());
@@ -237,7 +236,8 @@ public class ShopTests : IDisposable
     [Fact]
     public void CreamIsBoughtWithDiamonds()
     {
-        BuyCreamView view = View<BuyCreamView>();
+        GameHost.Tap(Sub.MainView, "MyBuyCreamButton");
+        BuyCreamView view = Sub.buyCreamView;
         DiamondShopItemView item = view.CoinItems.Single(i => i.MyData.ItemID == 5001301);
         int cream = Pkg.Cream, diamonds = Pkg.Diamond, recordCream = Record.Cream;
         Func<int> creamEvents = GameHost.Count("PackageCream");
@@ -255,12 +255,14 @@ public class ShopTests : IDisposable
     public void AvatarsLockedByLevelOrTooDearInCoinsAreNotRequested()
     {
         AvatarmodelView view = AvatarScreen(4001003);
-        view.SendMessage("MyBuyButton");
+        GameHost.Tap(view, "MyBuyButton");
         Assert.Equal(UINoticeStatus.ShowToast, m_notices.Last().NoticeState);
+        Assert.True(GameHost.Notice.toastView.gameObject.activeInHierarchy);
 
         Show(view, 4001004);
-        view.SendMessage("MyBuyButton");
-        Assert.Equal(UINoticeStatus.TwoButtonConfirm, m_notices.Last().NoticeState);
+        GameHost.Tap(view, "MyBuyButton");
+        Assert.True(GameHost.Notice.TwoButtonConfirmView.gameObject.activeInHierarchy);
+        GameHost.Tap(GameHost.Notice.TwoButtonConfirmView, "MyCancelButton");
 
         GameHost.Frames(10);
         Assert.DoesNotContain(m_notices, n => n.NoticeState == UINoticeStatus.Loading);
@@ -272,19 +274,16 @@ public class ShopTests : IDisposable
     public void AnAvatarTooDearInDiamondsIsPaidBySmsAndUnlockedOnlyOncePaid()
     {
         AvatarmodelView view = AvatarScreen(4001102);
-        RMBPayView notice = View<RMBPayView>();
+        RMBPayView notice = GameHost.Notice.rmbPayView;
         int diamonds = Pkg.Diamond, recordDiamonds = Record.Diamonds;
         foreach (bool paid in new[] { false, true })
         {
-            view.SendMessage("MyBuyButton");
-            RMBPayPopOutArgs offer = Assert.IsType<RMBPayPopOutArgs>(m_notices.Last());
+            GameHost.Tap(view, "MyBuyButton");
+            RMBPayPopOutArgs offer = notice._RMBNoticePopOutArgs;
             Assert.Equal(ObjectManager.ConvertPayID[4001102], offer.PayID);
-            notice.gameObject.SetActive(true);
-            notice._RMBNoticePopOutArgs = offer;
-            notice.SetData();
             Billing billing = Bill(paid);
 
-            notice.SendMessage("MyOKButton");
+            GameHost.Tap(notice, "MyOKButton");
 
             Assert.True(GameHost.Run(() => paid ? view.CurrentData.IsOwn : (m_notices.Last() as ToastArgs)?.ContentText == "支付失败"));
             Assert.Equal(new[] { offer.PayID }, billing.Codes);
@@ -296,96 +295,47 @@ public class ShopTests : IDisposable
         NoErrors();
     }
 
-    // ---- the scene ----
+    // ---- the screens ----
 
-    private PetmodelView PetScreen()
+    /// <summary>The shop's pet tab, which opens on its eggs.</summary>
+    private static PetmodelView PetShop()
     {
-        return View<PetmodelView>(v =>
-        {
-            Child(v.EggObject, "EggBreakAni");
-            Child(v.EggObject, "Egg").AddComponent<UITexture>();
-            Child(v.PriceObject, "icon").AddComponent<UISprite>();
-            v.GetAPetAnimation.AddComponent<Animation>().AddClip(new AnimationClip { length = 0.5f }, "PopOuIn");
-            v.MyPetGrid = Child(v.gameObject, "MyPetGrid").AddComponent<MyGrid>();
-            v.MyPetGrid.MyPetModelView = v;
-            v.MyPetGrid.MoveObject = Child(v.MyPetGrid.gameObject, "Move");
-        });
+        GameHost.Tap(Sub.MainView, "MyShopButton");
+        GameHost.Tap(Sub.ShopView.SelectModel, "PetButton");
+        return Sub.ShopView.PetModel.GetComponent<PetmodelView>();
     }
 
-    /// <summary>The avatar screen, stepped with its arrow to the avatar.</summary>
-    private AvatarmodelView AvatarScreen(int avatarID)
+    /// <summary>The player's pets, as the ready screen's pet button opens them.</summary>
+    private static PetmodelView MyPets()
     {
-        AvatarmodelView view = View<AvatarmodelView>(v =>
-        {
-            Child(v.SelectGroup, "lable").AddComponent<UILabel>();
-            Child(v.PriceGroup, "icon").AddComponent<UISprite>();
-            Child(v.PriceGroup, "lable").AddComponent<UILabel>();
-            Array.ForEach(new[] { v.Skill1, v.skill2, v.ScoreAdd }, g => Child(g, "lable").AddComponent<UILabel>());
-        });
+        GameHost.Tap(Sub.ReadyView, "ChangePetButton");
+        return Sub.ShopView.PetModel.GetComponent<PetmodelView>();
+    }
+
+    /// <summary>The avatar screen, as the ready screen's avatar button opens it, stepped with its arrow to the avatar.</summary>
+    private static AvatarmodelView AvatarScreen(int avatarID)
+    {
+        GameHost.Tap(Sub.ReadyView, "ChangeAvatarButton");
+        AvatarmodelView view = Sub.ShopView.AvatarModel.GetComponent<AvatarmodelView>();
         Show(view, avatarID);
         return view;
     }
 
     private static void Show(AvatarmodelView view, int avatarID)
     {
+        // The screen keeps the avatar it showed last: back to the first, then along to the one asked.
+        Pkg.AvatarList.ForEach(a => GameHost.Tap(view, "SelectLeftItemButton"));
         for (int i = 0; i < Pkg.AvatarList.Count && view.CurrentData.AvatarID != avatarID; i++)
         {
-            view.SendMessage("SelectRightItemButton");
+            GameHost.Tap(view, "SelectRightItemButton");
         }
         Assert.Equal(avatarID, view.CurrentData.AvatarID);
     }
 
-    /// <summary>A view as the scene holds it, destroyed after the test.</summary>
-    private T View<T>(Action<T> wire = null) where T : Component
-    {
-        T view = Scene(wire);
-        m_views.Add(view.gameObject);
-        return view;
-    }
-
-    /// <summary>
-    /// A scene object: its blank objects and a widget for each widget reference as its children,
-    /// then the scene's own references (wire), then woken.
-    /// </summary>
-    private static T Scene<T>(Action<T> wire) where T : Component
-    {
-        GameObject go = new GameObject(typeof(T).Name);
-        go.SetActive(false);
-        T view = Wire(go.AddComponent<T>());
-        wire?.Invoke(view);
-        go.SetActive(true);
-        return view;
-    }
-
-    private static T Wire<T>(T view) where T : Component
-    {
-        Player.FillBlanks(view);
-        foreach (FieldInfo f in view.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
-        {
-            object value = f.GetValue(view);
-            if (value is GameObject blank)
-            {
-                blank.transform.parent = view.transform;
-            }
-            else if (value == null && f.FieldType.Assembly == typeof(UIWidget).Assembly && typeof(Component).IsAssignableFrom(f.FieldType))
-            {
-                f.SetValue(view, Child(view.gameObject, f.Name).AddComponent(f.FieldType));
-            }
-        }
-        return view;
-    }
-
-    private static GameObject Child(GameObject parent, string name)
-    {
-        GameObject child = new GameObject(name);
-        child.transform.parent = parent.transform;
-        return child;
-    }
-
-    /// <summary>A tap on the button at that path under the row, as NGUI delivers it.</summary>
+    /// <summary>A tap on the button at that path under the row.</summary>
     private static void Press(Component row, string path)
     {
-        row.transform.Find(path).GetComponent<UIButtonMessage>().OnClick();
+        GameHost.Tap(row.transform.Find(path));
     }
 
     // ---- state ----

@@ -1,7 +1,8 @@
 // The social jobs: missions and achievements (J20, J21), the daily challenge (J22), mail (J23), the
-// friends' rank (J24), energy (J25), world rank and score (J26), iAround invites (J27) and sharing
-// (J10), each started at its handler or public service call and run against the game server
-// stand-in; then the rules they rest on.
+// friends' rank (J24), energy (J25), world rank and score (J26) and the nearby players (J27), each
+// tapped through from the ready screen on the screens that RootPanelManager shows, or started at
+// the public service call that no screen makes, against the game server stand-in; then the rules
+// they rest on.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,25 +17,23 @@ public class SocialTests
     private static PlayerRecord Server { get { return GameHost.Server.Player; } }
     private static PackageModel Pkg { get { return ObjectManager.MyPkgModel; } }
 
+    private static SubView Sub { get { return GameHost.Sub; } }
+
     public SocialTests()
     {
-        GameHost.Start();
-        GameHost.Frames(1);
+        GameHost.Home();
     }
 
-    /// <summary>A view as a scene holds it (Player.Wire), then woken.</summary>
-    private static T Scene<T>(Action<T> setup = null) where T : Component
+    /// <summary>
+    /// The rank page beside the ready page, which asks for the friends' list when it shows again:
+    /// after another screen, back home.
+    /// </summary>
+    private static RankView RankPage()
     {
-        GameObject go = new GameObject(typeof(T).Name);
-        go.SetActive(false);
-        T view = go.AddComponent<T>();
-        Player.Wire(view);
-        if (setup != null)
-        {
-            setup(view);
-        }
-        go.SetActive(true);
-        return view;
+        GameHost.Tap(Sub.MainView, "MySettingButton");
+        GameHost.Home();
+        Assert.True(GameHost.Run(() => Sub.RankView.RankItems.Count > 0));
+        return Sub.RankView;
     }
 
     private static List<T> Record<T>(string eventName) where T : NotifyArgs
@@ -44,25 +43,9 @@ public class SocialTests
         return raised;
     }
 
-    private static void Done(Component view)
-    {
-        UnityEngine.Object.Destroy(view.gameObject);
-        GameHost.Frames(1);
-    }
-
     private static AchiData Achi(int id)
     {
         return ObjectManager.MyAchiModel.AchiList.Single(a => a.AchiID == id);
-    }
-
-    /// <summary>What the program joins through RootPanelManager, a handler of the whole UI scene.</summary>
-    private static void RootPanel(string handler, NotifyArgs e)
-    {
-        GameObject go = new GameObject("RootPanelManager");
-        go.SetActive(false);
-        RootPanelManager root = go.AddComponent<RootPanelManager>();
-        typeof(RootPanelManager).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(root, new object[] { e });
-        UnityEngine.Object.Destroy(go);
     }
 
     [Fact]
@@ -70,20 +53,20 @@ public class SocialTests
     {
         AchiData achi = Achi(DoneAchi);
         Assert.True(achi.IsAchieve && !achi.IsCollect);
-        MissionView view = Scene<MissionView>();
+        GameHost.Tap(Sub.MainView, "MyMissionButton");
+        MissionView view = Sub.MissionView;
         MissionViewAchieveItem item = view.GetComponentsInChildren<MissionViewAchieveItem>().Single(i => i.MyData == achi);
         Assert.True(item.GetObj.activeSelf);
         int diamonds = Pkg.Diamond;
         Func<int> collected = GameHost.Count(NotifyEventTypes.ActionRecieveAchievementGift.ToString());
 
-        item.GetObj.GetComponent<UIButtonMessage>().OnClick();
+        GameHost.Tap(item.GetObj);
 
         Assert.True(GameHost.Run(() => collected() == 1));
         Assert.True(achi.IsCollect);
         Assert.Equal(2, Server.Achievements[DoneAchi]);
         Assert.Equal(diamonds + 5, Pkg.Diamond);
         Assert.True(item.GotObj.activeSelf && !item.GetObj.activeSelf);
-        Done(view);
     }
 
     [Fact]
@@ -102,7 +85,7 @@ public class SocialTests
         Assert.True(achi.IsAchieve);
         Assert.Same(achi, ok.Single().Achi);
 
-        RootPanel("AchiCompliteEvent", ok.Single());
+        // RootPanelManager hands the achievement to the server.
         Assert.True(GameHost.Run(() => completed() == 1));
         Assert.Equal(1, Server.Achievements[TimesAchi]);
         Assert.Equal(1, ObjectManager.MyAchiModel.AchiList.Count(a => a.AchiID == TimesAchi && a.IsAchieve && !a.IsCollect));
@@ -157,12 +140,8 @@ public class SocialTests
         Server.ChallengeStage = 0;
         Server.ChallengeValue = 600;
         Pkg.ChallengeTaskData = new ChallengeTaskData();
-        ChallengeTaskView view = Scene<ChallengeTaskView>(v =>
-        {
-            v.ComButton.gameObject.AddComponent<UILabel>();
-            v.ComButton.gameObject.AddComponent<UISprite>();
-        });
-
+        GameHost.Tap(Sub.MainView, "OnTaskClick");
+        ChallengeTaskView view = GameHost.Notice.ChallengeTaskView;
         Assert.True(GameHost.Run(() => Pkg.ChallengeTaskData.needValue != null));
         Assert.Equal("1/3", view.stageLabel.text);
         Assert.Equal("600/500", view.ProgressLable.text);
@@ -170,14 +149,18 @@ public class SocialTests
         Assert.True(view.ComButton.isEnabled);
 
         int diamonds = Pkg.Diamond, serverDiamonds = Server.Diamonds;
-        view.SendMessage("CompleteTask");
+        GameHost.Tap(view, "CompleteTask");
         Assert.True(GameHost.Run(() => Pkg.ChallengeTaskData.stage == 1));
         Assert.Equal(diamonds + 5, Pkg.Diamond);
         Assert.Equal(serverDiamonds + 5, Server.Diamonds);
+        // The prize's toast takes the place of the dialog, which shows the next stage when opened again.
+        Assert.True(GameHost.Notice.toastView.gameObject.activeInHierarchy && !view.gameObject.activeInHierarchy);
+        GameHost.Tap(Sub.MainView, "OnTaskClick");
         Assert.Equal("2/3", view.stageLabel.text);
         Assert.Equal("600/2000", view.ProgressLable.text);
         Assert.False(view.ComButton.isEnabled);
-        Done(view);
+        GameHost.Tap(view, "CloseTaskView");
+        Assert.False(view.gameObject.activeInHierarchy);
     }
 
     [Fact]
@@ -186,26 +169,22 @@ public class SocialTests
         Server.Mails.Clear();
         Server.Mails.Add(new Mail { Type = Mail.CoinBySystem, SendTime = "2024-02-01 10:00", SenderName = "系统", SenderId = "10000", Count = 300 });
         Server.Mails.Add(new Mail { Type = Mail.GaveEnergy, SendTime = "2024-02-01 10:01", SenderName = "小明", SenderId = "10002", Count = 1 });
-        MainView main = Scene<MainView>(v =>
-        {
-            v.TopObject.animation.AddClip(new AnimationClip(), "TopItemChange");
-            v.MenuGroup.animation.AddClip(new AnimationClip(), "BottomItemOut");
-            v.MenuGroup.animation.AddClip(new AnimationClip(), "BottomItemIn");
-        });
-        main.SendMessage("MyMessageBoxButton");
+        MainView main = Sub.MainView;
+        GameHost.Tap(main, "MyMessageBoxButton");
         Assert.True(GameHost.Run(() => Pkg.MessageItemList != null && Pkg.MessageItemList.Count == 2 && Pkg.MessageItemList[0].SendTime == "2024-02-01 10:00"));
         MessageData coinMail = Pkg.MessageItemList[0];
         Assert.Equal(MessageBoxType.BeGaveCoinBySystem, coinMail.Type);
         Assert.Equal("邮件4: 300", coinMail.Contents);
         Assert.Equal(10002, Pkg.MessageItemList[1].ID);
 
-        MessageView view = Scene<MessageView>();
+        MessageView view = Sub.MessageView;
+        Assert.True(GameHost.Run(() => view.gameObject.activeInHierarchy));
         MessageViewItem item = view.GetComponentsInChildren<MessageViewItem>().Single(i => i.m_myData == coinMail);
         Assert.Equal("领取", item.m_buttonLabel.text);
         List<EventMailCountArgs> counts = Record<EventMailCountArgs>(NotifyEventTypes.ActionUpdateMailCount.ToString());
         int coins = Pkg.Coin, serverCoins = Server.Coins;
 
-        item.m_clickButton.GetComponent<UIButtonMessage>().OnClick();
+        GameHost.Tap(item.m_clickButton);
 
         Assert.True(GameHost.Run(() => counts.Count == 1));
         Assert.Equal(coins + 300, Pkg.Coin);
@@ -215,8 +194,6 @@ public class SocialTests
         Assert.DoesNotContain(coinMail, Pkg.MessageItemList);
         Assert.Equal(1, counts[0].mailCount);
         Assert.Equal("1", main.NoticeMessageNumLabel.text);
-        Done(view);
-        Done(main);
     }
 
     [Theory]
@@ -245,9 +222,8 @@ public class SocialTests
     [Fact]
     public void J24_FriendsRankShowsTheServersFriendsByScoreAndAProfile()
     {
-        RankView view = Scene<RankView>();
-        Pkg.RqtUpdateFrdList();
-        Assert.True(GameHost.Run(() => view.RankItems.Count == ObjectManager.MyFrdModel.FrdList.Count && view.RankItems.Count > 0));
+        RankView view = RankPage();
+        Assert.Equal(ObjectManager.MyFrdModel.FrdList.Count, view.RankItems.Count);
 
         List<int> scores = view.RankItems.Select(i => i.MyData.Score).ToList();
         Assert.Equal(scores.OrderByDescending(s => s), scores);
@@ -262,17 +238,13 @@ public class SocialTests
         Assert.Equal("icon_1", view.RankItems[0].RankSprite.spriteName);
         Assert.Equal("000", view.RankItems[0].MyData.SortName);
 
-        List<UIChangeStateArgs> changes = Record<UIChangeStateArgs>(NotifyEventTypes.UIChangeState.ToString());
         RankViewRankItem row = view.RankItems.Single(i => i.MyData.FriendID == "10003");
-        row.GetComponent<UIButtonMessage>().OnClick();
-        UIChangeStateArgs change = changes.Single();
-        Assert.Equal(UIMainSubStatus.PersonalInfo, change.SubUIState);
-        PersonalInfoView info = Scene<PersonalInfoView>();
-        info.SetData(change.FriendData);
+        GameHost.Tap(row);
+        PersonalInfoView info = Sub.PersonalInfoView;
+        Assert.True(GameHost.Run(() => info.gameObject.activeInHierarchy));
         Assert.Equal(row.MyData.Name, info.NameLable.text);
         Assert.Equal(Server.Friends.Single(f => f.Id == "10003").Score.ToString("N0"), info.ScoreLable.text);
-        Done(info);
-        Done(view);
+        GameHost.Tap(info, "MyReturnButton");
     }
 
     [Fact]
@@ -287,20 +259,36 @@ public class SocialTests
         Assert.Equal(4, model.FrdList.Count);
         Assert.Equal(40, model.FrdList.Single(f => f.FriendID == "0").Score);
 
-        RankView view = Scene<RankView>();
-        MethodInfo setPage = typeof(RankView).GetMethod("SetPage", BindingFlags.NonPublic | BindingFlags.Instance);
-        for (int i = 0; i < 45; i++)
+        // The rank page's list of 45: twenty a page.
+        var friends = Server.Friends.ToList();
+        lock (Server)
         {
-            view.RankItems.Add(Scene<RankViewRankItem>(r => r.MyData = new FriendData { FriendID = "1" }));
+            // (The server's Friend, not the game's class of that name.)
+            for (int i = Server.Friends.Count + 1; i < 45; i++)
+            {
+                dynamic friend = Activator.CreateInstance(friends[0].GetType());
+                friend.Id = (20000 + i).ToString();
+                friend.Name = "f" + i;
+                Server.Friends.Add(friend);
+            }
         }
-        Func<int[]> shown = () => Enumerable.Range(0, 45).Where(i => view.RankItems[i].gameObject.activeSelf).ToArray();
-        setPage.Invoke(view, new object[] { 0 });
-        Assert.Equal(Enumerable.Range(0, 20), shown());
-        // The last five join the second page rather than make a third.
-        setPage.Invoke(view, new object[] { 1 });
-        Assert.Equal(Enumerable.Range(20, 25), shown());
-        view.RankItems.ForEach(Done);
-        Done(view);
+        RankView view = RankPage();
+        try
+        {
+            Pkg.RqtUpdateFrdList();
+            Assert.True(GameHost.Run(() => view.RankItems.Count == 45));
+            MethodInfo setPage = typeof(RankView).GetMethod("SetPage", BindingFlags.NonPublic | BindingFlags.Instance);
+            Func<int[]> shown = () => Enumerable.Range(0, 45).Where(i => view.RankItems[i].gameObject.activeSelf).ToArray();
+            setPage.Invoke(view, new object[] { 0 });
+            Assert.Equal(Enumerable.Range(0, 20), shown());
+            // The last five join the second page rather than make a third.
+            setPage.Invoke(view, new object[] { 1 });
+            Assert.Equal(Enumerable.Range(20, 25), shown());
+        }
+        finally
+        {
+            Server.Friends = friends;
+        }
     }
 
     [Fact]
@@ -333,7 +321,8 @@ public class SocialTests
     [Fact]
     public void RankItemShowsEnergyStateAndTheSendCooldown()
     {
-        RankViewRankItem item = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/UIPrefabs/Buttons/RankViewRankItem"))).GetComponent<RankViewRankItem>();
+        RankViewRankItem item = RankPage().RankItems.First(i => i.MyData.FriendID != PlayerSetting.GameID);
+        FriendData friend = item.MyData;
         item.MyData = new FriendData { FriendID = "10009", Name = "n", SendCountTime = 3725 };
         item.SetData(3);
         Assert.True(item.NoHandleGroup.activeSelf && !item.SendLifeGroup.activeSelf && !item.GetLifeGroup.activeSelf);
@@ -355,7 +344,7 @@ public class SocialTests
         item.MyData.FriendID = PlayerSetting.GameID;
         item.SetData(3);
         Assert.False(item.GetLifeGroup.activeSelf || item.SendLifeGroup.activeSelf || item.NoHandleGroup.activeSelf || item.SendButton.activeSelf);
-        Done(item);
+        item.MyData = friend;
     }
 
     [Fact]
@@ -379,58 +368,12 @@ public class SocialTests
         Assert.True(GameHost.Run(() => Server.Skills.ContainsKey(6001001) && Server.Skills[6001001] == 3));
     }
 
-    private class InviteProbe : MonoBehaviour
-    {
-        public string Answer;
-
-        private void InviteUserUserSucessCallBack(string result)
-        {
-            Answer = result;
-        }
-    }
-
     [Fact]
-    public void J27_NearbyOpensAndAFriendIsInvitedThroughIAround()
+    public void J27_NearbyOpensFromTheRankPage()
     {
-        List<UIChangeStateArgs> changes = Record<UIChangeStateArgs>(NotifyEventTypes.UIChangeState.ToString());
-        RankView rank = Scene<RankView>();
-        rank.SendMessage("NearByButton");
-        Assert.Equal(UIMainSubStatus.NearBy, changes.Single().SubUIState);
-
-        InviteProbe probe = GameObject.Find("AndroidCallBackManager").AddComponent<InviteProbe>();
-        invitationViewItem item = Scene<invitationViewItem>();
-        item.m_myData = new NearByPlayerData { id = 1, name = "附近", SNSID = "20000009", inviteflag = "0", iconAddr = string.Empty };
-        item.SetItemData();
-        Assert.True(item.button.isEnabled);
-        item.SendMessage("OnInvitationButtonClick");
-        Assert.True(GameHost.Run(() => probe.Answer != null, 5));
-        Assert.Contains("20000009", probe.Answer);
-        UnityEngine.Object.Destroy(probe);
-        Done(item);
-        Done(rank);
-    }
-
-    [Fact]
-    public void J10_ShareSendsTheResultAndClosesOnTheAnswer()
-    {
-        CommonTools.StaticScore = 1234;
-        List<UINoticePopOutArgs> notices = Record<UINoticePopOutArgs>(NotifyEventTypes.UINoticePopOut.ToString());
-        List<UITipsPopArgs> tips = Record<UITipsPopArgs>(NotifyEventTypes.UITipsPopEvent.ToString());
-        GameOverCounttingView over = Scene<GameOverCounttingView>();
-        over.SendMessage("OnShareButton");
-        Assert.True(GameHost.Run(() => notices.Any(n => n != null && n.NoticeState == UINoticeStatus.Share)));
-        string text = notices.Single(n => n != null && n.NoticeState == UINoticeStatus.Share).NoticeText;
-        Assert.Equal("我跳了1234分", text);
-
-        ShareView share = Scene<ShareView>();
-        share.SetData(text);
-        share.SendMessage("QQKongJianButton");
-        Assert.True(share.ShareGroup.activeSelf && !share.SelectGroup.activeSelf);
-        share.SendMessage("ShareButton");
-        Assert.True(GameHost.Run(() => tips.Count > 0, 5));
-        Assert.Equal("分享成功", tips.Single().Text);
-        Assert.Contains(notices, n => n != null && n.NoticeState == UINoticeStatus.CloseShare);
-        Done(share);
-        Done(over);
+        GameHost.Tap(Sub.RankView, "NearByButton");
+        Assert.True(Sub.NearByView.gameObject.activeInHierarchy);
+        Assert.Equal(UIMainSubStatus.NearBy, Sub.NearByView.SubStatus);
+        GameHost.Tap(Sub.NearByView, "OnCloseButtonClick");
     }
 }

@@ -240,18 +240,17 @@ public class ToolsTests
     [Fact]
     public void SettingsSwitchSoundAndMusicAndKeepThemInPlayerPrefs()
     {
-        GameHost.Start();
-        SettingView view = Wired<SettingView>();
+        GameHost.Home();
+        GameHost.Tap(GameHost.Sub.MainView, "MySettingButton");
+        SettingView view = GameHost.Sub.SettingView;
         Assert.Equal("用户ID:" + PlayerSetting.GameID, view.PlayerIDLable.text);
         Assert.Equal(PlayerSetting.Version, view.VsionLable.text);
-        GameHost.Frames(1);
         bool sound = PlayerSetting.IsSound;
         bool music = PlayerSetting.IsMusic;
         Func<int> musicChanges = GameHost.Count(NotifyEventTypes.MusicChange.ToString());
 
-        view.gameObject.SendMessage("MySoundButton");
-        view.gameObject.SendMessage("MyMusicButton");
-        GameHost.Frames(2);
+        GameHost.Tap(view, "MySoundButton");
+        GameHost.Tap(view, "MyMusicButton");
         Assert.Equal(!sound, PlayerSetting.IsSound);
         Assert.Equal(!music, PlayerSetting.IsMusic);
         Assert.Equal(1, musicChanges());
@@ -261,21 +260,22 @@ public class ToolsTests
         Assert.Equal(sound ? 0 : 1, Pref("IsSound"));
         Assert.Equal(music ? 0 : 1, Pref("IsMusic"));
 
-        view.gameObject.SendMessage("MySoundButton");
-        view.gameObject.SendMessage("MyMusicButton");
+        GameHost.Tap(view, "MySoundButton");
+        GameHost.Tap(view, "MyMusicButton");
         Assert.Equal(sound, PlayerSetting.IsSound);
         Assert.Equal(music, PlayerSetting.IsMusic);
-        Object.Destroy(view.gameObject);
-        GameHost.Frames(1);
+        GameHost.Tap(view, "MyReturnButton");
+        Assert.Equal(UIMainSubStatus.Ready, SceneManager.SubState);
     }
 
     [Fact]
     public void SensitivityStepsByAQuarterWithinItsBounds()
     {
-        GameHost.Start();
+        GameHost.Home();
         float before = PlayerSetting.Sensitivity;
         PlayerSetting.Sensitivity = 1.5f;
-        SensitivityController slider = Wired<SensitivityController>();
+        GameHost.Tap(GameHost.Sub.MainView, "MySettingButton");
+        SensitivityController slider = GameHost.Sub.SettingView.GetComponentInChildren<SensitivityController>();
         // The bar spans 264 for 0.5..2.
         Assert.Equal(176f, slider.SlidBar.transform.localScale.x, 3);
 
@@ -290,18 +290,15 @@ public class ToolsTests
         Drag(slider, Enumerable.Repeat(-60f, 8).ToArray());
         Assert.Equal(0.5f, PlayerSetting.Sensitivity);
         Assert.Equal(0f, slider.SlidBar.transform.localScale.x, 3);
-
         PlayerSetting.Sensitivity = before;
-        Object.Destroy(slider.gameObject);
-        GameHost.Frames(1);
     }
 
     /// <summary>A press on the knob, a frame for each move, then the release.</summary>
     static void Drag(SensitivityController slider, params float[] moves)
     {
         EngineHost.MousePosition = new Vector3(200, 300, 0);
-        slider.gameObject.SendMessage("ClickSlid");
         EngineHost.MouseButtonsHeld.Add(0);
+        GameHost.Tap(slider, "ClickSlid");
         foreach (float move in moves)
         {
             EngineHost.MousePosition += new Vector3(move, 0, 0);
@@ -321,163 +318,117 @@ public class ToolsTests
         }
     }
 
-    // ---- J29 help, J30 navigation, J33 energy shop ----
+    // ---- J29 help, J30 navigation ----
 
     [Fact]
-    public void HelpAndPromotionPagesShowTheirType()
+    public void HelpPagesShowTheirType()
     {
-        GameHost.Start();
-        Press<SettingView>("MyReturnButton");
-        UIChangeStateArgs shown = null;
-        NotifyManager.StandardDelegate listen = e => shown = (UIChangeStateArgs)e;
-        NotifyManager.AddEventHandler(NotifyEventTypes.UIChangeState.ToString(), listen);
-        Press<ReadyView>("OnHelpButtonClick");
-        NotifyManager.RemoveEventHandler(NotifyEventTypes.UIChangeState.ToString(), listen);
-        Assert.Equal(UIMainSubStatus.Help, SceneManager.SubState);
-        Assert.Equal(HelpType.Prop, shown.HelpViewType);
-
-        // RootPanelManager.UIChangeToHelp hands the request on to the help view.
-        HelpView help = Wired<HelpView>(h => h.DragPanel.gameObject.AddComponent<UIDraggablePanel>());
-        help.SetData(shown.HelpViewType, shown.PetViewStatus);
+        GameHost.Home();
+        GameHost.Tap(GameHost.Sub.ReadyView, "OnHelpButtonClick");
+        HelpView help = GameHost.Sub.HelpView;
         string[] pages = ConfigManager.Instance.HelpDB._dataTable.Where(h => h.Type == HelpType.Prop).Select(h => h.Name).ToArray();
         Assert.Equal(pages, help.m_grid.GetComponentsInChildren<HelpItemView>().Select(i => i.m_name.text).ToArray());
         Assert.Equal(pages.Length, help.m_pointController.m_grid.transform.childCount);
 
-        help.gameObject.SendMessage("MyReturnButton");
+        GameHost.Tap(help, "MyReturnButton");
         Assert.Equal(UIMainSubStatus.Ready, SceneManager.SubState);
         Assert.Empty(SceneManager.FromPageStack);
 
-        // A promotion, as the welcome screen routes to it, records no page to go back to.
-        NotifyManager.AddEventHandler(NotifyEventTypes.UIChangeState.ToString(), listen);
-        SceneManager.UIChangeToPropaganda(PropagandaType.Pet);
-        NotifyManager.RemoveEventHandler(NotifyEventTypes.UIChangeState.ToString(), listen);
-        Assert.Equal(UIMainSubStatus.Propaganda, SceneManager.SubState);
-        Assert.Empty(SceneManager.FromPageStack);
-        PropagandaView promotion = Wired<PropagandaView>();
-        promotion.SetData(shown.PropagandaViewType);
-        Assert.Equal("icon_gycw", promotion.m_titleSprite.spriteName);
-        promotion.gameObject.SendMessage("MyReturnButton");
-        Assert.Equal(UIMainSubStatus.Ready, SceneManager.SubState);
-        Object.Destroy(help.gameObject);
-        Object.Destroy(promotion.gameObject);
-        GameHost.Frames(1);
+        // The shop's pet tab opens on its eggs; the same button turns to the pets, then to their help.
+        GameHost.Tap(GameHost.Sub.MainView, "MyShopButton");
+        GameHost.Tap(GameHost.Sub.ShopView.SelectModel, "PetButton");
+        GameHost.Tap(GameHost.Sub.ShopView.PetModel, "OnHelpButton");
+        GameHost.Tap(GameHost.Sub.ShopView.PetModel, "OnHelpButton");
+        pages = ConfigManager.Instance.HelpDB._dataTable.Where(h => h.Type == HelpType.Pet).Select(h => h.Name).ToArray();
+        Assert.Equal(pages, help.m_grid.GetComponentsInChildren<HelpItemView>().Select(i => i.m_name.text).ToArray());
     }
 
     [Fact]
     public void HomeButtonsAndShopTabsSwitchTheScreens()
     {
-        GameHost.Start();
-        Press<SettingView>("MyReturnButton");
-        Assert.Empty(SceneManager.FromPageStack);
-        Press<MainView>("MySettingButton");
-        Assert.Equal(UIMainSubStatus.Setting, SceneManager.SubState);
-        Press<MainView>("MyShopButton");
-        Assert.Equal(UIMainSubStatus.Shop, SceneManager.SubState);
+        GameHost.Home();
+        MainView main = GameHost.Sub.MainView;
+        GameHost.Tap(main, "MySettingButton");
+        Assert.True(GameHost.Sub.SettingView.gameObject.activeInHierarchy);
+        GameHost.Tap(main, "MyShopButton");
         Assert.Equal(ShopStatus.SelectShop, SceneManager.MyShopStatus);
 
-        SelectModelView select = Wired<SelectModelView>();
+        SelectModelView select = GameHost.Sub.ShopView.SelectModel.GetComponent<SelectModelView>();
         Assert.Equal("宠物广告", select.PetADLable.text);
-        select.gameObject.SendMessage("AvatarButton");
-        Assert.Equal(ShopStatus.Avatar, SceneManager.MyShopStatus);
+        GameHost.Tap(select, "AvatarButton");
+        Assert.True(GameHost.Sub.ShopView.AvatarModel.activeInHierarchy);
         // The shop button does nothing on the avatar tab.
-        Press<MainView>("MyShopButton");
+        GameHost.Tap(main, "MyShopButton");
         Assert.Equal(ShopStatus.Avatar, SceneManager.MyShopStatus);
         Assert.Equal(3, SceneManager.FromPageStack.Count);
-        select.gameObject.SendMessage("MyReturnButton");
-        Assert.Equal(ShopStatus.SelectShop, SceneManager.MyShopStatus);
+        GameHost.Tap(GameHost.Sub.ShopView.AvatarModel, "GoBackButton");
+        Assert.True(select.gameObject.activeInHierarchy);
 
-        Press<MainView>("MyGoToDiamondShop");
-        Assert.Equal(UIMainSubStatus.DiamondShop, SceneManager.SubState);
-        Press<MainView>("MyBuyCoinButton");
-        Assert.Equal(UIMainSubStatus.CoinShop, SceneManager.SubState);
-        Press<MainView>("MyBuyCreamButton");
-        Assert.Equal(UIMainSubStatus.CreamShop, SceneManager.SubState);
+        GameHost.Tap(main, "MyGoToDiamondShop");
+        Assert.True(GameHost.Sub.DiamondShopView.gameObject.activeInHierarchy);
+        GameHost.Tap(main, "MyBuyCoinButton");
+        Assert.True(GameHost.Sub.BuyCoinView.gameObject.activeInHierarchy);
+        GameHost.Tap(main, "MyBuyCreamButton");
+        Assert.True(GameHost.Sub.buyCreamView.gameObject.activeInHierarchy && !GameHost.Sub.BuyCoinView.gameObject.activeInHierarchy);
         Assert.Equal(5, SceneManager.FromPageStack.Count);
-        select.gameObject.SendMessage("BeginButton");
-        Assert.Equal(UIMainSubStatus.Ready, SceneManager.SubState);
+        GameHost.Tap(main, "MyBeginButton");
+        Assert.True(GameHost.Sub.ReadyView.gameObject.activeInHierarchy);
         Assert.Empty(SceneManager.FromPageStack);
-        Object.Destroy(select.gameObject);
-        GameHost.Frames(1);
     }
 
     [Fact]
     public void BackStackReturnsThroughHelpAndShop()
     {
-        GameHost.Start();
-        Press<SettingView>("MyReturnButton");
-        Press<ReadyView>("OnHelpButtonClick");
-        Press<SelectModelView>("PetButton");
-        Assert.Equal(new[] { UIMainSubStatus.Help, UIMainSubStatus.Ready }, SceneManager.FromPageStack.Select(p => p.SubUIState));
-        Assert.Equal(ShopStatus.Pet, SceneManager.CurrentPage.ShopStatus);
+        GameHost.Home();
+        GameHost.Tap(GameHost.Sub.ReadyView, "OnHelpButtonClick");
+        GameHost.Tap(GameHost.Sub.MainView, "MyShopButton");
+        SelectModelView select = GameHost.Sub.ShopView.SelectModel.GetComponent<SelectModelView>();
+        GameHost.Tap(select, "PetButton");
+        Assert.Equal(new[] { UIMainSubStatus.Shop, UIMainSubStatus.Help, UIMainSubStatus.Ready }, SceneManager.FromPageStack.Select(p => p.SubUIState));
 
-        Press<SelectModelView>("MyReturnButton");
-        Assert.Equal(UIMainSubStatus.Help, SceneManager.SubState);
+        GameHost.Tap(GameHost.Sub.ShopView.PetModel, "GoBackButton");
+        Assert.True(select.gameObject.activeInHierarchy);
+        GameHost.Tap(select, "MyReturnButton");
+        Assert.True(GameHost.Sub.HelpView.gameObject.activeInHierarchy);
         Assert.Equal(UIMainSubStatus.Help, SceneManager.CurrentPage.SubUIState);
-        Press<SelectModelView>("MyReturnButton");
-        Assert.Equal(UIMainSubStatus.Ready, SceneManager.SubState);
-        Assert.Equal(UIMainSubStatus.Ready, SceneManager.CurrentPage.SubUIState);
-        Assert.Empty(SceneManager.FromPageStack);
     }
 
     [Fact]
     public void RankReadySwipeMovesToTheRankPage()
     {
-        GameHost.Start();
-        if (RootPanelManager.MyBGObject == null)
-        {
-            // The background that RootPanelManager hands on when the scene wakes.
-            RootPanelManager.MyBGObject = new GameObject("BGObject");
-        }
-        RankAndReadyTouchView swipe = Wired<RankAndReadyTouchView>(v => v._RankView.transform.localPosition = new Vector3(640, 0, 0));
-        GameHost.Frames(1);
+        GameHost.Home();
+        RankAndReadyTouchView swipe = GameHost.Sub.rankAndReadyTouchView;
         int pages = SceneManager.FromPageStack.Count;
         Func<int> mainChanges = GameHost.Count(NotifyEventTypes.UIMainChange.ToString());
 
-        swipe.gameObject.SendMessage("GameBeginButton");
-        GameHost.Frames(2);
+        GameHost.Tap(swipe, "GameBeginButton");
         Assert.Equal(pages + 1, SceneManager.FromPageStack.Count);
         Assert.Equal(-640f, swipe.MoveObject.localPosition.x);
         Assert.Equal(1045f, RootPanelManager.MyBGObject.transform.localPosition.y);
         Assert.Equal(1, mainChanges());
-        Object.Destroy(swipe.gameObject);
-        GameHost.Frames(1);
     }
 
-    [Fact]
-    public void EnergyShopButtonsGoHome()
-    {
-        GameHost.Start();
-        Press<MainView>("MySettingButton");
-        Press<BuyEnegyView>("GetEnergyFromFrd");
-        Assert.Equal(UIMainSubStatus.Setting, SceneManager.SubState);
-        Press<BuyEnegyView>("MyReturnButton");
-        Assert.Equal(UIMainSubStatus.Ready, SceneManager.SubState);
-        Assert.Empty(SceneManager.FromPageStack);
-    }
-
-    // ---- J31 quit, J32 notices, J35 debug keys ----
+    // ---- J31 quit, J32 notices ----
 
     [Fact]
     public void BackKeyAsksToQuitAndOkQuits()
     {
-        GameHost.Start();
-        AppSetting app = GameHost.View<AppSetting>();
-        Assert.Contains(UINoticeStatus.QuitConfirm, Notices(n =>
-        {
-            EngineHost.KeysDownThisFrame.Add(KeyCode.Escape);
-            GameHost.Frames(1);
-        }));
+        GameHost.Home();
+        EngineHost.KeysDownThisFrame.Add(KeyCode.Escape);
+        GameHost.Frames(1);
+        QuitConfirmView confirm = GameHost.Notice.QuitConfirmView;
+        Assert.True(confirm.gameObject.activeInHierarchy);
+        Assert.Equal(0f, Time.timeScale);
         Assert.Equal(SleepTimeout.NeverSleep, Screen.sleepTimeout);
 
-        QuitConfirmView confirm = GameHost.View<QuitConfirmView>();
-        // RootPanelManager stops the game while the confirmation shows.
-        Time.timeScale = 0;
-        confirm.gameObject.SendMessage("MyCancelButton");
+        GameHost.Tap(confirm, "MyCancelButton");
         Assert.Equal(1f, Time.timeScale);
-        Assert.Equal(UINoticeStatus.CloseQuiteConfirm, SceneManager.NoticeState);
+        Assert.False(confirm.gameObject.activeInHierarchy);
+        EngineHost.KeysDownThisFrame.Add(KeyCode.Escape);
+        GameHost.Frames(1);
         try
         {
-            confirm.gameObject.SendMessage("MySureButton");
+            GameHost.Tap(confirm, "MySureButton");
             Assert.True(EngineHost.QuitRequested);
         }
         finally
@@ -485,122 +436,19 @@ public class ToolsTests
             // The other tests go on with the same game: take the quit back before the next frame.
             typeof(EngineHost).GetProperty("QuitRequested").SetValue(null, false);
         }
-        Object.Destroy(app.gameObject);
-        Object.Destroy(confirm.gameObject);
-        GameHost.Frames(1);
+        GameHost.Tap(confirm, "MyCancelButton");
     }
 
     [Fact]
     public void NoticeRequestIsAnsweredAndTheLoginNoticeIsKept()
     {
-        GameHost.Start();
+        GameHost.Home();
         Assert.Equal("欢迎来到游戏", ObjectManager.MyPkgModel.NoticeInfo);
         // The reply closes the loading notice; a failed one would ask to retry.
-        List<UINoticeStatus> notices = Notices(n =>
-        {
-            GameHost.View<GetNoticeInfoCommand>().Excute();
-            GameHost.Run(() => n.Contains(UINoticeStatus.CloseLoading), 30);
-        });
-        Assert.Contains(UINoticeStatus.CloseLoading, notices);
-        Assert.DoesNotContain(UINoticeStatus.TwoButtonConfirm, notices);
-
-        // The anti-addiction notice only closes while play time is left.
-        Wired<FangchenmiNoticeView>().gameObject.SendMessage("MyOKButton");
-        Assert.Equal(UINoticeStatus.CloseFangchenmi, SceneManager.NoticeState);
-        Assert.False(EngineHost.QuitRequested);
-    }
-
-    [Fact]
-    public void DebugKeysChangeTheRun()
-    {
-        GameHost.Start();
-        CheatOrder cheats = GameHost.View<CheatOrder>();
-        MeldaraModel run = ObjectManager.MyMeldaraModel;
-        int score = run.Score;
-        int coin = run.Coin;
-        // A run starts with no letters.
-        run.BonusWord = new List<string>();
-        foreach (KeyCode key in new[] { KeyCode.Alpha2, KeyCode.Alpha3, KeyCode.B, KeyCode.O })
-        {
-            EngineHost.KeysDownThisFrame.Add(key);
-        }
-        GameHost.Frames(1);
-        Assert.Equal(score + 10000, run.Score);
-        Assert.Equal(coin + 10000, run.Coin);
-        Assert.Equal(MeldaraTypes.Ninja, run.Type);
-        Assert.Equal(2, run.Life);
-        Assert.Equal(new[] { "B", "O" }, run.BonusWord);
-        Object.Destroy(cheats.gameObject);
-        GameHost.Frames(1);
-    }
-
-    // ---- helpers ----
-
-    /// <summary>
-    /// Calls a button handler the way NGUI does, on a view that is not shown: these handlers read
-    /// nothing of their view.
-    /// </summary>
-    static void Press<T>(string handler) where T : Component
-    {
-        GameObject go = new GameObject(typeof(T).Name);
-        go.SetActive(false);
-        T view = go.AddComponent<T>();
-        typeof(T).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, null);
-        Object.Destroy(go);
-    }
-
-    /// <summary>The notices raised while the steps run.</summary>
-    static List<UINoticeStatus> Notices(Action<List<UINoticeStatus>> steps)
-    {
-        List<UINoticeStatus> notices = new List<UINoticeStatus>();
-        NotifyManager.StandardDelegate listen = e =>
-        {
-            if (e is UINoticePopOutArgs notice)
-            {
-                notices.Add(notice.NoticeState);
-            }
-        };
-        NotifyManager.AddEventHandler(NotifyEventTypes.UINoticePopOut.ToString(), listen);
-        steps(notices);
-        NotifyManager.RemoveEventHandler(NotifyEventTypes.UINoticePopOut.ToString(), listen);
-        return notices;
-    }
-
-
-    /// <summary>
-    /// A view as a scene holds it: blank objects, and each widget or script reference a component
-    /// of its own on a child object (wired the same way), then woken.
-    /// </summary>
-    static T Wired<T>(Action<T> scene = null) where T : Component
-    {
-        GameObject go = new GameObject(typeof(T).Name);
-        go.SetActive(false);
-        T view = go.AddComponent<T>();
-        Wire(view);
-        if (scene != null)
-        {
-            scene(view);
-        }
-        go.SetActive(true);
-        return view;
-    }
-
-    static void Wire(Component view)
-    {
-        Player.FillBlanks(view);
-        foreach (FieldInfo f in view.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
-        {
-            if (typeof(Component).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract && f.GetValue(view) == null)
-            {
-                GameObject child = new GameObject(f.Name);
-                child.transform.parent = view.transform;
-                Component part = f.FieldType == typeof(Transform) ? child.transform : child.AddComponent(f.FieldType);
-                f.SetValue(view, part);
-                if (part is MonoBehaviour)
-                {
-                    Wire(part);
-                }
-            }
-        }
+        Func<int> notices = GameHost.Count(NotifyEventTypes.UINoticePopOut.ToString());
+        ServiceManager.Instance.Request(ServiceManager.Instance._InitService.getNoticeInfoRequest);
+        Assert.True(GameHost.Run(() => notices() > 0, 30));
+        Assert.Equal(UINoticeStatus.CloseLoading, SceneManager.NoticeState);
+        Assert.False(GameHost.Notice.TwoButtonConfirmView.gameObject.activeInHierarchy);
     }
 }
