@@ -64,7 +64,8 @@ public static partial class Player
     /// <summary>
     /// The roots of "OutsideScene"; ConfigManager's tables are assigned from the data files, as the
     /// scene's assets would be. The scene's sound, picture loader and the factories of avatars and
-    /// pets are there too, each model a blank placeholder named after its config row.
+    /// pets are there too, each model a blank placeholder named after its config row, and Entrance
+    /// with the UI root among its prefabs (Screens.cs).
     /// </summary>
     public static void LoadOutsideScene()
     {

@@ -3,8 +3,9 @@
 // among its Prefabs (InitGameCommand instantiates them once the models exist and keeps them across
 // scenes): RootPanelManager with its notice pop-ups, tips banner, background and 2D camera, and
 // the screen prefabs that it instantiates (SubView, GamingView, GameOverView, GuideOverView, the
-// guides). Each is a placeholder built under an inactive holder by Wire from the views' own
-// fields, with the children, rows and names that the code finds (Layout), art blank.
+// guides); the Back key's AppSetting and the focus pause's PauseFocus ride on it. Each is a
+// placeholder built under an inactive holder by Wire from the views' own fields, with the
+// children, rows and names that the code finds (s_layouts), art blank.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
