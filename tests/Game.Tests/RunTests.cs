@@ -301,6 +301,7 @@ public class RunTests : IDisposable
         GameHost.LogInAgainAndGoOn();
         PropagandaView page = GameHost.Sub.PropagandaView;
         Assert.True(GameHost.Run(() => Shown(page)));
+        Assert.Equal("icon_xsyd", page.m_titleSprite.spriteName);
         Assert.True(PlayerSetting.IsGuide);
         Func<int> over = GameHost.Count(NotifyEventTypes.GuideOver.ToString());
         PlanetView old = PlanetView.Instance;

@@ -204,8 +204,10 @@ public class SocialTests
     [InlineData(Mail.GaveEnergy, -1)]
     public void EachMailTypeAddsItsAttachment(int type, int adds)
     {
-        Server.Mails.Add(new Mail { Type = type, SendTime = "2024-03-0" + type, SenderName = "系统", SenderId = "10000", Count = 7, PetId = 3009901 });
-        Func<int[]> have = () => new[] { Pkg.Coin, Pkg.Diamond, Pkg.Cream, Pkg.PetList.Count(p => p.PetID == 3009901) };
+        // An egg's pet: one of the table's that the player lacks.
+        int pet = ConfigManager.Instance.PetDB._dataTable.Select(r => r.ID).Last(id => Pkg.PetList.All(p => p.PetID != id));
+        Server.Mails.Add(new Mail { Type = type, SendTime = "2024-03-0" + type, SenderName = "系统", SenderId = "10000", Count = 7, PetId = pet });
+        Func<int[]> have = () => new[] { Pkg.Coin, Pkg.Diamond, Pkg.Cream, Pkg.PetList.Count(p => p.PetID == pet) };
         int[] before = have();
         Func<int> deleted = GameHost.Count(NotifyEventTypes.ActionDeleteMail.ToString());
 
