@@ -223,14 +223,12 @@ public static partial class Player
 
     private static Component Above(Transform t, Type type)
     {
-        for (t = t.parent; t != null; t = t.parent)
+        Component found = null;
+        for (t = t.parent; t != null && found == null; t = t.parent)
         {
-            if (t.GetComponent(type) != null)
-            {
-                return t.GetComponent(type);
-            }
+            found = t.GetComponent(type);
         }
-        return null;
+        return found;
     }
 
     /// <summary>A TextLabel on the object, with its ten digits.</summary>

@@ -83,7 +83,8 @@ public static partial class Player
                 Wire(shop.PetModel.AddComponent<PetmodelView>(), ScreenDepth);
                 Wire(shop.AvatarModel.AddComponent<AvatarmodelView>(), ScreenDepth);
                 Wire(shop.GrowingModel.AddComponent<GrowingModelView>(), ScreenDepth);
-                Hidden(shop);
+                // RootPanelManager shows the tab that it switches to.
+                Array.ForEach(new[] { shop.SelectModel, shop.PetModel, shop.AvatarModel, shop.GrowingModel }, m => m.SetActive(false));
             } },
         { typeof(PetmodelView), c =>
             {
