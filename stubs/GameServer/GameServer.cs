@@ -405,8 +405,9 @@ public class GameServer
     private void GetMap(Params p, Dictionary<string, object> r)
     {
         // Ten levels of the map group asked for (params: group, from 1): group 1 gives 10005-10014,
-        // each further group starts 5 levels higher.
-        r["info"] = Enumerable.Range(10000 + 5 * p.Int(0), 10).Select(id => id.ToString()).ToList();
+        // groups 2 and 3 start 5 levels higher each; the game ships levels up to 10024, so every
+        // later group gives the third's.
+        r["info"] = Enumerable.Range(10000 + 5 * Math.Min(p.Int(0), 3), 10).Select(id => id.ToString()).ToList();
     }
 
     /// <summary>

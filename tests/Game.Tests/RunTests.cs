@@ -453,12 +453,15 @@ public class RunTests : IDisposable
         // The first four levels are fixed and leave the queue alone.
         Assert.Equal(10003, planet.GetLevelModelByIndex(2, LevelTypes.NormalLevel).MyLevelID);
         Assert.Equal(10, planet.NetLevelIDs.Count);
-        foreach (int[] level in new[] { new[] { 4, 1 }, new[] { 12, 3 }, new[] { 200, 23 } })
+        // A level in each map group, 1 to 23, and one past the cap: each is built from the queue's
+        // next level, which the shipped data hold, and refills the queue from its group (the
+        // server's groups past the third give the third's levels).
+        foreach (int index in Enumerable.Range(0, 23).Select(group => 4 + 5 * group).Append(200))
         {
             string next = planet.NetLevelIDs.Peek();
-            Assert.Equal(int.Parse(next), planet.GetLevelModelByIndex(level[0], LevelTypes.NormalLevel).MyLevelID);
+            Assert.Equal(int.Parse(next), planet.GetLevelModelByIndex(index, LevelTypes.NormalLevel).MyLevelID);
             Assert.True(GameHost.Run(() => planet.NetLevelIDs.Count == 10, 20));
-            Assert.Equal((10000 + 5 * level[1]).ToString(), planet.NetLevelIDs.Peek());
+            Assert.Equal((10000 + 5 * Math.Min(index / 5 + 1, 3)).ToString(), planet.NetLevelIDs.Peek());
         }
     }
 
