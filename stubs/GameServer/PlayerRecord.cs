@@ -50,8 +50,11 @@ public class PlayerRecord
     /// </summary>
     public Dictionary<int, int> Achievements = new Dictionary<int, int> { { 9101, 1 }, { 9102, 0 }, { 9103, 0 } };
 
-    /// <summary>Task ID to status: 0 open, 1 finished.</summary>
-    public Dictionary<int, int> Tasks = new Dictionary<int, int>();
+    /// <summary>
+    /// Task ID to status: 0 open, 1 finished. A new player holds the game's per-run task open;
+    /// finishTask finishes it and delUnfinishedTask deletes it.
+    /// </summary>
+    public Dictionary<int, int> Tasks = new Dictionary<int, int> { { 9201, 0 } };
 
     // Daily challenge task: zero-based stage, progress value (coins collected in runs).
     public int ChallengeStage = 0;

@@ -8,10 +8,11 @@ using Xunit;
 
 /// <summary>
 /// A run: prepare (J5), play (J6), pause (J7), revive (J8), settle (J9), share (J10), the
-/// tutorial (J3) and the debug keys (J35), then the rules they rest on.
+/// tutorial (J3), the run's task (J21) and the debug keys (J35), then the rules they rest on.
 /// </summary>
 public class RunTests : IDisposable
 {
+    private const int ScoreTask = 9201;
     private static int s_settled;
     private static bool s_running;
 
@@ -356,6 +357,29 @@ public class RunTests : IDisposable
         Assert.Equal(2, run.Life);
         Assert.Equal(new[] { "B", "O" }, run.BonusWord);
         run.Type = MeldaraTypes.Normal;
+    }
+
+    [Fact]
+    public void J21_TheRunsTaskIsCompletedOnce()
+    {
+        // The login hands the server's open task to TaskModel; the run's start chooses it.
+        GameHost.Server.Player.Tasks[ScoreTask] = 0;
+        GameHost.LogInAgainAndGoOn();
+        MeldaraModel run = StartRun();
+        TaskData task = ObjectManager.MyTaskModel.TaskChoice;
+        Assert.Equal(ScoreTask, task.ID);
+        int coin = run.Coin;
+
+        // The debug key's score passes the task's 300, twice: the task is finished once.
+        for (int i = 0; i < 2; i++)
+        {
+            EngineHost.KeysDownThisFrame.Add(KeyCode.Alpha2);
+            GameHost.Frames(10);
+        }
+
+        Assert.True(task.TaskSucess);
+        Assert.Equal(1, GameHost.Server.Player.Tasks[ScoreTask]);
+        Assert.Equal(coin + 20000 + task.RewardCoins, run.Coin);
     }
 
     // ---- the rules the jobs rest on ----

@@ -1,4 +1,4 @@
-// The social jobs: missions and achievements (J20, J21), the daily challenge (J22), mail (J23), the
+// The social jobs: missions and achievements (J20, J21; the run's task is in RunTests), the daily challenge (J22), mail (J23), the
 // friends' rank (J24), energy (J25), world rank and score (J26) and the nearby players (J27), each
 // tapped through from the ready screen on the screens that RootPanelManager shows, or started at
 // the public service call that no screen makes, against the game server stand-in; then the rules
@@ -12,7 +12,7 @@ using Xunit;
 
 public class SocialTests
 {
-    public const int DoneAchi = 9101, TimesAchi = 9102, CompareAchi = 9103, ScoreTask = 9201;
+    public const int DoneAchi = 9101, TimesAchi = 9102, CompareAchi = 9103;
 
     private static PlayerRecord Server { get { return GameHost.Server.Player; } }
     private static PackageModel Pkg { get { return ObjectManager.MyPkgModel; } }
@@ -107,31 +107,6 @@ public class SocialTests
         Assert.False(achi.IsAchieve);
         Assert.True(achi.Match(LogRecordTypes.HaveCoin, 100000));
         Assert.False(achi.Match(LogRecordTypes.HaveCoin, 200000));
-    }
-
-    [Fact]
-    public void J21_TheRunsTaskIsCompletedOnce()
-    {
-        FieldInfo choice = typeof(TaskModel).GetField("m_taskChoice", BindingFlags.NonPublic | BindingFlags.Instance);
-        object before = choice.GetValue(ObjectManager.MyTaskModel);
-        TaskData task = TaskDataFactory.GetTaskDataByID(ScoreTask);
-        choice.SetValue(ObjectManager.MyTaskModel, task);
-        Server.Tasks.Remove(ScoreTask);
-        int coin = ObjectManager.MyMeldaraModel.Coin;
-
-        new AddLogCommand().Execute(LogRecordTypes.HaveScore, 299);
-        GameHost.Frames(10);
-        Assert.False(Server.Tasks.ContainsKey(ScoreTask));
-        new AddLogCommand().Execute(LogRecordTypes.HaveScore, 300);
-        new AddLogCommand().Execute(LogRecordTypes.HaveScore, 400);
-        Assert.True(GameHost.Run(() => ObjectManager.MyMeldaraModel.Coin != coin));
-        GameHost.Frames(10);
-
-        Assert.True(task.TaskSucess);
-        Assert.Equal(1, Server.Tasks[ScoreTask]);
-        Assert.Equal(10 + 5 * Pkg.Level, task.RewardCoins);
-        Assert.Equal(coin + task.RewardCoins, ObjectManager.MyMeldaraModel.Coin);
-        choice.SetValue(ObjectManager.MyTaskModel, before);
     }
 
     [Fact]
