@@ -56,6 +56,7 @@ public class InitService : Service
         {
             try
             {
+                ObjectManager.MyPkgModel.NoticeInfo = responeHashtable["notice_info"].ToString();
             }
             catch (Exception) { }
         }

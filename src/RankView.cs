@@ -94,6 +94,7 @@ public class RankView : View
 		if (!SceneManager.HasShowNoticeInfo)
 		{
 			SceneManager.HasShowNoticeInfo = true;
+			SceneManager.UINotice(UINoticeStatus.OneButtonNotice, ObjectManager.MyPkgModel.NoticeInfo);
 		}
 		
 		if (!hasRegist)

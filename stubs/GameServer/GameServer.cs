@@ -40,6 +40,9 @@ public class GameServer
     /// <summary>The client version that checkVersion accepts.</summary>
     public string CurrentVersion = "1.0";
 
+    /// <summary>The notice text that the login and getNoticeInfo send.</summary>
+    public string Notice = "欢迎来到游戏";
+
     public int Port { get; private set; }
 
     public GameServer(int port)
@@ -49,7 +52,7 @@ public class GameServer
         {
             { "InitService/checkVersion", (p, r) => { if (p.Str(0) != CurrentVersion) { r["ret"] = 115; } } },
             { "InitService/loginGame", LoginGame },
-            { "InitService/getNoticeInfo", (p, r) => { } },
+            { "InitService/getNoticeInfo", (p, r) => r["notice_info"] = Notice },
             { "InitService/serverTime", (p, r) => { } },
 
             { "SnsService/login", SnsLogin },
@@ -360,7 +363,7 @@ public class GameServer
         r["server_time"] = now;
         r["score_flush"] = NextMonday(now);
         r["email_num"] = Player.Mails.Count;
-        r["notice_info"] = "欢迎来到游戏";
+        r["notice_info"] = Notice;
     }
 
     /// <summary>SNSService.LoginGateServerRespone: user.sns_uid and sns_session_key.</summary>

@@ -2,6 +2,7 @@
 // through http_proxy, then starts the game as the Player does, taps through its screens as a
 // player does, and runs frames until a condition holds.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -24,6 +25,9 @@ public static class GameHost
 
     public static WelComeView Welcome { get; private set; }
 
+    /// <summary>The notices that the game has raised since it started.</summary>
+    public static readonly List<UINoticePopOutArgs> Notices = new List<UINoticePopOutArgs>();
+
     /// <summary>The screens that RootPanelManager has made.</summary>
     public static RootPanelManager Root { get { return RootPanelManager.Instance; } }
     public static SubView Sub { get { return Root.SubView; } }
@@ -43,6 +47,7 @@ public static class GameHost
         Server.Player.GuideDone = true;
         Server.Player.LoginPrizeTaken = true;
         EngineHost.LevelLoader = Player.LoadLevel;
+        NotifyManager.AddEventHandler(NotifyEventTypes.UINoticePopOut.ToString(), e => Notices.Add(e as UINoticePopOutArgs));
         Func<int> loggedIn = Count(NotifyEventTypes.ActionLoadNetLogInDataOver.ToString());
         Welcome = Player.CreateRoot<WelComeView>("WelComeView");
         Assert.True(Run(() => loggedIn() > 0 && Welcome.ReadyText.activeSelf, 600), "the login did not finish");

@@ -443,11 +443,16 @@ public class ToolsTests
     public void NoticeRequestIsAnsweredAndTheLoginNoticeIsKept()
     {
         GameHost.Home();
-        Assert.Equal("欢迎来到游戏", ObjectManager.MyPkgModel.NoticeInfo);
-        // The reply closes the loading notice; a failed one would ask to retry.
-        Func<int> notices = GameHost.Count(NotifyEventTypes.UINoticePopOut.ToString());
+        // The login's notice, shown once, in the one-button notice that the first home screen opened.
+        PackageModel pkg = ObjectManager.MyPkgModel;
+        Assert.Equal(GameHost.Server.Notice, pkg.NoticeInfo);
+        Assert.Equal(UINoticeStatus.OneButtonNotice, Assert.Single(GameHost.Notices, n => n != null && n.NoticeText == pkg.NoticeInfo).NoticeState);
+
+        // The reply stores the server's notice and closes the loading notice; a failed one would
+        // ask to retry.
+        pkg.NoticeInfo = string.Empty;
         ServiceManager.Instance.Request(ServiceManager.Instance._InitService.getNoticeInfoRequest);
-        Assert.True(GameHost.Run(() => notices() > 0, 30));
+        Assert.True(GameHost.Run(() => pkg.NoticeInfo == GameHost.Server.Notice, 30));
         Assert.Equal(UINoticeStatus.CloseLoading, SceneManager.NoticeState);
         Assert.False(GameHost.Notice.TwoButtonConfirmView.gameObject.activeInHierarchy);
     }
