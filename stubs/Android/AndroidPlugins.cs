@@ -83,6 +83,7 @@ public class AndroidNet_IAroundApi
 
     public void LoginIAround()
     {
+        Debug.Log("[android] iAround sign-in: user " + UserId);
         AndroidNet_ShareApi.Instance.SendToGame("LoginIAroundSucessCallBack", UserId.ToString());
     }
 

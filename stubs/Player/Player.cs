@@ -28,6 +28,8 @@ public static partial class Player
         {
             EngineHost.LevelLoader = LoadLevel;
             CreateRoot<WelComeView>("WelComeView");
+            // The plug-ins' answers reach the welcome screen's iAround sign-in.
+            CreateRoot<AndroidCallBackManager>("AndroidCallBackManager");
         }
         int ran = 0;
         for (; ran < frames && !EngineHost.QuitRequested; ran++)
@@ -70,7 +72,6 @@ public static partial class Player
     public static void LoadOutsideScene()
     {
         CreateRoot<ConfigManager>("ConfigManager", LoadTables);
-        CreateRoot<AndroidCallBackManager>("AndroidCallBackManager");
         CreateRoot<AudioManager>("AudioManager", a =>
         {
             a.MusicsGame = new[] { new AudioClip() };

@@ -24,6 +24,33 @@ public class LoginTests
     }
 
     [Fact]
+    public void J2_IAroundSignInGetsTheUsersDetailAndLoadsTheGame()
+    {
+        GameHost.Start();
+        Func<int> signedIn = GameHost.Count(NotifyEventTypes.ActionLoginIAroundSucess.ToString());
+        Func<int> detail = GameHost.Count(NotifyEventTypes.ActionGetIAroundUserDetailSucess.ToString());
+        Galobaldata.Instance.Userid = null;
+        int loads = 0;
+        Action<string> loader = EngineHost.LevelLoader;
+        EngineHost.LevelLoader = level => { loads += level == "OutsideScene" ? 1 : 0; loader(level); };
+        try
+        {
+            GameHost.Tap(GameHost.Welcome, "OnLoginIAround");
+            Assert.True(GameHost.Run(() => detail() == 1, 10));
+            Assert.Equal(1, signedIn());
+            Assert.Equal(AndroidNet_IAroundApi.Instance.UserId.ToString(), Galobaldata.Instance.Userid);
+            // The loading view gives way to the loading text, and the game is loaded 3 s later.
+            Assert.False(GameHost.Welcome.LoadingView.activeSelf);
+            Assert.True(GameHost.Welcome.LoadingText.activeSelf);
+            Assert.True(GameHost.Run(() => loads == 1, 100));
+        }
+        finally
+        {
+            EngineHost.LevelLoader = loader;
+        }
+    }
+
+    [Fact]
     public void FailedVersionCheckAndFailedLoginOfferARetryThatLogsIn()
     {
         GameHost.Home();

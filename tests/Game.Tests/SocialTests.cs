@@ -341,8 +341,11 @@ public class SocialTests
     [Fact]
     public void UpgradePropertyRequestSetsTheServersLevel()
     {
+        List<ReturnRetErrorEventArgs> updated = Record<ReturnRetErrorEventArgs>(NotifyEventTypes.ActionUpdateProperty.ToString());
         ServiceManager.Instance.Request(ServiceManager.Instance._GamePlayService.UpgradePropertyAction, "6001001", "3");
-        Assert.True(GameHost.Run(() => Server.Skills.ContainsKey(6001001) && Server.Skills[6001001] == 3));
+        Assert.True(GameHost.Run(() => updated.Count > 0));
+        Assert.Equal(RET_TYPE.SUCESS, Assert.Single(updated).RetType);
+        Assert.Equal(3, Server.Skills[6001001]);
     }
 
     [Fact]
