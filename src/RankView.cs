@@ -85,8 +85,9 @@ public class RankView : View
 	
 	bool hasLoad = false;
 	/// <summary>
-	/// Handlers are registered only once, however often the view is re-enabled; the friends' list
-	/// is asked for on the first enable after that with the net data loaded. The "before
+	/// The server's notice shows on the first enable. Handlers are registered only once, however
+	/// often the view is re-enabled; the friends' list is asked for on the first enable after that
+	/// with the net data loaded. The "before
 	/// refresh" label shows only while no rank items exist.
 	/// </summary>
 	void OnEnable()
