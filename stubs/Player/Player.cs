@@ -26,10 +26,7 @@ public static partial class Player
         }
         else
         {
-            EngineHost.LevelLoader = LoadLevel;
-            CreateRoot<WelComeView>("WelComeView");
-            // The plug-ins' answers reach the welcome screen's iAround sign-in.
-            CreateRoot<AndroidCallBackManager>("AndroidCallBackManager");
+            LoadWelcome();
         }
         int ran = 0;
         for (; ran < frames && !EngineHost.QuitRequested; ran++)
@@ -44,6 +41,18 @@ public static partial class Player
             : "; player level " + pkg.Level + ", coins " + pkg.Coin + ", diamonds " + pkg.Diamond + ", cream " + pkg.Cream
             + ", pet " + (pet == null ? "none" : pet.PetName) + ", avatar " + (avatar == null ? "none" : avatar.Name)));
         return 0;
+    }
+
+    /// <summary>
+    /// The first scene: the welcome screen, and the object that the plug-ins answer, so that the
+    /// welcome screen's iAround sign-in gets its answers; the game's later scenes by LoadLevel.
+    /// </summary>
+    public static WelComeView LoadWelcome()
+    {
+        EngineHost.LevelLoader = LoadLevel;
+        WelComeView welcome = CreateRoot<WelComeView>("WelComeView");
+        CreateRoot<AndroidCallBackManager>("AndroidCallBackManager");
+        return welcome;
     }
 
     /// <summary>The root objects of each scene that the game loads.</summary>

@@ -46,11 +46,9 @@ public static class GameHost
         }
         Server.Player.GuideDone = true;
         Server.Player.LoginPrizeTaken = true;
-        EngineHost.LevelLoader = Player.LoadLevel;
         NotifyManager.AddEventHandler(NotifyEventTypes.UINoticePopOut.ToString(), e => Notices.Add(e as UINoticePopOutArgs));
         Func<int> loggedIn = Count(NotifyEventTypes.ActionLoadNetLogInDataOver.ToString());
-        Welcome = Player.CreateRoot<WelComeView>("WelComeView");
-        Player.CreateRoot<AndroidCallBackManager>("AndroidCallBackManager");
+        Welcome = Player.LoadWelcome();
         Assert.True(Run(() => loggedIn() > 0 && Welcome.ReadyText.activeSelf, 600), "the login did not finish");
         Tap(Welcome, "GoOnButton");
         Assert.True(Run(() => SceneManager.isReady), "no first screen");
