@@ -27,9 +27,7 @@ public class BuyService : Service
         System.Collections.Hashtable hashtable = ObjectConvertor<object>.Object2Hashtable(obj);
         System.Collections.Hashtable hashtable2 = new System.Collections.Hashtable();
         hashtable2.Add(0, hashtable["0"].ToString());
-        // The key here is string.Empty, so BuyAvatarrRespone receives an empty ItemID and
-        // int.Parse(ItemID) inside its lookup will throw.
-        this.AddToResponeInvoker(new ResponeHandle(this.BuyAvatarrRespone), string.Empty);
+        this.AddToResponeInvoker(new ResponeHandle(this.BuyAvatarrRespone), hashtable["0"].ToString());
         System.Collections.Hashtable hashtable3;
         base.RequestAction("UserService", "buyAvatar", hashtable2, out hashtable3);
     }

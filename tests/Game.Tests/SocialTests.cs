@@ -349,6 +349,19 @@ public class SocialTests
     }
 
     [Fact]
+    public void BuyAvatarRequestOwnsTheAvatar()
+    {
+        AvatarData avatar = Pkg.AvatarList.First(a => !a.IsOwn);
+        int errors = EngineHost.Exceptions.Count;
+        List<ReturnRetErrorEventArgs> bought = Record<ReturnRetErrorEventArgs>(NotifyEventTypes.ActionBuyAvatar.ToString());
+        ServiceManager.Instance.Request(ServiceManager.Instance._BuyService.BuyAvatarrAction, avatar.AvatarID.ToString());
+        Assert.True(GameHost.Run(() => bought.Count > 0));
+        Assert.Equal(RET_TYPE.SUCESS, Assert.Single(bought).RetType);
+        Assert.True(avatar.IsOwn);
+        Assert.Empty(EngineHost.Exceptions.Skip(errors));
+    }
+
+    [Fact]
     public void J27_NearbyOpensFromTheRankPage()
     {
         GameHost.Tap(Sub.RankView, "NearByButton");
