@@ -351,7 +351,8 @@ public class SocialTests
     [Fact]
     public void BuyAvatarRequestOwnsTheAvatar()
     {
-        AvatarData avatar = Pkg.AvatarList.First(a => !a.IsOwn);
+        AvatarData avatar = Pkg.AvatarList.Single(a => a.AvatarID == 4001101);
+        Assert.False(avatar.IsOwn);
         int errors = EngineHost.Exceptions.Count;
         List<ReturnRetErrorEventArgs> bought = Record<ReturnRetErrorEventArgs>(NotifyEventTypes.ActionBuyAvatar.ToString());
         ServiceManager.Instance.Request(ServiceManager.Instance._BuyService.BuyAvatarrAction, avatar.AvatarID.ToString());
