@@ -69,6 +69,7 @@ public class AssetLoadingManager : MonoBehaviour
 					}
 					else
 					{
+						m_sourceToLoad.Remove(m_sourceLoadingName);
 						// Pending means more names queued than finished; names are compared by
 						// count, not content.
 						if (m_sourceToLoad.Count > m_sourceDone.Count)
@@ -164,8 +165,7 @@ public class AssetLoadingManager : MonoBehaviour
 	
 	private void LoadNext()
 	{
-		// Starts a request for every unfinished key in turn, so only the last one started stays in
-		// m_www.
+		// Starts a request for the first unfinished key and keeps it in m_www.
 		foreach (string key in m_sourceToLoad.Keys)
 		{
 			if (!m_sourceDone.Contains(key))
@@ -177,6 +177,7 @@ public class AssetLoadingManager : MonoBehaviour
 					m_www = new WWW(m_sourceToLoad[key]);
 				}
 				catch{}
+				break;
 			}
 		}
 	}
