@@ -62,9 +62,11 @@ public class AvatarmodelView : View
             SetData();
         }
 
-        // Runs even when net data is not loaded, so TheAvatarList must already be set by then or
-        // the Count read throws.
-        ShowSelectButton();
+        // Runs even when net data is not loaded, once TheAvatarList has been set.
+        if (TheAvatarList != null)
+        {
+            ShowSelectButton();
+        }
     }
 
     private bool m_isToReady;
@@ -209,14 +211,18 @@ public class AvatarmodelView : View
             Destroy(CurrenAvatar);
         }
   
-        // CheckAvalable returns true for an empty list, so an empty list reaches TheAvatarList[0]
-        // here and throws.
+        // CheckAvalable returns false for an empty list or an index outside it; nothing more is
+        // shown then.
         if (CheckAvalable(CurrentAvatarIndex))
         {
             CurrenAvatar = InstanceAvatar(CurrentData.AvatarID);
 
             AvatarName.text = CurrentData.Name;
             AvatarDetailLable.text = CurrentData.AvatarDetail;
+        }
+        else
+        {
+            return;
         }
 
         //切换时关闭技能详情
@@ -271,9 +277,12 @@ public class AvatarmodelView : View
         // badge.
         ShowScoreAdd(CurrentData.ScoreAdd);
       
-        // CrtAvatarTrf is only set when a model was instantiated; it still points at the destroyed
-        // model if the factory returned null.
-        CrtAvatarTrf.animation.Play("Show");
+        // CrtAvatarTrf is only set when a model was instantiated, so the clip is played only when
+        // a model was made this time.
+        if (CurrenAvatar != null)
+        {
+            CrtAvatarTrf.animation.Play("Show");
+        }
     }
 
     void ShowScoreAdd(float p)
@@ -321,7 +330,7 @@ public class AvatarmodelView : View
     }
 
     /// <summary>
-    /// True for any index inside the list; with an empty list it returns true for every index.
+    /// True for any index inside the list; with an empty list it returns false for every index.
     /// </summary>
     private bool CheckAvalable(int index)
     {
@@ -335,7 +344,7 @@ public class AvatarmodelView : View
             return false;
         }
 
-        return true;
+        return false;
     }
 
     private void SelectLeftItemButton()
