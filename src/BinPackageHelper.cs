@@ -144,7 +144,7 @@ public class BinPackageHelper
         int headlength = Marshal.SizeOf(package.Head);
         package.Head = BytesToStuct<BinaryHead>(databuff.Take(headlength).ToArray());
         package.PackageType = System.BitConverter.ToUInt16(databuff, headlength);
-        package.Data = databuff.Skip(headlength + 2).ToArray().Take((int)package.Head.PackLength()).ToArray();
+        package.Data = databuff.Skip(headlength + 2).ToArray().Take((int)package.Head.PackLength() - headlength - 2).ToArray();
 
         return package;
     }
