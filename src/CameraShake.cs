@@ -62,7 +62,7 @@ public class CameraShake : MonoBehaviour
 		m_speed = m_lastSpeed * Attenuate + m_distance * K * Time.deltaTime;
 		
 		Vector3 pos = m_myTrf.position;
-		pos.y += m_speed * Time.fixedDeltaTime;
+		pos.y += m_speed * Time.deltaTime;
 		m_myTrf.position = pos;
 			
 		float speed = m_speed * m_lastSpeed;		
