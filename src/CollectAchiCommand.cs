@@ -8,7 +8,7 @@ public class CollectAchiCommand : Command
         // same ID.
         AchiData achiData = ObjectManager.MyAchiModel.AchiList.SingleOrDefault(item => item.AchiID.ToString() == achiID);
 
-        if (achiData.IsAchieve)
+        if (achiData != null && achiData.IsAchieve)
         {
             ObjectManager.MyAchiModel.CollectAchi(achiData);
 
