@@ -22,7 +22,7 @@ public class EffectText : MonoBehaviour
         {
             Texture tex = AssetLoadingManager.Instance.NetTextrueCollection[name];
             Icon.SetActive(true);
-            Icon.renderer.material.SetTexture("MainTexture", tex);
+            Icon.renderer.material.SetTexture("_MainTex", tex);
         }
         #endregion
     }
