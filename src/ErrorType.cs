@@ -249,6 +249,8 @@ public static class ErrorType
             return RET_TYPE.ERROR_GAME_UPGRADE_PROPERTY_LEVEL;
         if (ret == ERROR_GAME_UPGRADE_PROPERTY_COIN)
             return RET_TYPE.ERROR_GAME_UPGRADE_PROPERTY_COIN;
+        if (ret == ERROR_GAME_EXCHANGE_AVARTAR_EXIST)
+            return RET_TYPE.ERROR_GAME_EXCHANGE_AVARTAR_EXIST;
         if (ret == ERROR_GAME_USE_AVARTAR_NOT_EXIST)
             return RET_TYPE.ERROR_GAME_USE_AVARTAR_NOT_EXIST;
         if (ret == ERROR_GAME_EXCHANGE_AVATAR_NOT_ENOUGHT)
@@ -276,6 +278,8 @@ public static class ErrorType
             return RET_TYPE.ERROR_GAME_BUY_LIFE_IS_FULL;
         if (ret == ERROR_GAME_BUY_COIN_NOT_EXIST)
             return RET_TYPE.ERROR_GAME_BUY_COIN_NOT_EXIST;
+        if (ret == ERROR_GAME_BUY_COIN_NOT_ENOUGHT_STAR)
+            return RET_TYPE.ERROR_GAME_BUY_COIN_NOT_ENOUGHT_STAR;
         if (ret == ERROR_GAME_OVER_ADD_ITEM_FAIL)
             return RET_TYPE.ERROR_GAME_OVER_ADD_ITEM_FAIL;
         if (ret == ERROR_GAME_RECIVE_ERROR_MAX)
