@@ -29,18 +29,22 @@ namespace GameNet.GameNetSender
                 request.CookieContainer = m_cookieContainer;
                 request.ContentLength = payload.Length;
 
-                Stream requestStream = request.GetRequestStream();
-                requestStream.Write(payload, 0, payload.Length);
+                using (Stream requestStream = request.GetRequestStream())
+                {
+                    requestStream.Write(payload, 0, payload.Length);
+                    requestStream.Close();
+                }
 
-                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-                StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.Default);
-                string json = reader.ReadToEnd();
-                T result = JsonConvertor<T>.Json2Object(json);
+                using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+                using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.Default))
+                {
+                    string json = reader.ReadToEnd();
+                    T result = JsonConvertor<T>.Json2Object(json);
 
-                reader.Close();
-                response.Close();
-                requestStream.Close();
-                return result;
+                    reader.Close();
+                    response.Close();
+                    return result;
+                }
             }
             catch (Exception)
             {
@@ -60,18 +64,22 @@ namespace GameNet.GameNetSender
                 request.CookieContainer = m_cookieContainer;
                 request.ContentLength = payload.Length;
 
-                Stream requestStream = request.GetRequestStream();
-                requestStream.Write(payload, 0, payload.Length);
+                using (Stream requestStream = request.GetRequestStream())
+                {
+                    requestStream.Write(payload, 0, payload.Length);
+                    requestStream.Close();
+                }
 
-                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-                StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.Default);
-                string json = reader.ReadToEnd();
-                T result = JsonConvertor<T>.Json2Object(json);
+                using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+                using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.Default))
+                {
+                    string json = reader.ReadToEnd();
+                    T result = JsonConvertor<T>.Json2Object(json);
 
-                reader.Close();
-                response.Close();
-                requestStream.Close();
-                return result;
+                    reader.Close();
+                    response.Close();
+                    return result;
+                }
             }
             catch (Exception)
             {
@@ -91,17 +99,20 @@ namespace GameNet.GameNetSender
                 request.CookieContainer = m_cookieContainer;
                 request.ContentLength = payload.Length;
 
-                request.BeginGetRequestStream(new AsyncCallback(ReadCallback), request);
+                allDone.Reset();
+                request.BeginGetRequestStream(new AsyncCallback(ReadCallback), new object[] { request, payload });
                 allDone.WaitOne();
 
-                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-                StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.Default);
-                string json = reader.ReadToEnd();
-                T result = JsonConvertor<T>.Json2Object(json);
+                using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+                using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.Default))
+                {
+                    string json = reader.ReadToEnd();
+                    T result = JsonConvertor<T>.Json2Object(json);
 
-                reader.Close();
-                response.Close();
-                return result;
+                    reader.Close();
+                    response.Close();
+                    return result;
+                }
             }
             catch (Exception)
             {
@@ -111,11 +122,10 @@ namespace GameNet.GameNetSender
 
         private static void ReadCallback(IAsyncResult asynchronousResult)
         {
-            HttpWebRequest request = (HttpWebRequest)asynchronousResult.AsyncState;
+            object[] state = (object[])asynchronousResult.AsyncState;
+            HttpWebRequest request = (HttpWebRequest)state[0];
             Stream postStream = request.EndGetRequestStream(asynchronousResult);
-            Console.WriteLine("Please enter the input data to be posted:");
-            string postData = Console.ReadLine();
-            byte[] byteArray = Encoding.UTF8.GetBytes(postData);
+            byte[] byteArray = (byte[])state[1];
             postStream.Write(byteArray, 0, byteArray.Length);
             postStream.Close();
             allDone.Set();
@@ -142,8 +152,16 @@ namespace GameNet.GameNetSender
 
             MemoryStream memoryStream = new MemoryStream(buffer);
             GZipStream zipStream = new GZipStream(memoryStream, CompressionMode.Decompress);
-            buffer = new byte[buffer.Length];
-            int readCount = zipStream.Read(buffer, 0, buffer.Length);
+            MemoryStream outStream = new MemoryStream();
+            byte[] chunk = new byte[buffer.Length];
+            int chunkCount;
+            while ((chunkCount = zipStream.Read(chunk, 0, chunk.Length)) > 0)
+            {
+                outStream.Write(chunk, 0, chunkCount);
+            }
+            buffer = outStream.ToArray();
+            outStream.Close();
+            int readCount = buffer.Length;
 
             StringBuilder builder = new StringBuilder(readCount);
             for (int i = 0; i < readCount; i++)
