@@ -135,11 +135,11 @@ public class GameOverCounttingView : View
         get
         {
             var percentStr = String.Empty;
-            // Keeps the first two characters of the float text, e.g. 66.66667 shows "66%" and 100
-            // shows "10%".
+            // Keeps the whole-number part of the value, e.g. 66.66667 shows "66%" and 100
+            // shows "100%".
             if (this.BeastPercent.ToString().Length > 2)
             {
-                percentStr = this.BeastPercent.ToString().Substring(0, 2) + "%";
+                percentStr = ((int)this.BeastPercent).ToString() + "%";
             }
             else
             {
@@ -331,9 +331,15 @@ public class GameOverCounttingView : View
         // Moves the buttons far along z so they are not in the screenshot, then puts them back.
         this.ButtonGroup.transform.localPosition = new Vector3(0, 0, 10000);
         Application.CaptureScreenshot("Screenshot.png");
-        this.ButtonGroup.transform.localPosition = pos;
+        this.StartCoroutine(this.RestoreButtonGroup(pos));
         // The short wait gives the capture time to be written before the share notice opens.
         this.StartCoroutine(this.ShowShare());
+    }
+
+    private IEnumerator RestoreButtonGroup(Vector3 pos)
+    {
+        yield return null;
+        this.ButtonGroup.transform.localPosition = pos;
     }
 
     private IEnumerator ShowShare()
