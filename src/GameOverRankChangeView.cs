@@ -169,8 +169,14 @@ public class GameOverRankChangeView : View
         Vector3 pos = this.ButtonGroup.transform.localPosition;
         this.ButtonGroup.transform.localPosition = new Vector3(0, 0, 10000);
         Application.CaptureScreenshot("Screenshot.png");
-        this.ButtonGroup.transform.localPosition = pos;
+        this.StartCoroutine(this.RestoreButtonGroup(pos));
         this.StartCoroutine(this.ShowShare());
+    }
+
+    private IEnumerator RestoreButtonGroup(Vector3 pos)
+    {
+        yield return null;
+        this.ButtonGroup.transform.localPosition = pos;
     }
 
     private IEnumerator ShowShare()
