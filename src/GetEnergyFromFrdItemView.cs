@@ -64,11 +64,17 @@ public class GetEnergyFromFrdItemView : View
 		// Friend IDs in the friend list are strings, so the numeric friendID is converted before
 		// comparing.
 		FriendData tempFriend = ObjectManager.MyFrdModel.FrdList.Find(userId => userId.FriendID == m_myData.friendID.ToString());
-		// With no matching friend, the SNS ID and icon address keep their earlier values.
+		m_bLoadPicture = false;
+		// With no matching friend, the SNS ID and icon address are cleared.
 		if (tempFriend != null)
 		{
 			m_SNSID = tempFriend.SNSID;
 			m_iconAdress = tempFriend.PictureURL;
+		}
+		else
+		{
+			m_SNSID = string.Empty;
+			m_iconAdress = string.Empty;
 		}
 	}
 
