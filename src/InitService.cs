@@ -34,13 +34,16 @@ public class InitService : Service
                 // not an integer.
                 PlayerSetting.UserKey = responeHashtable["server_time"].ToString();
                 PlayerSetting.ServerTime = int.Parse(responeHashtable["server_time"].ToString());
-                // A direct cast is used, so "email_num" must already be a boxed int; a long or a
-                // string throws here.
-                new UpdateMessageNumCommand().Execute((int)responeHashtable["email_num"]);
+                // "email_num" is converted, so a boxed int, a long or a numeric string is accepted.
+                new UpdateMessageNumCommand().Execute(Convert.ToInt32(responeHashtable["email_num"]));
                 ObjectManager.MyPkgModel.NoticeInfo = responeHashtable["notice_info"].ToString();
                 RaiseEvent(NotifyEventTypes.ActionLoadNetLogInDataOver.ToString(), null);
             }
-            catch (Exception) { }
+            catch (Exception)
+            {
+                Service.HasLoadNetData = false;
+                SceneManager.UINotice(UINoticeStatus.TwoButtonConfirm, new OKButton(new LoginCommand().Login), new CancelButton(Application.Quit), CommonTools.LanguageEnumToContentString(LanguageType.LoginErrorContent), string.Empty);
+            }
 
         }
         else
