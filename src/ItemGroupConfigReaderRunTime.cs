@@ -16,8 +16,11 @@ public class ItemGroupConfigReaderRunTime
 	public static List<ItemGroupConfigData> ItemConfigPostprocess(bool isOnlyRead)
 	{
 		string ItemConfigPath = Path.Combine(RESOURCE_ITEM_CONFIG_FOLDER, "ItemGroupInfo.xml");
-        TextReader read = new StreamReader(ItemConfigPath);
-        string ModuleNpcs = read.ReadToEnd();
+        string ModuleNpcs;
+        using (TextReader read = new StreamReader(ItemConfigPath))
+        {
+            ModuleNpcs = read.ReadToEnd();
+        }
 
         if (null == ModuleNpcs)
         {
