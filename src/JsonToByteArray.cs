@@ -50,9 +50,9 @@ public class JsonToByteArray
         // 计算后续数据的长度（为计算消息长度头的长度）
         for (int i = 0; i < buffer.Length; i++)
         {
-            // Each '?' is counted as two bytes, so a literal '?' in the JSON is counted twice as
-            // well.
-            if (buffer[i] == '?')
+            // Each '?' that replaced a non-ASCII character is counted as two bytes; a literal '?'
+            // in the JSON counts as one.
+            if (buffer[i] == '?' && jsonObj[i] != '?')
             {
                 size += 2;// 汉字为2个字节
             }
