@@ -15,7 +15,7 @@ public class LoadingWithPetView : MonoBehaviour
 
     private void OnEnable()
     {
-        TipsWords.text = ConfigManager.Instance.TipsDB._dataTable[Random.Range(0, ConfigManager.Instance.TipsDB._dataTable.Length - 1)].Content;
+        TipsWords.text = ConfigManager.Instance.TipsDB._dataTable[Random.Range(0, ConfigManager.Instance.TipsDB._dataTable.Length)].Content;
         StartCoroutine(ShowPet());
     }
 
