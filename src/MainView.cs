@@ -300,8 +300,11 @@ public class MainView : View {
 	
 	private void ExpChangeHandle(NotifyArgs e)
 	{
-		// This shows the raw Exp value, not the percentage SetData writes to the same label.
-		ExpNumLable.text = ObjectManager.MyPkgModel.Exp.ToString();
+		// This shows the same percentage, level and bar that SetData writes.
+		ExpNumLable.text = (((int)(((float)ObjectManager.MyPkgModel.Exp / (float)ObjectManager.MyPkgModel.ExpNeed) * 100))).ToString() + "%";
+		LVLable.text = ObjectManager.MyPkgModel.Level.ToString();
+		Transform LVbarTransform = GetExpBarSprite.transform;
+		LVbarTransform.localScale = new Vector3(((258 * ((float)ObjectManager.MyPkgModel.Exp / (float)ObjectManager.MyPkgModel.ExpNeed))) + 0.01f, LVbarTransform.localScale.y, LVbarTransform.localScale.z);
 	}
 
 	private void CoinChangeHandle(NotifyArgs e)
@@ -351,8 +354,7 @@ public class MainView : View {
 	}
 
 	/// <summary>
-	/// This never updates CreamNumLable; the count text changes only through the animation or the
-	/// next SetData.
+	/// CreamNumLable is refreshed on every call, like the coin and diamond labels.
 	/// </summary>
 	private void CreamChangeHandle(NotifyArgs e)
 	{
@@ -367,6 +369,7 @@ public class MainView : View {
 				CreamAddView.ChangeCount(ObjectManager.MyPkgModel.Cream,args.Num);
 			}
 		}
+		CreamNumLable.text = ObjectManager.MyPkgModel.Cream.ToString();
 	}
 
 	/// <summary>
