@@ -11,8 +11,8 @@ public class MeldaraBody : MonoBehaviour
 	
 	void OnTriggerEnter (Collider other)
 	{
-		// Read before the tag check, so every collider touched needs a parent.
-		GameObject obj = other.transform.parent.gameObject;
+		// Read before the tag check; a collider without a parent gives null here.
+		GameObject obj = other.transform.parent != null ? other.transform.parent.gameObject : null;
 
 		if (other.gameObject.CompareTag ("Item")) {
 			ItemView itemView = obj.GetComponent <ItemView> ();
