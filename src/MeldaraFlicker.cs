@@ -60,6 +60,7 @@ public class MeldaraFlicker : View
             // Counts elapsed intervals; with FlickerInterval 0.1 and 0.35 seconds elapsed the
             // count is 3.
             m_crtTimes = Mathf.FloorToInt((Time.realtimeSinceStartup - m_beginTime) / FlickerInterval);
+            if (m_crtTimes > FlickerTimes * 2 && m_lastTimes != FlickerTimes * 2) m_crtTimes = FlickerTimes * 2;
             // FlickerTimes*2 phases give that many red/normal pairs; the last phase is even, so
             // the avatar ends in its normal look.
             if (m_crtTimes <= FlickerTimes * 2) {
