@@ -388,7 +388,7 @@ public class MeldaraView : View
     {
         // Landing sound and dust only play when arriving from an airborne animation, not from walk
         // or run or an idle start.
-        if (m_animType != AnimTypes.None && m_animType != AnimTypes.Walk && m_animType != AnimTypes.Run)
+        if (m_animType != AnimTypes.None && m_animType != AnimTypes.Stand && m_animType != AnimTypes.Walk && m_animType != AnimTypes.Run)
         {
             AudioManager.Instance.Play(AudioTypes.Landed);
             MeldaraEffectFactory.Instance.ShowDust(DustPos.transform.position);
@@ -398,7 +398,7 @@ public class MeldaraView : View
 
         if (m_speedStandAbs == 0)
         {
-            if (m_animType != AnimTypes.None)   //non standing state
+            if (m_animType != AnimTypes.None && m_animType != AnimTypes.Stand)   //non standing state
             {
                 if (m_animType == AnimTypes.Walk || m_animType == AnimTypes.Run)//running state = stop running
                     Animator.animation.Play("Stand1");
