@@ -94,10 +94,17 @@ public class MessageViewItem : View
             return (userId.FriendID == m_myData.ID.ToString());
         });
 
+        m_bLoadPicture = false;
+
         if (FrdData != null)
         {
             m_SNSID = FrdData.SNSID;
             m_iconAdress = FrdData.PictureURL;
+        }
+        else
+        {
+            m_SNSID = string.Empty;
+            m_iconAdress = string.Empty;
         }
     }
 
