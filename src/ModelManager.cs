@@ -280,9 +280,8 @@ public class PackageModel : Model
     {
         int index = 0;
         // Each pass subtracts one level's cost, e.g. 350 exp: 350-100=250, 250-200=50, leaving
-        // index 2 (displayed Level 3) with 50 exp. The inner bounds check runs only after
-        // UpgradeExpNeed[index] has already been read.
-        while (m_exp >= UpgradeExpNeed[index])
+        // index 2 (displayed Level 3) with 50 exp. The index stops at the end of UpgradeExpNeed.
+        while (index < UpgradeExpNeed.Length && m_exp >= UpgradeExpNeed[index])
         {
             if (index < UpgradeExpNeed.Length)
             {
@@ -346,7 +345,6 @@ public class PackageModel : Model
             // friend entry now at the new position.
             int myRank = ObjectManager.MyFrdModel.GetRank();
             Score = score;
-            new AddLogCommand().Execute(LogRecordTypes.GetScore, score);
             int New = ObjectManager.MyFrdModel.GetRank();
             if (myRank != New)
                 return ObjectManager.MyFrdModel.FrdList[New];
