@@ -147,6 +147,11 @@ public class MyGrid : MonoBehaviour
 
     private void CountSize()
     {
+        if (MyPetModelView.ThePetList == null)
+        {
+            return;
+        }
+
         for (int i = 0; i < MyPetModelView.ThePetList.Count; i++)
         {
             GameObject icon = MyPetModelView.ThePetList[i].IconObject;
