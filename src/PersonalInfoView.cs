@@ -204,7 +204,7 @@ public class PersonalInfoView : View
         int level = 0;
         // Subtracts each level's requirement in turn. With requirements 100, 200 and 250 exp: 100
         // leaves 150, 200 cannot be met, so the result is level 2.
-        while (m_exp >= ObjectManager.MyPkgModel.UpgradeExpNeed[level])
+        while (level < ObjectManager.MyPkgModel.UpgradeExpNeed.Length && m_exp >= ObjectManager.MyPkgModel.UpgradeExpNeed[level])
         {
             m_exp -= ObjectManager.MyPkgModel.UpgradeExpNeed[level];
             level++;

@@ -199,6 +199,10 @@ public class SocialTests
     [Fact]
     public void J24_FriendsRankShowsTheServersFriendsByScoreAndAProfile()
     {
+        // A friend whose exp covers every level's requirement.
+        int exp = Server.Friends.Single(f => f.Id == "10003").Exp = Pkg.UpgradeExpNeed.Sum();
+        Pkg.RqtUpdateFrdList();
+        Assert.True(GameHost.Run(() => ObjectManager.MyFrdModel.FrdList.Single(f => f.FriendID == "10003").TotleExp == exp));
         RankView view = RankPage();
         Assert.Equal(ObjectManager.MyFrdModel.FrdList.Count, view.RankItems.Count);
 
@@ -221,6 +225,7 @@ public class SocialTests
         Assert.True(GameHost.Run(() => info.gameObject.activeInHierarchy));
         Assert.Equal(row.MyData.Name, info.NameLable.text);
         Assert.Equal(Server.Friends.Single(f => f.Id == "10003").Score.ToString("N0"), info.ScoreLable.text);
+        Assert.Equal((Pkg.UpgradeExpNeed.Length + 1).ToString(), info.LevelLable.text);
         GameHost.Tap(info, "MyReturnButton");
     }
 
