@@ -16,8 +16,11 @@ public class PetConfigReaderRunTime
 	private static List<PetConfigData> ConfigPostprocess()
 	{
 		string ItemConfigPath = Path.Combine(RESOURCE_CONFIG_FOLDER, "PetInfo.xml");
-        TextReader read = new StreamReader(ItemConfigPath);
-        string ModuleNpcs = read.ReadToEnd();
+        string ModuleNpcs;
+        using (TextReader read = new StreamReader(ItemConfigPath))
+        {
+            ModuleNpcs = read.ReadToEnd();
+        }
 
         if (null == ModuleNpcs)
         {
