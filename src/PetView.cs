@@ -166,6 +166,8 @@ public class PetView : View
     void EventPauseHandle(NotifyArgs e)
     {
         StopAllCoroutines();
+        TweenPosition tween = GetComponent<TweenPosition>();
+        if (tween != null) tween.enabled = false;
         m_isFollowing = false;
         m_isComingBack = false;
         m_targetPosQueue.Clear();
