@@ -248,7 +248,7 @@ public class PetmodelView : View
 
         }
         // With an empty egg list, Count - 1 is -1, so the right button stays visible at index 0.
-        if (CurrentEggIndex == TheEggList.Count - 1)
+        if (TheEggList == null || CurrentEggIndex == TheEggList.Count - 1)
         {
             RightSelectButton.SetActive(false);
         }
@@ -357,7 +357,7 @@ public class PetmodelView : View
             }
             else if (DetailStatus == 2)
             {
-                DetailLable.text = m_currentData.PetData.PetDetail;
+                DetailLable.text = m_currentPetData.PetDetail;
                 DetailStatus = 1;
             }
 
@@ -365,7 +365,7 @@ public class PetmodelView : View
         else
         {
             DetailBackGround.SetActive(true);
-            DetailLable.text = m_currentData.PetData.PetDetail;
+            DetailLable.text = m_currentPetData.PetDetail;
             DetailStatus = 1;
         }
     }
@@ -379,7 +379,7 @@ public class PetmodelView : View
         {
             if (DetailStatus == 1)
             {
-                DetailLable.text = m_currentData.PetData.SkillDetail;
+                DetailLable.text = m_currentPetData.SkillDetail;
                 DetailStatus = 2;
             }
             else if (DetailStatus == 2)
@@ -393,7 +393,7 @@ public class PetmodelView : View
         else
         {
             DetailBackGround.SetActive(true);
-            DetailLable.text = m_currentData.PetData.SkillDetail;
+            DetailLable.text = m_currentPetData.SkillDetail;
             DetailStatus = 2;
         }
     }
@@ -1027,10 +1027,15 @@ public class PetmodelView : View
     private void PetListChange(NotifyArgs e)
     {
         // Assumes the newly obtained pet is the last entry of the model's PetList; the lists are
-        // then sorted again, so indexes held in CurrentPetIndex or CurrentIndex may point at a
-        // different pet afterwards.
+        // then sorted again, so CurrentPetIndex is looked up again for the same pet, while
+        // CurrentIndex may point at a different item afterwards.
+        PetData currentPet = m_currentPetData;
         CreateAPetItem(ObjectManager.MyPkgModel.PetList[ObjectManager.MyPkgModel.PetList.Count - 1]);
         SortListByID();
+        if (currentPet != null)
+        {
+            CurrentPetIndex = GetIndexOfPetItems(currentPet);
+        }
     }
 
     private void PetLevelUpEventHandle(NotifyArgs e)

@@ -110,6 +110,10 @@ public class ShopTests : IDisposable
         GameObject icon = view.ThePetList.Single(item => item.PetData == pet).IconObject;
         GameHost.Tap(icon);
         Assert.Equal(pet.PetName, view.PetNameLable.text);
+        // The detail button tells of the pet shown, not of the first item of the shop's list.
+        GameHost.Tap(view, "PetDetailButton");
+        Assert.Equal(pet.PetDetail, view.DetailLable.text);
+        GameHost.Tap(view, "PetDetailButton");
 
         GameHost.Tap(view, "BuyButton");
 
