@@ -17,8 +17,11 @@ public class PhysicalItemConfigReaderRunTime
 	public static List<PhysicalItemConfigData> PhysicalItemConfigPostprocess(bool isOnlyRead)
 	{
 		string ItemConfigPath = Path.Combine(RESOURCE_PHYSICAL_ITEM_CONFIG_FOLDER, "PhyItemInfo.xml");
-        TextReader read = new StreamReader(ItemConfigPath);
-        string ModuleNpcs = read.ReadToEnd();
+        string ModuleNpcs;
+        using (TextReader read = new StreamReader(ItemConfigPath))
+        {
+            ModuleNpcs = read.ReadToEnd();
+        }
 
         if (null == ModuleNpcs)
         {
