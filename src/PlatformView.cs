@@ -12,7 +12,7 @@ public class PlatformView : PhyItemView
 	/// <summary>
 	/// Random per-instance phase, so moving platforms with the same MoveTime do not move in step.
 	/// </summary>
-	float m_randomFloat = Random.Range (0f, 1f);
+	float m_randomFloat;
 	
 	protected virtual void OnEnable ()
 	{
@@ -23,6 +23,7 @@ public class PlatformView : PhyItemView
 
 	void Start ()
 	{
+		m_randomFloat = Random.Range (0f, 1f);
 		RegistEventHandler ();
 	}
 
