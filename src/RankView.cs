@@ -159,7 +159,7 @@ public class RankView : View
 			// bottom of the current page's content.
 			if (DragPanel.transform.localPosition.y > (-250 + 125 * GetPageItemNum(m_page)) && TottlePage > 1)
 			{
-				if (m_page < TottlePage)
+				if (m_page < TottlePage - 1)
 				{
 					// If 0 to 7 items would remain after the next page boundary, they are shown on
 					// the current page, so the pull wraps to page 0. With 45 items, page 1 leaves
@@ -484,6 +484,7 @@ public class RankView : View
 	private void DragLitsener(NotifyArgs e)
 	{
 		SetFlashSatrt();
+		SetItemHide();
 	}
 	
 	private void RegistEventHandler()
