@@ -105,9 +105,12 @@ public class RankViewRankItem : View
 #region View
     public void SetData(int rank)
     {
+        hasLoadPicture = false;
         NameLable.text = MyData.Name;
 
         RecordLable.text = MyData.Score.ToString("N0");
+        RankSprite.gameObject.SetActive(true);
+        HatSprite.gameObject.SetActive(true);
         switch (rank)
         {
             case 0:
@@ -135,7 +138,7 @@ public class RankViewRankItem : View
                 // Rank is zero-based, so index 3 shows "4"; the first three use icons and an empty
                 // label instead.
                 RankLable.text = (rank + 1).ToString();
-                // Sprites hidden here are not shown again by SetData if the item is later reused
+                // Sprites hidden here are shown again by SetData if the item is later reused
                 // for a top-three rank.
                 RankSprite.gameObject.SetActive(false);
                 HatSprite.gameObject.SetActive(false);
@@ -214,7 +217,13 @@ public class RankViewRankItem : View
     /// </summary>
     public void SendTimeCountEvent()
     {
-        if (MyData.IHaveSendLifeToHim)
+        if (MyData.HasSendLifeToMe)
+        {
+            GetLifeGroup.SetActive(true);
+            SendLifeGroup.SetActive(false);
+            NoHandleGroup.SetActive(false);
+        }
+        else if (MyData.IHaveSendLifeToHim)
         {
             GetLifeGroup.SetActive(false);
             SendLifeGroup.SetActive(true);
@@ -226,6 +235,12 @@ public class RankViewRankItem : View
             SendLifeGroup.SetActive(false);
             NoHandleGroup.SetActive(true);
             LeftTimeLabe.text = SecondToTime(MyData.SendCountTime);
+        }
+        if (int.Parse(MyData.FriendID) == int.Parse(PlayerSetting.GameID) || int.Parse(MyData.FriendID) == 5)
+        {
+            GetLifeGroup.SetActive(false);
+            SendLifeGroup.SetActive(false);
+            NoHandleGroup.SetActive(false);
         }
         // The label is always refreshed, even when the sent group is shown.
         LeftTimeLabe.text = SecondToTime(MyData.SendCountTime);
