@@ -427,8 +427,8 @@ public class ReadyView : View
 		
 		int ItemClick = (int)type;
 		int priceTag = SceneManager.CheckPrice(ItemClick);
-		// This path compares the price with coins, not diamonds.
-		if (priceTag <= ObjectManager.MyPkgModel.Coin)
+		// This path compares the price with diamonds.
+		if (priceTag <= ObjectManager.MyPkgModel.Diamond)
 		{
 			// Item ID 0 clears the slot given by friendButtonNum.
 			if (ItemClick == 0)
@@ -465,8 +465,8 @@ public class ReadyView : View
 		{
 			if (SceneManager.SelectedItem.Contains(item.MyData.ID))
 			{
-				// A selected item with more than one in stock shows one less than the owned count.
-				if (item.MyData.OwnCount > 1)
+				// A selected item in stock shows one less than the owned count.
+				if (item.MyData.OwnCount > 0)
 				{
 					int curCout = item.MyData.OwnCount - 1;
 					item.RefreshInventoryCount(curCout);
