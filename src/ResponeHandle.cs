@@ -54,9 +54,14 @@ public class ResponeInvoker
 
     public void DO()
     {
-        while (ResponeInvoker.Instance.Responses.Count > 0)
+        while (true)
         {
-            ResponeHandlerData anItem = ResponeInvoker.Instance.Responses.Dequeue();
+            ResponeHandlerData anItem;
+            lock (ResponeInvoker.Instance.Responses)
+            {
+                if (ResponeInvoker.Instance.Responses.Count == 0) break;
+                anItem = ResponeInvoker.Instance.Responses.Dequeue();
+            }
            
             if (anItem.ResponeHandle != null)
             {
@@ -87,9 +92,14 @@ public class RequestInvoker
 
     public void DO()
     {
-        while (ResponeInvoker.Instance.Requests.Count > 0)
+        while (true)
         {
-            RequestHandlerData anItem = ResponeInvoker.Instance.Requests.Dequeue();
+            RequestHandlerData anItem;
+            lock (ResponeInvoker.Instance.Requests)
+            {
+                if (ResponeInvoker.Instance.Requests.Count == 0) break;
+                anItem = ResponeInvoker.Instance.Requests.Dequeue();
+            }
             if (anItem.StartThread == StartThread.SelfThread)
             {
                 if (anItem.RequestHandle != null)
