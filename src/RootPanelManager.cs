@@ -361,9 +361,9 @@ public class RootPanelManager : View
         SubView.MainView.gameObject.SetActive(true);
         SubView.PropagandaView.gameObject.SetActive(true);
         SubView.PropagandaView.SetData(e.PropagandaViewType);
-        // CurrentViewObject is set to HelpView even though PropagandaView is the one shown, so the
-        // next exit animation plays on HelpView.
-        CurrentViewObject = SubView.HelpView.gameObject;
+        // CurrentViewObject is set to PropagandaView, the one shown, so the next exit animation
+        // plays on it.
+        CurrentViewObject = SubView.PropagandaView.gameObject;
     }
 
     private IEnumerator UIChangeToDaylyFever(UIChangeStateArgs e)
@@ -372,15 +372,15 @@ public class RootPanelManager : View
         {
             SubView.gameObject.SetActive(true);
         }
-        // Here sub-screens are reset before the exit animation, so the old view is hidden before
+        // Here sub-screens are reset after the exit animation, so the old view stays visible while
         // its animation plays.
-        ResetSubUI();                                                                                                                                                                                               
         float aniTime = PlayCurrentViewOut();
         yield return new WaitForSeconds(aniTime);
+        ResetSubUI();                                                                                                                                                                                               
         SubView.MainView.gameObject.SetActive(true);
         SubView.DaylyFeverView.gameObject.SetActive(true);
         SubView.DaylyFeverView.SetData(PlayerSetting.LoginTimes);
-        CurrentViewObject = SubView.HelpView.gameObject;
+        CurrentViewObject = SubView.DaylyFeverView.gameObject;
     }
 
 
