@@ -341,7 +341,7 @@ public class SceneManager
                     }
                 }
             }
-            else if (SelectedItem[0]/1000 == 2006 || SelectedItem[1]/1000 == 2006 || SelectedItem[2]/1000 == 2006)
+            else if (itemID / 1000 == 2006 && (SelectedItem[0]/1000 == 2006 || SelectedItem[1]/1000 == 2006 || SelectedItem[2]/1000 == 2006))
             {
                 if (SelectedItem[0]/1000 == 2006)
                 {
@@ -466,11 +466,11 @@ public class SceneManager
             //没有空位
             else
             {
-                // With no empty slot the new item would overwrite a slot, so only the three
-                // current prices are summed.
+                // With no empty slot the new item would overwrite the third slot, so its price
+                // is summed in place of that slot's price.
                 thePrice += GetObjectPrice(SelectedItem[0]);
                 thePrice += GetObjectPrice(SelectedItem[1]);
-                thePrice += GetObjectPrice(SelectedItem[2]);
+                thePrice += GetObjectPrice(itemID);
             }
         }
 
@@ -535,11 +535,10 @@ public class SceneManager
     {
         MissObject.animation.AddClip(AnimationManager.Instance.ViewIn, "in");
         MissObject.animation.Play("in");
-        // Waits for the ViewIn clip length before playing ViewOut on the same object.
-        // ComeOutObject is never used.
+        // Waits for the ViewIn clip length before playing ViewOut on the incoming object.
         yield return new WaitForSeconds(AnimationManager.Instance.ViewIn.length);
-        MissObject.animation.AddClip(AnimationManager.Instance.ViewOut, "out");
-        MissObject.animation.Play("out");
+        ComeOutObject.animation.AddClip(AnimationManager.Instance.ViewOut, "out");
+        ComeOutObject.animation.Play("out");
     }
 
     #endregion UIAnimation
