@@ -33,9 +33,9 @@ public static class ServiceTool
         byte[] buffer = Encoding.Default.GetBytes(str);
         for (int i = 0; i < buffer.Length; i++)
         {
-            // Every byte is escaped, even letters and digits, and hex is not zero-padded, so byte
-            // 10 becomes "%a" instead of "%0a".
-            builder.Append("%" + Convert.ToString(buffer[i], 16));
+            // Every byte is escaped, even letters and digits, as two hex digits, so byte
+            // 10 becomes "%0a".
+            builder.Append("%" + buffer[i].ToString("x2"));
         }
         return builder.ToString();
     }
