@@ -23,8 +23,12 @@ public class ShopConfigReaderRunTime
     {
             string newPath = System.IO.Path.Combine(RESOURCE_PHYSICAL_ITEM_CONFIG_FOLDER, "ShopInfo.xml");
 
-            TextReader tr = new StreamReader(newPath);
-            string xmlText = tr.ReadToEnd();
+            string xmlText = null;
+            if (File.Exists(newPath))
+            {
+                using (TextReader tr = new StreamReader(newPath))
+                    xmlText = tr.ReadToEnd();
+            }
             if (xmlText == null)
             {
                 Debug.LogError("npc config file not exist");
