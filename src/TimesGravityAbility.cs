@@ -47,12 +47,12 @@ public class TimesGravityAbility : TimesAbility
     }
 
     /// <summary>
-    /// Brings the effect back with the remaining count. With a count of 0 the state is still set,
-    /// and MinusTimes then goes negative.
+    /// Brings the effect back with the remaining count. With a count of 0 the state is not set again.
     /// </summary>
     private void ItemReshowHandle(NotifyArgs e)
     {
-        Gain(m_times);
+        if (m_times > 0)
+            Gain(m_times);
     }
 
     protected override void Gain(int times)
