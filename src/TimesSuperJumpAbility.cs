@@ -43,7 +43,7 @@ public class TimesSuperJumpAbility : TimesAbility
     {
         if (m_times > 0)
         {
-            Gain(m_times);
+            m_meldaraModel.AddAdditonState(MeldaraAdditionState.SuperJump);
         }
     }
     /// <summary>
@@ -63,7 +63,7 @@ public class TimesSuperJumpAbility : TimesAbility
     {
         m_meldaraModel.AddAdditonState(MeldaraAdditionState.SuperJump);
         RaiseEvent(NotifyEventTypes.EventItemGet.ToString(), new ItemGetWarnLoseArgs { Type = ItemTypes.SuperShoe });
-        // The +1 also applies on reshow, so each fever or theme cycle adds one more count to the
+        // The +1 applies only to new gains; reshow restores the state without changing the
         // remaining jumps.
         base.Gain(time+1);
     }
