@@ -374,12 +374,17 @@ public class UIEditNorMalLevel : MonoBehaviour
             GUI.BeginGroup(new Rect(CreatePhysicalItemX, CreatePhysicalItemY, 450, 400));
             GUI.Box(new Rect(0, 0, 450, 400), string.Empty);
             GUI.Label(new Rect(0, 0, 150, 30), "选择物理地形类型:");
+            int previousPhysicalItem = ChoosedPhysicalItem;
             ChoosedPhysicalItem = GUI.SelectionGrid(new Rect(0, 30, 450, 90), ChoosedPhysicalItem, PhysicalItemType, 3);
+            if (ChoosedPhysicalItem != previousPhysicalItem)
+            {
+                SelectSubItem = 0;
+            }
             GUI.Label(new Rect(0, 130, 150, 30), "选择物理地形:");
             if (ChoosedPhysicalItem == 0)
             {
-                // SelectSubItem is shared by every physical type and is not reset when the type
-                // changes. A value left over from a longer list can exceed a shorter list's range.
+                // SelectSubItem is shared by every physical type and is reset to 0 when the type
+                // changes, so it stays within the shown list's range.
                 SelectSubItem = GUI.SelectionGrid(new Rect(0, 160, 450, 90), SelectSubItem, PlatformNormalType, 3);
             }
             else if (ChoosedPhysicalItem == 1)
@@ -517,8 +522,8 @@ public class UIEditNorMalLevel : MonoBehaviour
                 GainItemHoleData gainData = (GainItemHoleData)MyInPut._ItemData;
                 GUI.Label(new Rect(0, 0, 80, 20), "分数概率:");
                 gainData.ScoreOdd = GUI.TextField(new Rect(60, 0, 30, 20), gainData.ScoreOdd);
-                // Only the score odd is forced back to "0" when cleared. This keeps IsWhatGain's
-                // parse working while the field is being edited.
+                // The score, coin and experience odds are forced back to "0" when cleared. This
+                // keeps IsWhatGain's parse working while the fields are being edited.
                 if (gainData.ScoreOdd == string.Empty)
                 {
                     gainData.ScoreOdd = "0";
@@ -538,12 +543,20 @@ public class UIEditNorMalLevel : MonoBehaviour
 
                 GUI.Label(new Rect(100, 0, 80, 20), "金币概率:");
                 gainData.CoinOdd = GUI.TextField(new Rect(160, 0, 30, 20), gainData.CoinOdd);
+                if (gainData.CoinOdd == string.Empty)
+                {
+                    gainData.CoinOdd = "0";
+                }
                 GUI.Label(new Rect(100, 20, 80, 20), "1个概率:");
                 gainData.CoinOdds.OddCoin5 = GUI.TextField(new Rect(160, 20, 30, 20), gainData.CoinOdds.OddCoin5);
                 GUI.Label(new Rect(100, 40, 80, 20), "10个概率:");
                 gainData.CoinOdds.OddCoin10 = GUI.TextField(new Rect(160, 40, 30, 20), gainData.CoinOdds.OddCoin10);
                 GUI.Label(new Rect(200, 0, 80, 20), "经验概率:");
                 gainData.ExpOdd = GUI.TextField(new Rect(260, 0, 30, 20), gainData.ExpOdd);
+                if (gainData.ExpOdd == string.Empty)
+                {
+                    gainData.ExpOdd = "0";
+                }
             }
             else if (MyInPut._ItemType == SelectedItemType.LetterItem)
             {
@@ -563,12 +576,12 @@ public class UIEditNorMalLevel : MonoBehaviour
                 if (GUI.Button(new Rect(0, 160, 150, 30), "前5种每种概率1/5"))
                 {
 
-                    // Each of the five letters gets 0.05, and Bonus gets 0.
-                    letterData.BOdd = "0.05";
-                    letterData.OOdd = "0.05";
-                    letterData.NOdd = "0.05";
-                    letterData.UOdd = "0.05";
-                    letterData.SOdd = "0.05";
+                    // Each of the five letters gets 0.2, and Bonus gets 0.
+                    letterData.BOdd = "0.2";
+                    letterData.OOdd = "0.2";
+                    letterData.NOdd = "0.2";
+                    letterData.UOdd = "0.2";
+                    letterData.SOdd = "0.2";
                     letterData.BonusOdd = "0";
 
                 }
@@ -733,10 +746,10 @@ public class UIEditNorMalLevel : MonoBehaviour
                                                 where i.ID == int.Parse(coinGroupID)
                                                 select i).SingleOrDefault();
                     List<ItemGroupConfigData> groups = ItemGroupConfigReaderRunTime.ItemConfigPostprocess(true);
-                    // This matches the same ID by its text. Whenever item is found, theGroup is
-                    // the same entry.
+                    // This matches the same ID by its numeric value. Whenever item is found,
+                    // theGroup is the same entry.
                     ItemGroupConfigData theGroup = (from t in groups
-                                                    where t.ID.ToString() == coinGroupID
+                                                    where t.ID == int.Parse(coinGroupID)
                                                     select t).SingleOrDefault();
                     if (item != null)
                     {
