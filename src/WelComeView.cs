@@ -104,7 +104,7 @@ public class WelComeView : View
     void OnLoginIAround()
     {
         AndroidNet_IAroundApi.Instance.LoginIAround();
-        NotifyManager.AddEventHandler(NotifyEventTypes.ActionLoginIAroundSucess.ToString(), LoginIAroundSucess);
+        AddEventHandler(NotifyEventTypes.ActionLoginIAroundSucess.ToString(), LoginIAroundSucess);
         LoadingView.SetActive(true);
     }
     void LoginIAroundSucess(NotifyArgs e)
