@@ -88,9 +88,10 @@ public class XMLFileCommand  {
 		string theText = string.Empty;
 		float score = 0;
 		float coin = 0;
+		XMLHandler theOpenLevel = gameLevelXML;
 		
-		// Each listed level is loaded in turn into gameLevelXML, so after this method the shared
-		// handler refers to the last file read, with no scene objects built for it.
+		// Each listed level is loaded in turn into gameLevelXML; the handler that was open before
+		// is put back before the report is written.
 		for (int j = 0; j < configXML.AllGameLevelFiles.Count; j++) {
 			// The stored LevelDifficulty enum is passed on as its int value.
 			gameLevelXML = new XMLHandler(false,false,configXML.AllGameLevelFiles[j].FileName,(int)configXML.AllGameLevelFiles[j].LevelDifficulty);
@@ -171,6 +172,7 @@ public class XMLFileCommand  {
 			theText += gameLevelXML.MyFileName+"  "+score.ToString()+" "+coin.ToString()+"\r\n";
 			
 		}
+		gameLevelXML = theOpenLevel;
 		// With append false, any earlier report is overwritten. WriteLine adds one more line break
 		// after the last CRLF.
 		StreamWriter sw = new StreamWriter(Path2+"LevelDatas.txt", false);
@@ -284,6 +286,7 @@ public class XMLFileCommand  {
 			theVector.y -= theHight;
 			theVector.x = pos.x;
 		}
+		GameObject.Destroy(theWantObject);
 	}
 	//计算全体的总价,有误差
 	public float AllScore()
@@ -427,17 +430,16 @@ public class XMLFileCommand  {
 		for(int i =0;i<configXML.AllGameLevelFiles.Count;i++)
 		{
 			// For each entry of difficulty d, the two digits at positions 3–4 of its name are
-			// compared with i + 1, where i indexes the whole sorted list. Example with only
-			// difficulty-3 levels 10301, 10302 and 10304: i = 0 and i = 1 match, so FileNumber
-			// climbs to 3; at i = 2 the 04 is greater than 3, so FileNumber is set to 3 and the
-			// loop stops, filling the gap as 10303.
+			// compared with FileNumber, which is one past the count of such entries seen so far.
+			// Example with difficulty-3 levels 10301, 10302 and 10304: the first two match, so
+			// FileNumber climbs to 3; then the 04 is greater than 3, so the loop stops with
+			// FileNumber 3, filling the gap as 10303.
 			if(configXML.AllGameLevelFiles[i].LevelDifficulty == d)
 			{
 				// Logs the two digits being compared.
 				Debug.Log(configXML.AllGameLevelFiles[i].FileName.Substring(3,2));
-				if((int.Parse(configXML.AllGameLevelFiles[i].FileName.Substring(3,2))>i+1))
+				if((int.Parse(configXML.AllGameLevelFiles[i].FileName.Substring(3,2))>FileNumber))
 				{
-					FileNumber = i+1;
 					break;
 				}
 				// No gap before this entry, so the next number is one past it.
@@ -928,8 +930,8 @@ public class XMLFileCommand  {
 						theItem.GroupNum = int.Parse(gameLevelXML.MyFileName.Substring(9));
 					else
 						theItem.GroupNum = int.Parse(gameLevelXML.MyFileName);
-					// The inner ID here is counted from GainItemHoleDatas.
-					theItem.GroupInnerID = gameLevelXML.GainItemHoleDatas.Count+1;
+					// The inner ID here is counted from CoinGroupItemHoleDatas.
+					theItem.GroupInnerID = gameLevelXML.CoinGroupItemHoleDatas.Count+1;
 					newObj.name = "item:CoinGroupItem   :   "+theItem.GroupInnerID;
 					if(theObject!=null)
 						newObjTran.position = new Vector3(theObject.transform.position.x,theObject.transform.position.y,theObject.transform.position.z);
@@ -1578,9 +1580,11 @@ public class XMLFileCommand  {
 			{
 				PhysicalItemData theItemData = new PhysicalItemData();
 				theItemData.ID = ID;
-				// The whole file name is parsed, so a name that is not all digits, such as a bonus
-				// file's, throws and the call returns false.
-				theItemData.GroupNum = int.Parse(gameLevelXML.MyFileName);
+				// As for holes, a file name longer than nine characters is read from index 9 on.
+				if(gameLevelXML.MyFileName.Length>9)
+					theItemData.GroupNum = int.Parse(gameLevelXML.MyFileName.Substring(9));
+				else
+					theItemData.GroupNum = int.Parse(gameLevelXML.MyFileName);
 				// The inner ID is one past the current count, as for holes.
 				theItemData.GroupInnerID = gameLevelXML.PhysicalItemsData.Count+1;
 				Debug.Log(physicalItemConfigData.AvatarName);
