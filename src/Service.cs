@@ -104,7 +104,6 @@ public abstract class Service : Notifier
         form.AddField("service", Service);
         form.AddField("action", actionName);
         form.AddField("key", PlayerSetting.UserKey);
-        string test = JsonConvertor<Hashtable>.Object2Json(paramTable);
         form.AddField("params", JsonConvertor<Hashtable>.Object2Json(paramTable));
         form.AddField("from", "android");
         GameObject theRequest = Instantiate(Resources.Load("WWW")) as GameObject;
