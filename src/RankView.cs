@@ -75,7 +75,6 @@ public class RankView : View
 	void Start()
 	{
 		m_upLimit = DragPanel.transform.localPosition.y;
-		m_upLimit = m_upLimit;
 		m_downLimit = DragPanel.transform.localPosition.y;
 		// The lower visibility limit is 945 units below the panel's start position (751 + 194).
 		m_downLimit -= 751f;
