@@ -559,7 +559,7 @@ public class MeldaraModel : Model
       AdditionState &= ~state;
       // A removal is reported as the complement of the removed flag, so listeners can tell it from
       // an addition.
-      AdditionChange = (MeldaraAdditionState)~state;
+      AdditionChange = ~state;
       Refresh("AdditionState", null);
     }
   }

@@ -318,11 +318,11 @@ public class ShopView : View
                 if (AvatarDragPanel.transform.localPosition.y + item.transform.localPosition.y > m_upLimit || AvatarDragPanel.transform.localPosition.y + item.transform.localPosition.y < m_downLimit)
                 {
                     //美工为了加特效，故而做此人工修改。把item的icon穿过新手提示层所设，但是useButton依然在，故而复制了相同的一个button。
-                    ((ShopViewAvatarItem)item).HideGroup.SetActive(false);
+                    item.HideGroup.SetActive(false);
                 }
                 else
                 {
-                    ((ShopViewAvatarItem)item).HideGroup.SetActive(true);
+                    item.HideGroup.SetActive(true);
                 }
             }
            );
@@ -335,13 +335,13 @@ public class ShopView : View
                 if (GrowingDragPanel.transform.localPosition.y + item.transform.localPosition.y > m_upLimit || GrowingDragPanel.transform.localPosition.y + item.transform.localPosition.y < m_downLimit)
                 {
                     //美工为了加特效，故而做此人工修改。把item的icon穿过新手提示层所设，但是useButton依然在，故而复制了相同的一个button。
-                    ((ShopViewGrowingItem)item).HideGroup.SetActive(false);
-                    ((ShopViewGrowingItem)item).TweenLable.gameObject.SetActive(false);
+                    item.HideGroup.SetActive(false);
+                    item.TweenLable.gameObject.SetActive(false);
                 }
                 else
                 {
-                    ((ShopViewGrowingItem)item).HideGroup.SetActive(true);
-                    ((ShopViewGrowingItem)item).TweenLable.gameObject.SetActive(true);
+                    item.HideGroup.SetActive(true);
+                    item.TweenLable.gameObject.SetActive(true);
                 }
             }
            );
@@ -354,13 +354,13 @@ public class ShopView : View
                 if (PetDragPanel.transform.localPosition.y + item.transform.localPosition.y > m_upLimit || PetDragPanel.transform.localPosition.y + item.transform.localPosition.y < m_downLimit)
                 {
                     //美工为了加特效，故而做此人工修改。把item的icon穿过新手提示层所设，但是useButton依然在，故而复制了相同的一个button。
-                    ((ShopViewPetItem)item).HideGroup.SetActive(false);
-                    ((ShopViewPetItem)item).TweenLable.gameObject.SetActive(false);
+                    item.HideGroup.SetActive(false);
+                    item.TweenLable.gameObject.SetActive(false);
                 }
                 else
                 {
-                    ((ShopViewPetItem)item).HideGroup.SetActive(true);
-                    ((ShopViewPetItem)item).TweenLable.gameObject.SetActive(true);
+                    item.HideGroup.SetActive(true);
+                    item.TweenLable.gameObject.SetActive(true);
                 }
             }
            );

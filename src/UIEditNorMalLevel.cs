@@ -438,21 +438,21 @@ public class UIEditNorMalLevel : MonoBehaviour
                 if (ChoosedNormalItem == 0)
                 {
                     // Item kinds 0 to 2 map to enum values 1 to 3.
-                    XMLFileCommand.Instance.ChooseToCreatAnItem((MyItemType)ChoosedNormalItem + 1, (int)2008001);
+                    XMLFileCommand.Instance.ChooseToCreatAnItem((MyItemType)ChoosedNormalItem + 1, 2008001);
                 }
                 else if (ChoosedNormalItem == 1)
                 {
-                    XMLFileCommand.Instance.ChooseToCreatAnItem((MyItemType)ChoosedNormalItem + 1, (int)2008001);
+                    XMLFileCommand.Instance.ChooseToCreatAnItem((MyItemType)ChoosedNormalItem + 1, 2008001);
                 }
                 else if (ChoosedNormalItem == 2)
                 {
-                    XMLFileCommand.Instance.ChooseToCreatAnItem((MyItemType)ChoosedNormalItem + 1, (int)2008001);
+                    XMLFileCommand.Instance.ChooseToCreatAnItem((MyItemType)ChoosedNormalItem + 1, 2008001);
                 }
                 else if (ChoosedNormalItem == 3)
                 {
                     // Index 3 is offset by 3 and index 4 by 4, so some enum values are skipped
                     // between the grid and MyItemType.
-                    XMLFileCommand.Instance.ChooseToCreatAnItem((MyItemType)ChoosedNormalItem + 3, (int)2008001);
+                    XMLFileCommand.Instance.ChooseToCreatAnItem((MyItemType)ChoosedNormalItem + 3, 2008001);
                 }
                 else if (ChoosedNormalItem == 4)
                 {
