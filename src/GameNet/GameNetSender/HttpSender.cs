@@ -19,67 +19,27 @@ namespace GameNet.GameNetSender
 
         public static T RequstServerForData(string command)
         {
-            try
-            {
-                byte[] payload = Encoding.UTF8.GetBytes(command);
-                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(new Uri(SERVER_URL));
-                request.Timeout = 10000;
-                request.Method = "POST";
-                request.ContentType = "application/octet-stream";
-                request.CookieContainer = m_cookieContainer;
-                request.ContentLength = payload.Length;
-
-                using (Stream requestStream = request.GetRequestStream())
-                {
-                    requestStream.Write(payload, 0, payload.Length);
-                    requestStream.Close();
-                }
-
-                using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
-                using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.Default))
-                {
-                    string json = reader.ReadToEnd();
-                    T result = JsonConvertor<T>.Json2Object(json);
-
-                    reader.Close();
-                    response.Close();
-                    return result;
-                }
-            }
-            catch (Exception)
-            {
-                return default(T);
-            }
+            return Post(SERVER_URL, command);
         }
 
         public static T RequstGateServerForData(string command)
         {
+            return Post(GATE_SERVER_URL, command);
+        }
+
+        private static T Post(string url, string command)
+        {
             try
             {
                 byte[] payload = Encoding.UTF8.GetBytes(command);
-                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(new Uri(GATE_SERVER_URL));
-                request.Timeout = 10000;
-                request.Method = "POST";
-                request.ContentType = "application/octet-stream";
-                request.CookieContainer = m_cookieContainer;
-                request.ContentLength = payload.Length;
+                HttpWebRequest request = CreateRequest(url, payload.Length);
 
                 using (Stream requestStream = request.GetRequestStream())
                 {
                     requestStream.Write(payload, 0, payload.Length);
-                    requestStream.Close();
                 }
 
-                using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
-                using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.Default))
-                {
-                    string json = reader.ReadToEnd();
-                    T result = JsonConvertor<T>.Json2Object(json);
-
-                    reader.Close();
-                    response.Close();
-                    return result;
-                }
+                return ReadResult(request);
             }
             catch (Exception)
             {
@@ -92,31 +52,38 @@ namespace GameNet.GameNetSender
             try
             {
                 byte[] payload = Encoding.UTF8.GetBytes(theCommand);
-                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(new Uri(SERVER_URL));
-                request.Timeout = 10000;
-                request.Method = "POST";
-                request.ContentType = "application/octet-stream";
-                request.CookieContainer = m_cookieContainer;
-                request.ContentLength = payload.Length;
+                HttpWebRequest request = CreateRequest(SERVER_URL, payload.Length);
 
                 allDone.Reset();
                 request.BeginGetRequestStream(new AsyncCallback(ReadCallback), new object[] { request, payload });
                 allDone.WaitOne();
 
-                using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
-                using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.Default))
-                {
-                    string json = reader.ReadToEnd();
-                    T result = JsonConvertor<T>.Json2Object(json);
-
-                    reader.Close();
-                    response.Close();
-                    return result;
-                }
+                return ReadResult(request);
             }
             catch (Exception)
             {
                 return default(T);
+            }
+        }
+
+        private static HttpWebRequest CreateRequest(string url, int length)
+        {
+            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(new Uri(url));
+            request.Timeout = 10000;
+            request.Method = "POST";
+            request.ContentType = "application/octet-stream";
+            request.CookieContainer = m_cookieContainer;
+            request.ContentLength = length;
+            return request;
+        }
+
+        /// <summary>The response's JSON as T; the response and its reader are closed, also when reading throws.</summary>
+        private static T ReadResult(HttpWebRequest request)
+        {
+            using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+            using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.Default))
+            {
+                return JsonConvertor<T>.Json2Object(reader.ReadToEnd());
             }
         }
 
