@@ -58,18 +58,11 @@ public class MainView : View {
 	{
 		if(ObjectManager.MyPkgModel != null)
 		{
-			// Percent is truncated, e.g. Exp 45 of ExpNeed 120 gives 37%. ExpNeed of zero gives a
-			// float infinity or NaN before the int cast.
-			ExpNumLable.text = (((int)(((float)ObjectManager.MyPkgModel.Exp / (float)ObjectManager.MyPkgModel.ExpNeed) * 100))).ToString() + "%";
+			ShowExp();
 			CoinNumLable.text = ObjectManager.MyPkgModel.Coin.ToString();
 			DiamondLable.text = ObjectManager.MyPkgModel.Diamond.ToString();
 			CreamNumLable.text = ObjectManager.MyPkgModel.Cream.ToString();
 			BeginWordSprite.gameObject.SetActive(true);
-			LVLable.text = ObjectManager.MyPkgModel.Level.ToString();
-			Transform LVbarTransform = GetExpBarSprite.transform;
-			// The bar is 258 units wide at full experience; the 0.01 keeps the scale above zero at
-			// Exp 0. Example: 60 of 120 gives 129.01.
-			LVbarTransform.localScale = new Vector3(((258 * ((float)ObjectManager.MyPkgModel.Exp / (float)ObjectManager.MyPkgModel.ExpNeed))) + 0.01f, LVbarTransform.localScale.y, LVbarTransform.localScale.z);
 
 			if (ObjectManager.MyAchiModel.AchiOKCount() > 0)
 			{
@@ -300,10 +293,22 @@ public class MainView : View {
 	
 	private void ExpChangeHandle(NotifyArgs e)
 	{
-		// This shows the same percentage, level and bar that SetData writes.
+		ShowExp();
+	}
+
+	/// <summary>
+	/// The experience percentage, the level and the experience bar, as SetData and each change of
+	/// experience show them.
+	/// </summary>
+	private void ShowExp()
+	{
+		// Percent is truncated, e.g. Exp 45 of ExpNeed 120 gives 37%. ExpNeed of zero gives a
+		// float infinity or NaN before the int cast.
 		ExpNumLable.text = (((int)(((float)ObjectManager.MyPkgModel.Exp / (float)ObjectManager.MyPkgModel.ExpNeed) * 100))).ToString() + "%";
 		LVLable.text = ObjectManager.MyPkgModel.Level.ToString();
 		Transform LVbarTransform = GetExpBarSprite.transform;
+		// The bar is 258 units wide at full experience; the 0.01 keeps the scale above zero at
+		// Exp 0. Example: 60 of 120 gives 129.01.
 		LVbarTransform.localScale = new Vector3(((258 * ((float)ObjectManager.MyPkgModel.Exp / (float)ObjectManager.MyPkgModel.ExpNeed))) + 0.01f, LVbarTransform.localScale.y, LVbarTransform.localScale.z);
 	}
 
