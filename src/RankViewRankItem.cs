@@ -145,6 +145,14 @@ public class RankViewRankItem : View
                 break;
         }
 
+        ShowLifeGroups();
+    }
+
+    /// <summary>
+    /// The life controls of the row, as SetData and the per-second refresh show them.
+    /// </summary>
+    private void ShowLifeGroups()
+    {
         // Receiving life takes priority over the sent state when both flags are set.
         if (MyData.HasSendLifeToMe)
         {
@@ -217,31 +225,7 @@ public class RankViewRankItem : View
     /// </summary>
     public void SendTimeCountEvent()
     {
-        if (MyData.HasSendLifeToMe)
-        {
-            GetLifeGroup.SetActive(true);
-            SendLifeGroup.SetActive(false);
-            NoHandleGroup.SetActive(false);
-        }
-        else if (MyData.IHaveSendLifeToHim)
-        {
-            GetLifeGroup.SetActive(false);
-            SendLifeGroup.SetActive(true);
-            NoHandleGroup.SetActive(false);
-        }
-        else
-        {
-            GetLifeGroup.SetActive(false);
-            SendLifeGroup.SetActive(false);
-            NoHandleGroup.SetActive(true);
-            LeftTimeLabe.text = SecondToTime(MyData.SendCountTime);
-        }
-        if (int.Parse(MyData.FriendID) == int.Parse(PlayerSetting.GameID) || int.Parse(MyData.FriendID) == 5)
-        {
-            GetLifeGroup.SetActive(false);
-            SendLifeGroup.SetActive(false);
-            NoHandleGroup.SetActive(false);
-        }
+        ShowLifeGroups();
         // The label is always refreshed, even when the sent group is shown.
         LeftTimeLabe.text = SecondToTime(MyData.SendCountTime);
     }
