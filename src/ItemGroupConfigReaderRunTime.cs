@@ -16,11 +16,7 @@ public class ItemGroupConfigReaderRunTime
 	public static List<ItemGroupConfigData> ItemConfigPostprocess(bool isOnlyRead)
 	{
 		string ItemConfigPath = Path.Combine(RESOURCE_ITEM_CONFIG_FOLDER, "ItemGroupInfo.xml");
-        string ModuleNpcs;
-        using (TextReader read = new StreamReader(ItemConfigPath))
-        {
-            ModuleNpcs = read.ReadToEnd();
-        }
+        string ModuleNpcs = File.ReadAllText(ItemConfigPath);
 
         if (null == ModuleNpcs)
         {

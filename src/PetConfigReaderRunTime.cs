@@ -16,11 +16,7 @@ public class PetConfigReaderRunTime
 	private static List<PetConfigData> ConfigPostprocess()
 	{
 		string ItemConfigPath = Path.Combine(RESOURCE_CONFIG_FOLDER, "PetInfo.xml");
-        string ModuleNpcs;
-        using (TextReader read = new StreamReader(ItemConfigPath))
-        {
-            ModuleNpcs = read.ReadToEnd();
-        }
+        string ModuleNpcs = File.ReadAllText(ItemConfigPath);
 
         if (null == ModuleNpcs)
         {

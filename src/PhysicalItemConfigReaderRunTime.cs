@@ -17,11 +17,7 @@ public class PhysicalItemConfigReaderRunTime
 	public static List<PhysicalItemConfigData> PhysicalItemConfigPostprocess(bool isOnlyRead)
 	{
 		string ItemConfigPath = Path.Combine(RESOURCE_PHYSICAL_ITEM_CONFIG_FOLDER, "PhyItemInfo.xml");
-        string ModuleNpcs;
-        using (TextReader read = new StreamReader(ItemConfigPath))
-        {
-            ModuleNpcs = read.ReadToEnd();
-        }
+        string ModuleNpcs = File.ReadAllText(ItemConfigPath);
 
         if (null == ModuleNpcs)
         {

@@ -26,8 +26,7 @@ public class ShopConfigReaderRunTime
             string xmlText = null;
             if (File.Exists(newPath))
             {
-                using (TextReader tr = new StreamReader(newPath))
-                    xmlText = tr.ReadToEnd();
+                xmlText = File.ReadAllText(newPath);
             }
             if (xmlText == null)
             {
