@@ -283,11 +283,8 @@ public class PackageModel : Model
         // index 2 (displayed Level 3) with 50 exp. The index stops at the end of UpgradeExpNeed.
         while (index < UpgradeExpNeed.Length && m_exp >= UpgradeExpNeed[index])
         {
-            if (index < UpgradeExpNeed.Length)
-            {
-                m_exp -= UpgradeExpNeed[index];
-                index++;
-            }
+            m_exp -= UpgradeExpNeed[index];
+            index++;
         }
 
         return index;
