@@ -56,7 +56,7 @@ public class AchiModel : LogAnalyseModel
 
       // These static totals grow on every call whether or not any achievement matched; value must
       // box an int or the cast throws.
-      if (type == LogRecordTypes.HaveDouble)
+      if (type == LogRecordTypes.GetEnterFever)
       {
         EnterfeverTimes += (int) value;
       }

@@ -106,7 +106,7 @@ public abstract class ItemView : View
 
     /// <summary>
     /// The group is notified first, then the visuals are parked and the effect is shown for one
-    /// second before pooling. IsEnable is not set here.
+    /// second before pooling, marked released as RecycleSelf does.
     /// </summary>
     private IEnumerator HideDelay()
     {
@@ -120,6 +120,7 @@ public abstract class ItemView : View
         if (BG) BG.transform.localPosition = v1;
         if (Effect && GameManager.Instance.TimeToShowItemEffect()) Effect.transform.localPosition = v0;
         yield return new WaitForSeconds(1.0f);
+        IsEnable = true;
         GOPool.Instance.Release(gameObject);
     }
     public void TriggerEnter()

@@ -65,7 +65,7 @@ public class ResponeInvoker
            
             if (anItem.ResponeHandle != null)
             {
-                anItem.ResponeHandle(anItem.ItemID, null, anItem.NetRET);
+                anItem.ResponeHandle(anItem.ItemID, anItem.RequestHT, anItem.NetRET);
             }
         }
     }

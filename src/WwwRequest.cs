@@ -72,7 +72,7 @@ public class WwwRequest : MonoBehaviour
             else {
                 SceneManager.UINotice(UINoticeStatus.CloseLoading, string.Empty, string.Empty);
                 Time.timeScale = 0;
-                SceneManager.UINotice(UINoticeStatus.TwoButtonConfirm, new OKButton(() => { Request(form, response, itemID, header); Time.timeScale = 1; }), (CancelButton)null, "服务器连接失败是否重试", "连接失败");
+                SceneManager.UINotice(UINoticeStatus.TwoButtonConfirm, new OKButton(() => { Request(form, response, itemID, header); Time.timeScale = 1; }), new CancelButton(() => { Time.timeScale = 1; }), "服务器连接失败是否重试", "连接失败");
             }
         }
         

@@ -77,5 +77,12 @@ public class LoginTests
         Assert.Equal(1, loggedIn());
         GameHost.Tap(retry, "MyOKButton");
         Assert.True(GameHost.Run(() => loggedIn() == 2));
+
+        // A request that the server fails stops time under its retry; declining it lets time run.
+        new GameObject("request").AddComponent<WwwRequest>().Request(new WWWForm(), null, string.Empty, new System.Collections.Hashtable());
+        Assert.True(GameHost.Run(() => retry.gameObject.activeInHierarchy));
+        Assert.Equal(0, Time.timeScale);
+        GameHost.Tap(retry, "MyCancelButton");
+        Assert.Equal(1, Time.timeScale);
     }
 }

@@ -441,6 +441,7 @@ public class RunTests : IDisposable
         MeldaraModel meldara = StartRun();
         Func<int> feverIn = GameHost.Count(NotifyEventTypes.EventFeverIn.ToString());
         Func<int> feverOut = GameHost.Count(NotifyEventTypes.EventFeverOut.ToString());
+        int fevers = AchiModel.EnterfeverTimes;
         Hit<LetterView>();
         Assert.Equal(new[] { "B" }, meldara.BonusWord);
         Assert.Equal(0, meldara.Coin);
@@ -463,6 +464,8 @@ public class RunTests : IDisposable
         GameHost.Frames(1);
         Assert.Equal(MeldaraStates.InFeverTime, meldara.State);
         Assert.Equal(group + 1, meldara.LevelGroup);
+        // The fever's entry is counted for the results and the fever achievement.
+        Assert.Equal(fevers + 1, AchiModel.EnterfeverTimes);
         Assert.True(GameHost.Run(() => feverOut() == 1, 30 * (meldara.MyFeverTime + 5)));
         Assert.True(GameHost.Run(() => meldara.State == MeldaraStates.Stand, 90));
         Assert.Equal(0, meldara.FeverGroup);
